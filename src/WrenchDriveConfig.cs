@@ -13,7 +13,6 @@ using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraEditors;
 using DevExpress.Utils;
-using RepositoryItemComboBox = DevExpress.XtraEditors.Repository.RepositoryItemComboBox;
 using RepositoryItemCheckEdit = DevExpress.XtraEditors.Repository.RepositoryItemCheckEdit;
 
 namespace WrenchDrive

@@ -9,7 +9,6 @@ using Shared;
 using WMsg;
 using Nucleus_GateWay;
 using WSecurity;
-using WWrenchDrive;
 
 namespace WrenchDrive
 {
@@ -326,7 +325,7 @@ namespace WrenchDrive
                 {
                     if (this.wcWrenchDrive.Pages.Contains(this.WPSelectCP) && !this.WPSelectCP.Visible)
                         this.WPSelectCP.Visible = true;
-                    if (this.wcWrenchDrive.Pages.Contains(this.WPLOVValues) && !this.WPLOVValues.Visible)
+                    if (this.wcWrenchDrive.Pages.Contains(this.WPLOVValues) && !this.WPLOVValues.Visible && iFolderConfigMeth == (int)Value.DefineByLOV)
                         this.WPLOVValues.Visible = true;
                 }
                 else

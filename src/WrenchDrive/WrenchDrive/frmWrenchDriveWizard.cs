@@ -6,7 +6,6 @@ using Shared;
 using System.Windows.Forms;
 using System.Data;
 using Nucleus_GateWay;
-using Nucleus_GateWay.GateWayException;
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraEditors;
 using System.Collections.Generic;

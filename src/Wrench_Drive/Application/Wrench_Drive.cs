@@ -10,13 +10,10 @@ using DevExpress.XtraWizard;
 
 using Shared;
 using DevExpress.XtraGrid;
-using DevExpress.Data.Filtering;
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.Utils.Drawing;
-using DevExpress.Utils.Menu;
 using DevExpress.Utils;
-using DevExpress.Utils.Frames;
 using Nucleus_GateWay;
 using System.Windows.Forms;
 
@@ -29,17 +26,6 @@ namespace WrenchDrive
 		
 	#region Class Level Variables
 
-		private enum MovementDirection 
-		{
-			Up, 
-			Down
-		} 
-
-		private enum Transaction
-		{
-			Save,
-			Rollback
-		}
 		
 	#endregion
 

@@ -28,6 +28,15 @@ namespace WrenchDrive
 			Up=1,
 			Down=2
 		}
+
+		/// <summary>
+		/// Folder configuration method
+		/// </summary> 
+		private enum Value:int
+		{
+			DefineByLogic = 0,
+			DefineByLOV = 1
+		}
 		#endregion
 	}
 }

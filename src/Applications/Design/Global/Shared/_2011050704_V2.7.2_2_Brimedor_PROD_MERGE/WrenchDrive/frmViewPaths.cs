@@ -229,7 +229,7 @@ namespace WrenchDrive
             try
             {
                 WrenchDrive oWrenchDrive = new WrenchDrive(ref oTools);
-                iRetVal = oWrenchDrive.CheckWrenchDriveConfigured(iOrderId, oConfigType, out iStaticCount, out iLogCount, ref sErr);
+                iRetVal = oWrenchDrive.CheckWrenchDriveConfigured(iOrderId, oConfigType, out iLogCount, out iStaticCount, ref sErr);
 
                 if (iRetVal < 0)
                     throw new System.Exception(sErr);
@@ -246,7 +246,7 @@ namespace WrenchDrive
                     sbSql.Append(" FOR XML PATH('')),1,1,'') AS CHAR_FIELDS ");
 
 
-                    iRetVal = oTools.GetFieldValue(sbSql.ToString(), ref sCharField, ref sErr);
+                    iRetVal = (int)oTools.GetFieldValue(sbSql.ToString(), ref sCharField, ref sErr);
 
                     sbSql = new StringBuilder();
 
@@ -290,7 +290,7 @@ namespace WrenchDrive
                     sbSql.Append(" AND PATH_NODE_TYPE = '" + 18 + "' ");
                     sbSql.Append(" FOR XML PATH('')),1,1,'') AS CHAR_FIELDS ");
                     
-                    iRetVal = oTools.GetFieldValue(sbSql.ToString(), ref sCharField, ref sErr);
+                    iRetVal = (int)oTools.GetFieldValue(sbSql.ToString(), ref sCharField, ref sErr);
 
                     sbSql = new StringBuilder();
 
