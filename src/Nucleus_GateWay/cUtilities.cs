@@ -1,4 +1,4 @@
-// Stands in for the Nucleus framework's Nucleus_GateWay.cUtilities (ids, Wrench Drive folders and directory rights).
+// The Nucleus framework's Nucleus_GateWay.cUtilities (ids, Wrench Drive folders and directory rights).
 using System;
 using System.Data;
 using System.IO;

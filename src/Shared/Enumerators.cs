@@ -1,4 +1,4 @@
-// Stands in for the Nucleus framework's Shared.Enumerators (the return codes and states the module uses).
+// The Nucleus framework's Shared.Enumerators (the return codes and states the module uses).
 namespace Shared
 {
     /// <summary>

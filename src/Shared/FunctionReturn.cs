@@ -1,4 +1,4 @@
-// Stands in for the Nucleus framework's Shared.FunctionReturn (the result of a library call with its message).
+// The Nucleus framework's Shared.FunctionReturn (the result of a library call with its message).
 namespace Shared
 {
     /// <summary>

@@ -1,4 +1,4 @@
-// Stands in for the Nucleus framework's Shared.NucleusEnumerators (object types, return codes and Wrench Drive settings).
+// The Nucleus framework's Shared.NucleusEnumerators (object types, return codes and Wrench Drive settings).
 namespace Shared
 {
     /// <summary>

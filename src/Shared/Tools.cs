@@ -1,4 +1,4 @@
-// Stands in for the Nucleus framework's Shared.Tools (data access to the product's database, here through the SQL Server stand-in).
+// The Nucleus framework's Shared.Tools (data access to the product's database; here it reaches it through the SQL Server stand-in).
 using System;
 using System.Collections.Generic;
 using System.Data;

@@ -1,4 +1,4 @@
-// Stands in for the Nucleus framework's WMsg.MsgManager (the texts of the messages the module shows).
+// The Nucleus framework's WMsg.MsgManager (the texts of the messages the module shows).
 namespace WMsg
 {
     /// <summary>

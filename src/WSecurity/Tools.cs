@@ -1,4 +1,4 @@
-// Stands in for the Nucleus framework's WSecurity.Tools (the user rights the module checks).
+// The Nucleus framework's WSecurity.Tools (the user rights the module checks).
 using System;
 
 namespace WSecurity

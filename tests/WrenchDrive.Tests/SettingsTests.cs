@@ -109,14 +109,15 @@ namespace WrenchDrive.Tests
         [InlineData(true, @"W:\NewRoot", true, "Yes", "M_10004", true, @"W:\NewRoot")]      // changed, confirmed
         [InlineData(true, @"W:\NewRoot", true, "No", "M_10004,M_17005", false, @"W:\Documents")] // changed, declined
         [InlineData(true, @"W:\Documents", true, "Yes", "", true, @"W:\Documents")]          // unchanged
-        [InlineData(false, @"W:\NewRoot", true, "Yes", "M_10001", true, @"W:\NewRoot")]     // old root missing, set the new one
+        [InlineData(false, @"{0}\NewRoot", true, "Yes", "M_10001", true, @"{0}\NewRoot")]   // old root missing, set the new one (checked as typed)
         [InlineData(false, @"W:\NewRoot", false, "Yes", "M_10003", false, @"W:\Documents")]  // neither exists
-        [InlineData(true, @"W:\Documents", true, "Insert", "M_10001", true, @"W:\Documents")] // configuration gone: UpdateRootPath inserts it
+        [InlineData(true, @"{0}\Documents", true, "Insert", "M_10001", true, @"{0}\Documents")] // configuration gone: UpdateRootPath inserts it
         public void Job4_ConfigureEdit_SavesChangedRootPathAndOpensWizard(bool bOldExists, string sRoot, bool bNewExists, string sAnswer, string sMessages, bool bWizard, string sStored)
         {
             Shared.Tools oTools = NewTools(out string sShare);
             if (bOldExists) Directory.CreateDirectory(Path.Combine(sShare, "Documents"));
-            if (bNewExists) Directory.CreateDirectory(Path.Combine(sShare, sRoot.Substring(3)));
+            sRoot = string.Format(sRoot, sShare);
+            if (bNewExists) Directory.CreateDirectory(sRoot.Replace("W:", sShare).Replace('\\', '/'));
             List<string> lstForms = new List<string>();
             using (frmWrenchDriveSettings oForm = Open(oTools))
             {
@@ -127,7 +128,7 @@ namespace WrenchDrive.Tests
                 Assert.Equal(sMessages.Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries).Select(WMsg.MsgManager.GetMessage), lstMessages);
             }
             Assert.Equal(bWizard ? new[] { "frmWrenchDriveWizard" } : new string[0], lstForms);
-            Assert.Equal(sStored, RootPath(oTools));
+            Assert.Equal(string.Format(sStored, sShare), RootPath(oTools));
         }
     }
 }

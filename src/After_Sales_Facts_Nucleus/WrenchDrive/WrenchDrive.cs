@@ -343,19 +343,19 @@ namespace WrenchDrive
                             if (oDsSample.Tables[0].Columns.Contains(oDsLevels.Tables[0].Rows[iRows]["FIELD_NAME"].ToString().Trim()))
                                 oDsLevels.Tables[0].Rows[iRows]["SAMPLE_VALUE"] = oDsSample.Tables[0].Rows[0][oDsLevels.Tables[0].Rows[iRows]["FIELD_NAME"].ToString().Trim()];
                             else
-                                oDsLevels.Tables[0].Rows[iRows]["SAMPLE"] = oDsLevels.Tables[0].Rows[iRows]["VALUE"];
+                                oDsLevels.Tables[0].Rows[iRows]["SAMPLE_VALUE"] = string.Empty;
                         }
                         else
                         {
                             if (oDsSample.Tables.Count > 1 && oDsSample.Tables[1].Select("FIELD_NAME = '" + oDsLevels.Tables[0].Rows[iRows]["FIELD_NAME"].ToString().Trim() + "'").Length > 0)
                                 oDsLevels.Tables[0].Rows[iRows]["SAMPLE_VALUE"] = oDsSample.Tables[1].Select("FIELD_NAME = '" + oDsLevels.Tables[0].Rows[iRows]["FIELD_NAME"].ToString().Trim() + "'")[0]["LOV_VALUE"].ToString().Trim();
                             else
-                                oDsLevels.Tables[0].Rows[iRows]["SAMPLE"] = oDsLevels.Tables[0].Rows[iRows]["VALUE"];
+                                oDsLevels.Tables[0].Rows[iRows]["SAMPLE_VALUE"] = string.Empty;
                         }
                     }
                     else
                     {
-                        oDsLevels.Tables[0].Rows[iRows]["SAMPLE"] = oDsLevels.Tables[0].Rows[iRows]["VALUE"];
+                        oDsLevels.Tables[0].Rows[iRows]["SAMPLE_VALUE"] = string.Empty;
                     }
                 }
                 #endregion O_s3 Set sample data for all the rows

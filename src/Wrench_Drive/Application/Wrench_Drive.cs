@@ -72,11 +72,24 @@ namespace WrenchDrive
 
 		private void cboCreateUsing_SelectedIndexChanged(object sender, System.EventArgs e)
 		{  
+			int iReturn = -1;
+			string sReturn = string.Empty;
+			string sGenoKeys = string.Empty;
 
 			try
 			{
-				
+				if (oDsLevels == null || oDsLevels.Tables.Count < 1)
+					return;
+				iReturn = GetCommaSeperatedGenoKeys(ref sGenoKeys, ref sReturn);
+				if (iReturn > 0)
+					iReturn = new WrenchDrive(ref oTools).FillSampleValues(cboCreateUsing.SelectedIndex, ref oDsLevels, sGenoKeys, ref sReturn);
+				if (iReturn > 0)
+					iReturn = ReloadSamplePath(ref sReturn);
 
+				if (iReturn < 0)
+					throw new Exception(sReturn);
+				else if (iReturn == 0)
+					throw new ApplicationException(sReturn);
 			}
 			catch (ApplicationException AppEx)
 			{
@@ -347,6 +360,7 @@ namespace WrenchDrive
 				 {
 					 
 					 welcomeWPWrenchDrive.Visible = false;					 
+					 WPFolderConfiguration_PageCommit(WPFolderConfiguration, EventArgs.Empty);
 					 this.wcWrenchDrive.SelectedPage = this.WPSelectDocGen;
 
 				 }

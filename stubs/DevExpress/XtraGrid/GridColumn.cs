@@ -134,7 +134,6 @@ namespace DevExpress.XtraGrid.Columns
                 return;
             oColumn.Visible = false;
             oColumn.View = null;
-            oView.LayoutChanged();
         }
 
         public bool Contains(GridColumn oColumn)

@@ -151,6 +151,7 @@ namespace DevExpress.XtraGrid.Views.Grid
         private GridControl oGridControl;
         private DataView oDataView;
         private int iFocusedRowHandle = GridControl.InvalidRowHandle;
+        private DataRow oFocusedDataRow;
         private bool bInitializing;
         private bool bSyncing;
 
@@ -444,23 +445,29 @@ namespace DevExpress.XtraGrid.Views.Grid
             SyncRows(false);
         }
 
-        /// <summary>Gives the DataGridView one row per DataView row; a new source focuses the first row.</summary>
+        /// <summary>
+        /// Gives the DataGridView one row per DataView row. A new source focuses its first row; otherwise the
+        /// focus stays on its DataRow wherever the DataView moves it (as DevExpress keeps the focused row on update).
+        /// </summary>
         private void SyncRows(bool bResetFocus)
         {
             DataGridView oGrid = Grid;
             if (oGrid == null || bInitializing)
                 return;
             int iCount = oGrid.Columns.Count > 0 ? RowCount : 0;
-            if (oGrid.RowCount != iCount || bResetFocus)
+            int iFocus = bResetFocus ? 0 : IndexOf(oFocusedDataRow);
+            if (iFocus < 0)
+                iFocus = Math.Max(0, Math.Min(iFocusedRowHandle, iCount - 1));
+            if (oGrid.RowCount != iCount || iFocus != iFocusedRowHandle || bResetFocus)
             {
                 bSyncing = true;
                 try
                 {
                     if (oGrid.RowCount != iCount)
                         oGrid.RowCount = iCount;
-                    int iFocus = bResetFocus || iFocusedRowHandle < 0 ? 0 : Math.Min(iFocusedRowHandle, iCount - 1);
-                    iFocusedRowHandle = iCount > 0 ? iFocus : GridControl.InvalidRowHandle;
-                    ActiveEditor = null;
+                    if (bResetFocus)
+                        ActiveEditor = null;
+                    SetFocusedRow(iCount > 0 ? iFocus : GridControl.InvalidRowHandle);
                     if (iCount > 0)
                         FocusRow(iFocus);
                 }
@@ -471,6 +478,24 @@ namespace DevExpress.XtraGrid.Views.Grid
                 FitColumns();
             }
             oGrid.Invalidate();
+        }
+
+        private int IndexOf(DataRow oRow)
+        {
+            if (oRow != null && GetDataRow(iFocusedRowHandle) == oRow)
+                return iFocusedRowHandle;
+            for (int iRow = 0; oRow != null && iRow < RowCount; iRow++)
+            {
+                if (oDataView[iRow].Row == oRow)
+                    return iRow;
+            }
+            return -1;
+        }
+
+        private void SetFocusedRow(int iRowHandle)
+        {
+            iFocusedRowHandle = iRowHandle;
+            oFocusedDataRow = GetDataRow(iRowHandle);
         }
 
         private bool IsValidRowHandle(int iRowHandle)
@@ -491,7 +516,7 @@ namespace DevExpress.XtraGrid.Views.Grid
             DataGridView oGrid = Grid;
             if (oGrid == null || iRowHandle >= oGrid.RowCount)
             {
-                iFocusedRowHandle = iRowHandle;
+                SetFocusedRow(iRowHandle);
                 return;
             }
             oGrid.ClearSelection();
@@ -514,10 +539,11 @@ namespace DevExpress.XtraGrid.Views.Grid
             if (oGrid.CurrentCell == null || oGrid.CurrentCell.RowIndex == iFocusedRowHandle)
                 return;
             int iPrevious = iFocusedRowHandle;
-            iFocusedRowHandle = oGrid.CurrentCell.RowIndex;
+            SetFocusedRow(oGrid.CurrentCell.RowIndex);
+            if (bSyncing)
+                return;
             ActiveEditor = null;
-            if (!bSyncing)
-                FocusedRowChanged?.Invoke(this, new FocusedRowChangedEventArgs(iPrevious, iFocusedRowHandle));
+            FocusedRowChanged?.Invoke(this, new FocusedRowChangedEventArgs(iPrevious, iFocusedRowHandle));
         }
 
         /// <summary>A click on a cell whose column has an editor: the row is focused and the editor takes the click.</summary>
