@@ -1,52 +1,88 @@
+// Job 9: Create Path (frmDefinePathLogic) as the wizard's btnCreatePath_Click opens it
 using System;
 using System.Data;
-using System.Drawing;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
-using Xunit.Abstractions;
 
 namespace WrenchDrive.Tests
 {
     public class DefinePathLogicTests
     {
-        readonly ITestOutputHelper o;
-        public DefinePathLogicTests(ITestOutputHelper o) { this.o = o; }
-
-        static void Send(Control c, int iMsg, int wParam, Point p)
-        {
-            Message m = Message.Create(c.Handle, iMsg, (IntPtr)wParam, (IntPtr)((p.Y << 16) | (p.X & 0xFFFF)));
-            typeof(Control).GetMethod("WndProc", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(c, new object[] { m });
-        }
-        static Point Cell(DataGridView g, int c, int r) { Rectangle rc = g.GetCellDisplayRectangle(c, r, false); return new Point(rc.X + rc.Width / 2, rc.Y + rc.Height / 2); }
-        string Dump(DataGridView g, Form f) => string.Join("|", Enumerable.Range(0, g.RowCount).Select(r => g[0, r].Value + ":" + g[1, r].Value)) + " / " + f.Controls.Find("lblSample", true)[0].Text;
-
-        [Fact]
-        public void Exp()
+        /// <summary>Create Path for the genealogies 3, 4, 6 with the custom properties Material and Status chosen (the wizard's SEL_CP).</summary>
+        static frmDefinePathLogic Open()
         {
             Shared.Tools oTools = TestDatabase.NewTools();
+            DataTable oSelCP = TestDatabase.Query(oTools, "SELECT CHAR_NAME, FIELD_NAME, CHAR_ID, '' AS LOV FROM CUSTOM_CHAR_MSTR WHERE CHAR_ID IN (1, 3)").Copy();
+            oSelCP.TableName = "SEL_CP";
             DataSet oDsCP = new DataSet();
-            DataTable t = TestDatabase.Query(oTools, "SELECT CHAR_NAME, FIELD_NAME, CHAR_ID, '' AS LOV FROM CUSTOM_CHAR_MSTR WHERE CHAR_ID IN (1, 3)").Copy();
-            t.TableName = "SEL_CP"; oDsCP.Tables.Add(t);
-            o.WriteLine(t.Columns["CHAR_ID"].DataType.Name);
-            frmDefinePathLogic f = new frmDefinePathLogic(ref oTools, Shared.NucleusEnumerators.Nucleus_Objects.WrenchDrive) { OrderId = -1, CustomProperty = oDsCP, Matrix = new DataSet(), SelectedGenoKeys = "3,4,6" };
-            f.Show(); Application.DoEvents();
-            DataGridView g = (DataGridView)f.Controls.Find("grdCtrlLogic", true)[0].Controls[0];
-            o.WriteLine(Dump(g, f));
-            Point p = Cell(g, 1, 4);
-            Send(g, 0x201, 1, p); Send(g, 0x202, 0, p); Send(g, 0x203, 1, p); Send(g, 0x202, 0, p); Application.DoEvents();
-            o.WriteLine(Dump(g, f));
-            Send(g, 0x100, 0x26, p); Send(g, 0x101, 0x26, p); Application.DoEvents();
-            o.WriteLine(Dump(g, f));
-            Send(g, 0x20A, 120 << 16, g.PointToScreen(p)); Application.DoEvents();
-            o.WriteLine(Dump(g, f));
-            p = Cell(g, 1, 1);
-            Send(g, 0x201, 1, p); Send(g, 0x202, 0, p); Application.DoEvents();
-            ((Button)f.Controls.Find("btnMoveUp", true)[0]).PerformClick(); Application.DoEvents();
-            o.WriteLine(Dump(g, f));
-            ((Button)f.Controls.Find("btnCreate", true)[0]).PerformClick(); Application.DoEvents();
-            o.WriteLine(f.TemplateString + " " + f.GenoDispStyle + " " + string.Join(",", f.WrenchDriveLevels.Tables[0].Select("", "PATH_ORDER").Select(r => r["FIELD_NAME"])));
+            oDsCP.Tables.Add(oSelCP);
+            frmDefinePathLogic oForm = new frmDefinePathLogic(ref oTools, Shared.NucleusEnumerators.Nucleus_Objects.WrenchDrive)
+                { OrderId = -1, CustomProperty = oDsCP, Matrix = new DataSet(), SelectedGenoKeys = "3,4,6" };
+            Assert.Empty(Ui.Run(() => { oForm.Show(); Application.DoEvents(); }));
+            return oForm;
+        }
+
+        static T Find<T>(Form oForm, string sName) where T : Control => (T)oForm.Controls.Find(sName, true).Single();
+
+        static string[] Shown(Form oForm, DataGridView g) => GridInput.Lines(g).Skip(1).Concat(new[] { Find<Label>(oForm, "lblSample").Text }).ToArray();
+
+        /// <summary>Each way to move a level: click + up/down button, double-click + mouse wheel, double-click + arrow key; all move Status above Material.</summary>
+        [Theory]
+        [InlineData("Button", 4, Keys.Up, 0)]
+        [InlineData("Button", 3, Keys.Down, 0)]
+        [InlineData("Wheel", 4, Keys.Up, 1)]
+        [InlineData("Wheel", 3, Keys.Down, 0)]
+        [InlineData("Key", 4, Keys.Up, 0)]
+        [InlineData("Key", 3, Keys.Down, 1)]
+        public void Job9_CreatePath_ReorderChangesSamplePath_CreateReturnsLevelsAndTemplate(string sHow, int iRow, Keys eDir, int iCreateUsing)
+        {
+            frmDefinePathLogic oForm = Open();
+            DataGridView g = GridInput.Find(oForm, "grdCtrlLogic");
+            Assert.Equal(new[] { "1|Plant", "2|Line", "3|Equipment", "4|Material", "5|Status", @"Sample Path: W:\Documents\PL1\ASM\PMP\CS\REL" }, Shown(oForm, g));
+
+            Assert.Empty(Ui.Run(() =>
+            {
+                if (sHow == "Button")
+                {
+                    GridInput.Click(g, 1, iRow);
+                    Find<Button>(oForm, eDir == Keys.Up ? "btnMoveUp" : "btnMoveDown").PerformClick();
+                }
+                else
+                {
+                    GridInput.DoubleClick(g, 1, iRow);
+                    if (sHow == "Wheel")
+                        GridInput.Wheel(g, eDir == Keys.Up ? 120 : -120);
+                    else
+                        GridInput.Key(g, eDir);
+                }
+                Assert.Equal(new[] { "1|Plant", "2|Line", "3|Equipment", "4|Status", "5|Material", @"Sample Path: W:\Documents\PL1\ASM\PMP\REL\CS" }, Shown(oForm, g));
+
+                Find<ComboBox>(oForm, "cboCreateUsing").SelectedIndex = iCreateUsing;
+                Find<Button>(oForm, "btnCreate").PerformClick();
+            }));
+
+            string[] saFields = { "LEVEL_0", "LEVEL_1", "LEVEL_2", "CHAR_STATUS", "CHAR_MATERIAL" };
+            Assert.True(oForm.IsDisposed);
+            Assert.Equal(@"W:\Documents" + string.Concat(saFields.Select(s => iCreateUsing == 0 ? s + @"\" : s + "-" + s + @"_DESCRIPTION\")), oForm.TemplateString);
+            Assert.Equal(saFields, oForm.WrenchDriveLevels.Tables[0].Select("", "PATH_ORDER").Select(r => r["FIELD_NAME"]));
+            Assert.Equal(iCreateUsing, oForm.GenoDispStyle);
+        }
+
+        [Fact]
+        public void Job9_CreatePath_CancelReturnsEmptyTemplate()
+        {
+            frmDefinePathLogic oForm = Open();
+            Assert.Empty(Ui.Run(() =>
+            {
+                GridInput.Click(GridInput.Find(oForm, "grdCtrlLogic"), 1, 1);
+                Find<Button>(oForm, "btnMoveUp").PerformClick();
+                Find<Button>(oForm, "btnCancel").PerformClick();
+            }));
+            Assert.True(oForm.IsDisposed);
+            Assert.Equal(string.Empty, oForm.TemplateString);
+            Assert.Empty(oForm.WrenchDriveLevels.Tables);
+            Assert.Equal(-1, oForm.GenoDispStyle);
         }
     }
 }

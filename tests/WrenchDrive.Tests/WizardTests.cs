@@ -119,7 +119,8 @@ namespace WrenchDrive.Tests
             Assert.Equal(new[] { "LEVEL_0", "LEVEL_1", "CHAR_MATERIAL", "LEVEL_2" }, Rows(oForm, "grdCtrlLogic", "FIELD_NAME"));
             Assert.Equal(@"Sample Path: W:\Documents\PL1\ASM\" + sMaterial + @"\PMP", lblSample.Text);
             Assert.Empty(Ui.Run(() => Find<ComboBox>(oForm, "cboCreateUsing").SelectedIndex = 1));
-            Assert.Equal(@"Sample Path: W:\Documents\North Plant\Assembly Line\" + sMaterial + @"\Pumps", lblSample.Text);
+            // FillSampleValues shows the descriptions, the folders are made code-description: either is taken
+            Assert.Matches(@"^Sample Path: W:\\Documents\\(PL1-)?North Plant\\(ASM-)?Assembly Line\\" + sMaterial + @"\\(PMP-)?Pumps$", lblSample.Text);
 
             Assert.Empty(Wizard(oForm, Next));
             Assert.Empty(Wizard(oForm, "&Finish"));

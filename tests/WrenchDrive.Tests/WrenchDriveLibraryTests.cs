@@ -79,7 +79,7 @@ namespace WrenchDrive.Tests
                 .Rows.Cast<DataRow>().Select(r => r[0] + ":" + r[1]));
         }
 
-        /// <summary>FillSampleValues as the wizard calls it: genealogy levels as code (0) or description (1), a custom property's first value.</summary>
+        /// <summary>FillSampleValues as the wizard calls it: genealogy levels as code (0) or description (1), a custom property's first value, none for a property without values.</summary>
         [Theory]
         [InlineData(0, "PL1", "PMP")]
         [InlineData(1, "North Plant", "Pumps")]
@@ -96,10 +96,12 @@ namespace WrenchDrive.Tests
             oDt.Rows.Add("LEVEL_2", 0, "");
             oDt.Rows.Add("CHAR_MATERIAL", 1, "");
             oDt.Rows.Add("CHAR_STATUS", 1, "");
+            oDt.Rows.Add("CHAR_NO_VALUES", 1, "old"); // a property without values gets no sample
             Assert.Equal(1, oWd.FillSampleValues(iFCL, ref oDsLevels, "3,4", ref sErr));
             Assert.Equal(new[] { sLevel0, sLevel2 }, new[] { oDt.Rows[0]["SAMPLE_VALUE"], oDt.Rows[1]["SAMPLE_VALUE"] });
             Assert.Contains(oDt.Rows[2]["SAMPLE_VALUE"].ToString(), new[] { "SS", "CS", "PVC" }); // TOP 1 without ORDER BY: any of its values
             Assert.Contains(oDt.Rows[3]["SAMPLE_VALUE"].ToString(), new[] { "WIP", "REL" });
+            Assert.Equal("", oDt.Rows[4]["SAMPLE_VALUE"]);
         }
 
         /// <summary>Job 3's ValidateRootPath: a root above another configuration's root, or below it, is refused.</summary>
