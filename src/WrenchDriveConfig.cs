@@ -291,7 +291,7 @@ namespace WrenchDrive
 
                 if (iFolderConfigMeth == 0)
                 {
-                    sbSQL.Append("*, SELECT DOC_NO,SHEET_NO FROM DOC_INFO DI INNER JOIN FILE_INDEX FI ON DI.FILE_ID = FI.FILE_ID AND (FI.DOC_TYPE = 2 OR FI.DOC_TYPE = 1 ) WHERE ");
+                    sbSQL.Append("*, SELECT DOC_NO,SHEET_NO,CONVERT(VARCHAR,GENO_KEY) AS GENO_KEY FROM DOC_INFO DI INNER JOIN FILE_INDEX FI ON DI.FILE_ID = FI.FILE_ID AND (FI.DOC_TYPE = 2 OR FI.DOC_TYPE = 1 ) WHERE ");
                         sbSQL.Append(" (DOC_NO LIKE '%/%'OR DOC_NO LIKE '%\\%' ");
                         sbSQL.Append(" OR DOC_NO LIKE '%:%' OR DOC_NO LIKE '%*%' ");
                         sbSQL.Append(" OR DOC_NO LIKE '%?%' OR DOC_NO LIKE '%<%' ");

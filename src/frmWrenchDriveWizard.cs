@@ -747,15 +747,9 @@ namespace WrenchDrive
                     return;
 
                 if (e.KeyCode == Keys.Up)
-                {
                     MoveRow(iRow, MovementDirection.Up, ref sMsg);
-                    gvLogic.FocusedRowChanged += gvLogic_FocusedRowChanged;
-                }
                 else if (e.KeyCode == Keys.Down)
-                {
                     MoveRow(iRow, MovementDirection.Down, ref sMsg);
-                    gvLogic.FocusedRowChanged += gvLogic_FocusedRowChanged;
-                }
             }
             catch (ApplicationException appEx)
             {
@@ -765,6 +759,11 @@ namespace WrenchDrive
             {
                 try { oTools.ErrorLog(exc.ToString(), exc.Message, "gvLogic_KeyDown", this.Name, "WrenchDrive"); }
                 catch { }
+            }
+            finally
+            {
+                if (e.KeyCode == Keys.Up || e.KeyCode == Keys.Down)
+                    gvLogic.FocusedRowChanged += gvLogic_FocusedRowChanged;
             }
         }
         #endregion

@@ -69,6 +69,18 @@ namespace WrenchDrive.Tests
             Assert.Equal(iCreateUsing, oForm.GenoDispStyle);
         }
 
+        /// <summary>An arrow key with no level marked: clicking another row still lets a marked level go, so the wheel moves nothing.</summary>
+        [Fact]
+        public void Job9_CreatePath_ArrowKeyWithNoLevelMarked_KeepsFocusHandling()
+        {
+            using (frmDefinePathLogic oForm = Open())
+            {
+                DataGridView g = GridInput.Find(oForm, "grdCtrlLogic");
+                Assert.Empty(Ui.Run(() => { GridInput.Key(g, Keys.Down); GridInput.DoubleClick(g, 1, 4); GridInput.Click(g, 1, 1); GridInput.Wheel(g, 120); }));
+                Assert.Equal(new[] { "1|Plant", "2|Line", "3|Equipment", "4|Material", "5|Status", @"Sample Path: W:\Documents\PL1\ASM\PMP\CS\REL" }, Shown(oForm, g));
+            }
+        }
+
         [Fact]
         public void Job9_CreatePath_CancelReturnsEmptyTemplate()
         {

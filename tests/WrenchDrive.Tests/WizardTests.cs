@@ -122,6 +122,11 @@ namespace WrenchDrive.Tests
             // FillSampleValues shows the descriptions, the folders are made code-description: either is taken
             Assert.Matches(@"^Sample Path: W:\\Documents\\(PL1-)?North Plant\\(ASM-)?Assembly Line\\" + sMaterial + @"\\(PMP-)?Pumps$", lblSample.Text);
 
+            // an arrow key with no level marked: clicking another row still lets a marked level go, the wheel moves nothing
+            DataGridView g = GridInput.Find(oForm, "grdCtrlLogic");
+            Assert.Empty(Ui.Run(() => { GridInput.Key(g, Keys.Down); GridInput.DoubleClick(g, 1, 3); GridInput.Click(g, 1, 0); GridInput.Wheel(g, 120); }));
+            Assert.Equal(new[] { "LEVEL_0", "LEVEL_1", "CHAR_MATERIAL", "LEVEL_2" }, Rows(oForm, "grdCtrlLogic", "FIELD_NAME"));
+
             Assert.Empty(Wizard(oForm, Next));
             Assert.Empty(Wizard(oForm, "&Finish"));
             Assert.True(oForm.IsDisposed);
@@ -141,6 +146,22 @@ namespace WrenchDrive.Tests
                 Assert.Equal(new[] { "LEVEL_0", "LEVEL_1", "CHAR_MATERIAL", "LEVEL_2" }, Rows(oForm, "grdCtrlLogic", "FIELD_NAME"));
                 Assert.Equal(1, Find<ComboBox>(oForm, "cboCreateUsing").SelectedIndex);
             }
+        }
+
+        /// <summary>A Finish whose save fails keeps the wizard open on its last page, with what was chosen.</summary>
+        [Fact]
+        public void Job5_FinishThatCannotSave_KeepsTheWizardOpen()
+        {
+            Tools oTools = SettingsTests.NewTools(out _);
+            frmWrenchDriveWizard oForm = Start(oTools, 0, "PL1-ASM-PMP");
+            Assert.Empty(Wizard(oForm, Next));
+            Assert.Empty(Wizard(oForm, Next));
+            Assert.Empty(Wizard(oForm, Next));
+            TestDatabase.Execute(oTools, "DROP TABLE WRENCH_DRIVE_PATH_DYNAMIC_DET");
+            Assert.Empty(Wizard(oForm, "&Finish"));
+            Assert.False(oForm.IsDisposed);
+            Assert.Equal("completionWPWrenchDrive", Page(oForm));
+            oForm.Dispose();
         }
 
         [Fact]
@@ -189,6 +210,29 @@ namespace WrenchDrive.Tests
             Assert.Equal(new[] { "3 CHAR_MATERIAL  " + saPaths[0], "3 CHAR_MATERIAL CS ", "3 CHAR_MATERIAL SS " + saPaths[2], "6 CHAR_MATERIAL  " + saPaths[3], "6 CHAR_MATERIAL CS " + saPaths[4], "6 CHAR_MATERIAL SS " + saPaths[5] },
                 Db(oTools, "SELECT S.GENO_KEY, D.CHAR_FIELD, D.CHAR_VALUE, S.STATIC_PATH FROM WRENCH_DRIVE_PATH_STATIC S INNER JOIN WRENCH_DRIVE_PATH_STATIC_DET D ON D.PATH_ID = S.PATH_ID WHERE S.CONFIG_TYPE = 21 AND S.ORDER_ID = -1 ORDER BY S.PATH_ID"));
             Assert.Equal(new[] { "1" }, Db(oTools, "SELECT PATH_CREATION_TYPE FROM CONFIG_WRENCH_DRIVE WHERE CONFIG_TYPE = 21"));
+        }
+
+        /// <summary>Static paths of another order (its values) or of another configuration type (its path) are not this configuration's.</summary>
+        [Theory]
+        [InlineData(7, 21, "CHAR_MATERIAL")]
+        [InlineData(-1, 5, null)]
+        public void Job6_Static_PathsOfOtherConfigurationsAreLeftOut(int iOrderId, int iConfigType, string sProperty)
+        {
+            Tools oTools = SettingsTests.NewTools(out _);
+            TestDatabase.Execute(oTools, "INSERT INTO WRENCH_DRIVE_PATH_STATIC VALUES (100, " + iOrderId + ", 3, " + iConfigType + ", 'W:\\Other\\')",
+                "INSERT INTO WRENCH_DRIVE_PATH_STATIC_DET VALUES (100, 'CHAR_MATERIAL', 'PVC')");
+            using (frmWrenchDriveWizard oForm = Start(oTools, 1, "PL1-ASM-PMP"))
+            {
+                Assert.Empty(Wizard(oForm, Next));
+                if (sProperty != null)
+                {
+                    Assert.Empty(Move(oForm, "grdCP", "FIELD_NAME", sProperty, "btnSelectCustomProp"));
+                    Assert.Empty(Wizard(oForm, Next));
+                }
+                Assert.Empty(Wizard(oForm, Next));
+                Assert.Equal("WPDefineStaticPath", Page(oForm));
+                Assert.Equal(new[] { "PL1-ASM-PMP " }, Rows(oForm, "grdStaticPath", "GENEALOGY_STRING").Zip(Rows(oForm, "grdStaticPath", "PATH"), (g, p) => g + " " + p));
+            }
         }
 
         [Fact]

@@ -381,6 +381,7 @@ namespace WrenchDrive
                     sSQL.Append(" INNER JOIN WRENCH_DRIVE_PATH_STATIC_DET WDPSD ON WDPSD.CHAR_FIELD = CCM.FIELD_NAME  AND WDPSD.CHAR_VALUE = LOV_VALUE ");
                     sSQL.Append(" INNER JOIN WRENCH_DRIVE_PATH_STATIC WDPS ON WDPS.PATH_ID = WDPSD.PATH_ID ");
                     sSQL.Append(" WHERE WDPS.GENO_KEY IN (" + sGenoKeys + ") ");
+                    sSQL.Append(" AND WDPS.ORDER_ID = " + iOrderId.ToString() + " AND WDPS.CONFIG_TYPE = " + ((int)oConfigType).ToString());
                     sSQLs[0] = sSQL.ToString();
 
                     iRetVal = oTools.GetData(oTools.Native, sSQLs, ref oDsCP_LOV, ref sErr);

@@ -231,10 +231,12 @@ namespace WrenchDrive
 			}
 			catch (ApplicationException AppEx)
 			{
+				e.Cancel = true;
 				MessageBox.Show(AppEx.Message, oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Information);
 			}
 			catch (Exception ex)
 			{
+				e.Cancel = true;
 				try
 				{
 					oTools.ErrorLog(ex.ToString(), ex.Message, "wcWrenchDrive_FinishClick", this.Name, "WrenchDrive");

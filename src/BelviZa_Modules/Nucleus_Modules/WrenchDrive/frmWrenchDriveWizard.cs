@@ -450,7 +450,7 @@ namespace WrenchDrive
                     }
                     else
                     {
-                        osSqlStatic.Append(" LEFT JOIN WRENCH_DRIVE_PATH_STATIC B ON A.GENO_KEY = B.GENO_KEY  and B.order_id = " + iOrderId.ToString()); 
+                        osSqlStatic.Append(" LEFT JOIN WRENCH_DRIVE_PATH_STATIC B ON A.GENO_KEY = B.GENO_KEY  and B.order_id = " + iOrderId.ToString() + " and B.config_type = " + ((int)oConfigType).ToString()); 
 
                         sSql = " SELECT 0 AS CHK, " + sSelectInner + ", B.STATIC_PATH  AS PATH FROM (" + osSqlGenealogy.ToString().Trim() + ") AS A " + osSqlStatic.ToString() + " ORDER BY " + sOuterWhere;
                     }

@@ -368,15 +368,9 @@ namespace WrenchDrive
                     return;
 
                 if (e.KeyCode == Keys.Up)
-                {
                     MoveRow(iSelectedRowHandle, MovementDirection.Up, ref sErr);
-                    gvLogic.FocusedRowChanged += new DevExpress.XtraGrid.Views.Base.FocusedRowChangedEventHandler(gvLogic_FocusedRowChanged);
-                }
                 else if (e.KeyCode == Keys.Down)
-                {
                     MoveRow(iSelectedRowHandle, MovementDirection.Down, ref sErr);
-                    gvLogic.FocusedRowChanged += new DevExpress.XtraGrid.Views.Base.FocusedRowChangedEventHandler(gvLogic_FocusedRowChanged);
-                }
             }
             catch (ApplicationException AppEx)
             {
@@ -389,6 +383,11 @@ namespace WrenchDrive
                     oTools.ErrorLog(Ex.ToString(), Ex.Message, "gvLogic_KeyDown", this.Name, "WrenchDrive");
                 }
                 catch { }
+            }
+            finally
+            {
+                if (e.KeyCode == Keys.Up || e.KeyCode == Keys.Down)
+                    gvLogic.FocusedRowChanged += new DevExpress.XtraGrid.Views.Base.FocusedRowChangedEventHandler(gvLogic_FocusedRowChanged);
             }
         }
 

@@ -729,6 +729,8 @@ namespace WrenchDrive
                         Row = dsSchema.Tables["INPUT_DIRECTORY"].NewRow();
                         Row["PROCESS_ID"] = i;
 
+                        sDrivePath = txtRootPath.Text.Trim();
+                        sReplacedFolder = sDrivePath;
                         iRetVal = oDBase.ReplaceDriveLetterWithSharedPath(ref sDrivePath, ref sArchiveSharedDrivePath, ref sArchiveDriveLetter, ref sErr);
                         if (iRetVal > 0)
                             sReplacedFolder = sReplacedFolder.Replace(sArchiveSharedDrivePath + ":", sArchiveDriveLetter);
