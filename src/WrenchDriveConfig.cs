@@ -126,10 +126,9 @@ namespace WrenchDrive
             {
                 if (oTrans == Transaction.Start)
                 {
-                    if (iFolderConfigMeth != iFolderConfigMethOld)
-                        arrQuery[0] = "UPDATE CONFIG_WRENCH_DRIVE SET PATH_CREATION_TYPE = " + 
-                                        iFolderConfigMeth.ToString() + " WHERE ORDER_ID = " + 
-                                            iOrderId.ToString() + " AND CONFIG_TYPE = '" + ((int)oConfigType).ToString().Trim() + "'";
+                    arrQuery[0] = "UPDATE CONFIG_WRENCH_DRIVE SET PATH_CREATION_TYPE = " + 
+                                    iFolderConfigMeth.ToString() + " WHERE ORDER_ID = " + 
+                                        iOrderId.ToString() + " AND CONFIG_TYPE = '" + ((int)oConfigType).ToString().Trim() + "'";
                 }
                 else if (oTrans == Transaction.Rollback)
                 {
@@ -206,7 +205,7 @@ namespace WrenchDrive
                 sbSQL.Append(" *,SELECT DISTINCT * ");
                 sbSQL.Append(" FROM  CUSTOM_LOV_MSTR CLM   "); 
                 sbSQL.Append(" INNER JOIN CUSTOM_OBJ_TYPE_CLASS_LINK COCL ON CLM.CLASS_ID = COCL.CLASS_ID   ");
-                sbSQL.Append(" INNER JOIN CUSTOM_CLASS_CHAR_MSTR CCCM ON COCL.CLASS_ID = CCCM.CLASS_ID   ");
+                sbSQL.Append(" INNER JOIN CUSTOM_CLASS_CHAR_MSTR CCCM ON COCL.CLASS_ID = CCCM.CLASS_ID AND CCCM.CHAR_ID = CLM.CHAR_ID   ");
                 sbSQL.Append(" INNER JOIN CUSTOM_CHAR_MSTR CCM ON CCCM.CHAR_ID = CCM.CHAR_ID   ");
                 sbSQL.Append(" WHERE  COCL.OBJ_TYPE = 0  ");
                 sbSQL.Append(" AND CCM.LOV_TYPE = 1  ");
@@ -473,7 +472,7 @@ namespace WrenchDrive
                     string sConfigType = string.Empty;
                     oTools.GetFieldValue("SELECT PATH_CREATION_TYPE FROM CONFIG_WRENCH_DRIVE WHERE CONFIG_TYPE = " + ((int)oConfigType).ToString() + " AND ORDER_ID = '" + iOrderId.ToString().Trim() + "'", ref sConfigType, ref sErr);
                     int.TryParse(sConfigType, out iFolderConfigMeth);
-                    if (e.PrevPage == welcomeWPWrenchDrive)
+                    if (e.PrevPage == welcomeWPWrenchDrive && iFolderConfigMethOld == -1)
                         iFolderConfigMethOld = iFolderConfigMeth;
                     cbConfigMethod.SelectedValue = iFolderConfigMeth;
                     if (iFolderConfigMeth == 0 || iFolderConfigMeth == 1)

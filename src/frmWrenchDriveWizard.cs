@@ -277,6 +277,8 @@ namespace WrenchDrive
 
                 if (dtCPDestination.Rows.Count == 0)
                     WPLOVValues.Visible = false;
+                else if (iFolderConfigMeth == (int)Value.DefineByLOV)
+                    WPLOVValues.Visible = true;
             }
             catch (ApplicationException appEx)
             {
@@ -391,8 +393,10 @@ namespace WrenchDrive
                             {
                                 geno_position = gvSelGenealogy.LocateByValue(0, gcGenoKey, grid[i]);
                                 if (geno_position != Int32.MinValue)                                
+                                {
                                     gvSelGenealogy.FocusedRowHandle = geno_position;                                                                                                    
-                                MoveEntry(grdSelGenealogy, grdGenealogy, ref sMsg);
+                                    MoveEntry(grdSelGenealogy, grdGenealogy, ref sMsg);
+                                }
                             }                                                                                  
                             throw new ApplicationException(sMsg);
                         }
@@ -611,6 +615,7 @@ namespace WrenchDrive
                 if (iRet < 0) throw new Exception(sMsg);
                 if (iRet == 0) throw new ApplicationException(sMsg);
 
+                bValueChanged = true;
             }
             catch (ApplicationException appEx)
             {
@@ -633,6 +638,8 @@ namespace WrenchDrive
                 iRet = MoveEntry(grdSelCP, grdCP, ref sMsg);
                 if (iRet < 0) throw new Exception(sMsg);
                 if (iRet == 0) throw new ApplicationException(sMsg);
+
+                bValueChanged = true;
             }
             catch (ApplicationException appEx)
             {

@@ -145,6 +145,12 @@ namespace WrenchDrive.Tests
                 Assert.Equal("WPDefineLogic", Page(oForm));
                 Assert.Equal(new[] { "LEVEL_0", "LEVEL_1", "CHAR_MATERIAL", "LEVEL_2" }, Rows(oForm, "grdCtrlLogic", "FIELD_NAME"));
                 Assert.Equal(1, Find<ComboBox>(oForm, "cboCreateUsing").SelectedIndex);
+
+                // a property added with a double-click joins the levels
+                Assert.Empty(Wizard(oForm, "< &Back"));
+                Assert.Empty(Ui.Run(() => GridInput.DoubleClick(GridInput.Find(oForm, "grdCP"), 0, Array.IndexOf(Rows(oForm, "grdCP", "FIELD_NAME"), "CHAR_DOC_TYPE"))));
+                Assert.Empty(Wizard(oForm, Next));
+                Assert.Equal(new[] { "LEVEL_0", "LEVEL_1", "LEVEL_2", "CHAR_DOC_TYPE", "CHAR_MATERIAL" }, Rows(oForm, "grdCtrlLogic", "FIELD_NAME"));
             }
         }
 
@@ -170,6 +176,9 @@ namespace WrenchDrive.Tests
             Tools oTools = SettingsTests.NewTools(out string sShare);
             frmWrenchDriveWizard oForm = Start(oTools, 1, "PL1-ASM-PMP", "PL1-PCK-CNV");
             Assert.Empty(Wizard(oForm, Next));
+            Assert.Empty(Wizard(oForm, Next));   // no property yet: no values to choose
+            Assert.Equal("WPDefineStaticPath", Page(oForm));
+            Assert.Empty(Wizard(oForm, "< &Back"));
             Assert.Empty(Move(oForm, "grdCP", "FIELD_NAME", "CHAR_MATERIAL", "btnSelectCustomProp"));
             Assert.Empty(Wizard(oForm, Next));
 
@@ -235,12 +244,48 @@ namespace WrenchDrive.Tests
             }
         }
 
+        /// <summary>A value chosen for documents whose numbers have special characters sends the user back with only their genealogy taken out.</summary>
         [Fact]
-        public void Job7_CancelAfterSwitchingTheMethod_RestoresPathCreationType()
+        public void Job6_Static_ValueOfDocumentsWithSpecialCharacters_TakesOutOnlyTheirGenealogy()
+        {
+            Tools oTools = SettingsTests.NewTools(out _);
+            TestDatabase.Execute(oTools, "UPDATE CONFIG_WRENCH_DRIVE SET PATH_CREATION_TYPE = 1",
+                "INSERT INTO WRENCH_DRIVE_PATH_STATIC VALUES (1, -1, 3, 21, 'W:\\Documents\\A\\'), (2, -1, 6, 21, 'W:\\Documents\\B\\'), (3, -1, 3, 21, NULL), (4, -1, 6, 21, NULL)",
+                "INSERT INTO WRENCH_DRIVE_PATH_STATIC_DET VALUES (1, 'CHAR_MATERIAL', 'CS'), (2, 'CHAR_MATERIAL', 'CS'), (3, 'CHAR_MATERIAL', ''), (4, 'CHAR_MATERIAL', '')",
+                "UPDATE DOC_INFO SET DOC_NO = 'P/100' WHERE GENO_KEY = 3",
+                "INSERT INTO FILE_INDEX VALUES (3, 1, 1, '/tmp/WrenchDrive/Vault', 'P-101.pdf', 'C:\\A')",
+                "INSERT INTO DOC_INFO VALUES (3, 3, 3, 'P/101', '1')", "INSERT INTO CUSTOM_OBJECT_CHAR_LOV_VALUES VALUES (3, 0, 0, 1, 1)");
+            using (frmWrenchDriveWizard oForm = Open(oTools))
+            {
+                Assert.Equal(new[] { "PL1-ASM-PMP", "PL1-PCK-CNV" }, Rows(oForm, "grdSelGenealogy", "GENEALOGY_STRING"));
+                Assert.Empty(Wizard(oForm, Next));
+                Assert.Empty(Wizard(oForm, Next));
+                Assert.Equal("WPLOVValues", Page(oForm));
+                Assert.Equal(new[] { DocsRefused }, Ui.Run(() => ClickCell(oForm, "grdCPLOV", "LOV", 0), f =>
+                {
+                    ClickCell(f, "grdLOVSelect", "SELECTED", Array.IndexOf(Rows(f, "grdLOVSelect", "LOV_VALUE"), "SS"));
+                    Find<ToolStrip>(f, "toolStrip1").Items["tslSelect"].PerformClick();
+                }));
+                Assert.Equal("WPSelectDocGen", Page(oForm));
+                Assert.Equal(new[] { "PL1-PCK-CNV" }, Rows(oForm, "grdSelGenealogy", "GENEALOGY_STRING"));
+            }
+        }
+
+        /// <summary>Cancel restores the method the wizard opened with, also after going back to the first page and choosing again.</summary>
+        [Theory]
+        [InlineData(1)]
+        [InlineData(0)]
+        public void Job7_CancelAfterSwitchingTheMethod_RestoresPathCreationType(int iMethodAgain)
         {
             Tools oTools = SettingsTests.NewTools(out _);
             frmWrenchDriveWizard oForm = Start(oTools, 1);
             Assert.Equal(new[] { "1" }, Db(oTools, "SELECT PATH_CREATION_TYPE FROM CONFIG_WRENCH_DRIVE WHERE CONFIG_TYPE = 21"));
+            Assert.Empty(Wizard(oForm, "< &Back"));
+            Assert.Empty(Wizard(oForm, "< &Back"));
+            Assert.Empty(Wizard(oForm, Next));
+            Find<ComboBox>(oForm, "cbConfigMethod").SelectedValue = iMethodAgain;
+            Assert.Empty(Wizard(oForm, Next));
+            Assert.Equal(new[] { iMethodAgain.ToString() }, Db(oTools, "SELECT PATH_CREATION_TYPE FROM CONFIG_WRENCH_DRIVE WHERE CONFIG_TYPE = 21"));
             Assert.Empty(Wizard(oForm, "Cancel"));
             Assert.True(oForm.IsDisposed);
             Assert.Equal(new[] { "0" }, Db(oTools, "SELECT PATH_CREATION_TYPE FROM CONFIG_WRENCH_DRIVE WHERE CONFIG_TYPE = 21"));
@@ -261,18 +306,20 @@ namespace WrenchDrive.Tests
         }
 
         /// <summary>Values with special characters cannot be folder names of the dynamic logic; the static method refuses them one by one in Select LOV.</summary>
+        /// <remarks>Only the values of the property chosen count: Document Type, of the same class as Material, is taken.</remarks>
         [Theory]
-        [InlineData(0, true)]
-        [InlineData(1, false)]
-        public void Rule_CustomPropertyWithSpecialCharactersInItsValues_IsRefusedInTheDynamicMethod(int iMethod, bool bRefused)
+        [InlineData(0, "CHAR_MATERIAL", true)]
+        [InlineData(0, "CHAR_DOC_TYPE", false)]
+        [InlineData(1, "CHAR_MATERIAL", false)]
+        public void Rule_CustomPropertyWithSpecialCharactersInItsValues_IsRefusedInTheDynamicMethod(int iMethod, string sProperty, bool bRefused)
         {
             Tools oTools = SettingsTests.NewTools(out _);
             TestDatabase.Execute(oTools, "UPDATE CUSTOM_LOV_MSTR SET LOV_VALUE = 'S|S' WHERE LOV_ID = 1");
             using (frmWrenchDriveWizard oForm = Start(oTools, iMethod, "PL1-ASM-PMP"))
             {
                 Assert.Empty(Wizard(oForm, Next));
-                Assert.Equal(bRefused ? new[] { LovRefused } : new string[0], Move(oForm, "grdCP", "FIELD_NAME", "CHAR_MATERIAL", "btnSelectCustomProp"));
-                Assert.Equal(bRefused ? new string[0] : new[] { "CHAR_MATERIAL" }, Rows(oForm, "grdSelCP", "FIELD_NAME"));
+                Assert.Equal(bRefused ? new[] { LovRefused } : new string[0], Move(oForm, "grdCP", "FIELD_NAME", sProperty, "btnSelectCustomProp"));
+                Assert.Equal(bRefused ? new string[0] : new[] { sProperty }, Rows(oForm, "grdSelCP", "FIELD_NAME"));
             }
         }
     }
