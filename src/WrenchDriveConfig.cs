@@ -85,7 +85,7 @@ namespace WrenchDrive
             try
             {
                 DataTable oDT = oDsMatrix.Tables[0];
-                DataRow[] oDR = oDT.Select("PATH LIKE '" + sPath.Trim().Replace("'", "''") + "%'  AND GENO_KEY <> '" + iGenoKey.ToString() + "'");
+                DataRow[] oDR = oDT.Select("PATH LIKE '" + System.Text.RegularExpressions.Regex.Replace(sPath.Trim(), @"[\[\]*%]", "[$0]").Replace("'", "''") + "%'  AND GENO_KEY <> '" + iGenoKey.ToString() + "'");
                 if (oDR.Length > 0)
                     throw new ApplicationException("Path is already selected for another genealogy.");
                 else

@@ -271,6 +271,27 @@ namespace WrenchDrive.Tests
             }
         }
 
+        /// <summary>Create Path refuses a folder that is already another genealogy's, also where a folder name has square brackets.</summary>
+        [Fact]
+        public void Job6_Static_CreatePath_RefusesTheFolderOfAnotherGenealogy()
+        {
+            Tools oTools = SettingsTests.NewTools(out _);
+            TestDatabase.Execute(oTools, "UPDATE CONFIG_WRENCH_DRIVE SET PATH_CREATION_TYPE = 1, ROOT_PATH = 'W:\\Documents [A]'",
+                "INSERT INTO WRENCH_DRIVE_PATH_STATIC VALUES (1, -1, 3, 21, NULL), (2, -1, 6, 21, 'W:\\Documents [A]\\PL1\\ASM\\PMP\\')",
+                "INSERT INTO WRENCH_DRIVE_PATH_STATIC_DET VALUES (1, 'CHAR_MATERIAL', ''), (2, 'CHAR_MATERIAL', '')");
+            using (frmWrenchDriveWizard oForm = Open(oTools))
+            {
+                Assert.Empty(Wizard(oForm, Next));
+                Assert.Empty(Wizard(oForm, Next));
+                Assert.Empty(Wizard(oForm, Next));
+                Assert.Equal("WPDefineStaticPath", Page(oForm));
+                ClickCell(oForm, "grdStaticPath", "CHK", 0);
+                Assert.Equal(new[] { "Path is already selected for another genealogy." },
+                    Ui.Run(() => Find<Button>(oForm, "btnCreatePath").PerformClick(), f => Find<Button>(f, "btnCreate").PerformClick()));
+                Assert.Equal(new[] { "", @"W:\Documents [A]\PL1\ASM\PMP\" }, Rows(oForm, "grdStaticPath", "PATH"));
+            }
+        }
+
         /// <summary>Cancel restores the method the wizard opened with, also after going back to the first page and choosing again.</summary>
         [Theory]
         [InlineData(1)]
