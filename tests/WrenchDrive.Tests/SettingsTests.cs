@@ -54,6 +54,7 @@ namespace WrenchDrive.Tests
         [InlineData("UPDATE USER_MSTR SET IS_ADMIN = 0", false, false, false, false)]                     // not an administrator
         [InlineData(@"INSERT INTO FILE_INDEX VALUES (3, 1, 1, '{0}\Documents\PL1', 'A.pdf', 'C:\A')", false, false, true, false)] // documents filed under the root
         [InlineData("UPDATE SERVER_MST SET WRENCH_DRIVE_SHARED_PATH = '/nonexistent'", false, false, true, false)] // shared folder missing
+        [InlineData(@"UPDATE CONFIG_WRENCH_DRIVE SET ROOT_PATH = 'W:\Doc_ments'; INSERT INTO FILE_INDEX VALUES (3, 1, 1, '{0}\Documents\PL1', 'A.pdf', 'C:\A')", false, false, true, true)] // none under the root, whose _ is no wildcard
         [InlineData("UPDATE CONFIG_WRENCH_DRIVE SET ROOT_PATH = ''", false, true, false, true)]              // no root path yet
         [InlineData("UPDATE SERVER_MST SET WRENCH_DRIVE_LETTER = ''", true, true, false, false)]             // no drive letter yet
         public void Job1_LoadDetails_EnablesControlsByRightsAndState(string sSQL, bool bDrive, bool bRoot, bool bConfigure, bool bBrowse)
@@ -89,9 +90,9 @@ namespace WrenchDrive.Tests
             Assert.Equal(new object[] { -1, sStored, 0 }, oRow.ItemArray);
         }
 
-        /// <summary>The "..." button: refused when FILE_INDEX holds documents from under the root; else it reaches the Shell browser (Windows only), whose error the caller shows.</summary>
+        /// <summary>The "..." button: refused when FILE_INDEX holds documents from under the root (its brackets no wildcard); else it reaches the Shell browser (Windows only), whose error the caller shows.</summary>
         [Theory]
-        [InlineData(@"INSERT INTO FILE_INDEX VALUES (3, 1, 1, '/elsewhere', 'A.pdf', 'W:\Documents\Drafts')", "Data is saved in the given root path. You can not change the path.")]
+        [InlineData(@"UPDATE CONFIG_WRENCH_DRIVE SET ROOT_PATH = 'W:\Documents [A]'; INSERT INTO FILE_INDEX VALUES (3, 1, 1, '/elsewhere', 'A.pdf', 'W:\Documents [A]\Drafts')", "Data is saved in the given root path. You can not change the path.")]
         [InlineData(null, "Some unexpected error occured. Please redo the operation.")]
         public void Job3_BrowseRootPath_RefusesRootHoldingDocuments(string sSetup, string sMessage)
         {
@@ -99,8 +100,9 @@ namespace WrenchDrive.Tests
             if (sSetup != null) TestDatabase.Execute(oTools, sSetup);
             using (frmWrenchDriveSettings oForm = Open(oTools))
             {
+                string sRoot = Find<TextBox>(oForm, "txtRootPath").Text;
                 Assert.Equal(new[] { sMessage }, Ui.Run(() => Find<Button>(oForm, "btnBrowseRootPath").PerformClick()));
-                Assert.Equal(@"W:\Documents", Find<TextBox>(oForm, "txtRootPath").Text);
+                Assert.Equal(sRoot, Find<TextBox>(oForm, "txtRootPath").Text);
             }
         }
 

@@ -271,14 +271,17 @@ namespace WrenchDrive.Tests
             }
         }
 
-        /// <summary>Create Path refuses a folder that is already another genealogy's, also where a folder name has square brackets.</summary>
-        [Fact]
-        public void Job6_Static_CreatePath_RefusesTheFolderOfAnotherGenealogy()
+        /// <summary>Create Path refuses a folder that is already another genealogy's or another configuration's root, also where a folder name has square brackets.</summary>
+        [Theory]
+        [InlineData(null, "Path is already selected for another genealogy.")]
+        [InlineData("INSERT INTO CONFIG_WRENCH_DRIVE VALUES (7, 21, 'W:\\Documents [A]\\PL1\\ASM\\PMP\\', 0, 1)", "Given Root Path already exists for another object.")]
+        public void Job6_Static_CreatePath_RefusesTheFolderOfAnotherGenealogy(string sSetup, string sMessage)
         {
             Tools oTools = SettingsTests.NewTools(out _);
             TestDatabase.Execute(oTools, "UPDATE CONFIG_WRENCH_DRIVE SET PATH_CREATION_TYPE = 1, ROOT_PATH = 'W:\\Documents [A]'",
                 "INSERT INTO WRENCH_DRIVE_PATH_STATIC VALUES (1, -1, 3, 21, NULL), (2, -1, 6, 21, 'W:\\Documents [A]\\PL1\\ASM\\PMP\\')",
                 "INSERT INTO WRENCH_DRIVE_PATH_STATIC_DET VALUES (1, 'CHAR_MATERIAL', ''), (2, 'CHAR_MATERIAL', '')");
+            if (sSetup != null) TestDatabase.Execute(oTools, sSetup);
             using (frmWrenchDriveWizard oForm = Open(oTools))
             {
                 Assert.Empty(Wizard(oForm, Next));
@@ -286,9 +289,31 @@ namespace WrenchDrive.Tests
                 Assert.Empty(Wizard(oForm, Next));
                 Assert.Equal("WPDefineStaticPath", Page(oForm));
                 ClickCell(oForm, "grdStaticPath", "CHK", 0);
-                Assert.Equal(new[] { "Path is already selected for another genealogy." },
+                Assert.Equal(new[] { sMessage },
                     Ui.Run(() => Find<Button>(oForm, "btnCreatePath").PerformClick(), f => Find<Button>(f, "btnCreate").PerformClick()));
                 Assert.Equal(new[] { "", @"W:\Documents [A]\PL1\ASM\PMP\" }, Rows(oForm, "grdStaticPath", "PATH"));
+            }
+        }
+
+        /// <summary>A path under which documents are filed (in the shared folder) is left out of Check all and Create Path; an _ in a path is no wildcard.</summary>
+        [Fact]
+        public void Job6_Static_PathHoldingDocuments_IsNotChanged()
+        {
+            Tools oTools = SettingsTests.NewTools(out string sShare);
+            TestDatabase.Execute(oTools, "UPDATE CONFIG_WRENCH_DRIVE SET PATH_CREATION_TYPE = 1",
+                "INSERT INTO WRENCH_DRIVE_PATH_STATIC VALUES (1, -1, 3, 21, 'W:\\Documents\\PMP_1\\'), (2, -1, 6, 21, 'W:\\Documents\\CNV\\')",
+                "INSERT INTO WRENCH_DRIVE_PATH_STATIC_DET VALUES (1, 'CHAR_MATERIAL', ''), (2, 'CHAR_MATERIAL', '')",
+                "INSERT INTO FILE_INDEX VALUES (3, 1, 1, '" + sShare + "\\Documents\\CNV\\', 'A.pdf', 'C:\\A'), (4, 1, 1, '" + sShare + "\\Documents\\PMPX1\\', 'B.pdf', 'C:\\A')");
+            using (frmWrenchDriveWizard oForm = Open(oTools))
+            {
+                Assert.Empty(Wizard(oForm, Next));
+                Assert.Empty(Wizard(oForm, Next));
+                Assert.Empty(Wizard(oForm, Next));
+                Assert.Equal("WPDefineStaticPath", Page(oForm));
+                ClickHeader(oForm, "grdStaticPath", "CHK");
+                Assert.Equal(new[] { "1", "0" }, Rows(oForm, "grdStaticPath", "CHK"));
+                Assert.Empty(Ui.Run(() => Find<Button>(oForm, "btnCreatePath").PerformClick(), f => Find<Button>(f, "btnCreate").PerformClick()));
+                Assert.Equal(new[] { @"W:\Documents\PL1\ASM\PMP\", @"W:\Documents\CNV\" }, Rows(oForm, "grdStaticPath", "PATH"));
             }
         }
 

@@ -51,7 +51,7 @@ namespace WrenchDrive
 
                 if (oDs != null && oDs.Tables.Count > 0 && oDs.Tables[0].Rows.Count > 0)
                 {
-                    DataRow[] otmp = oDs.Tables[0].Select("ROOT_PATH like '" + sRootPath + "%'");
+                    DataRow[] otmp = oDs.Tables[0].Select("ROOT_PATH like '" + System.Text.RegularExpressions.Regex.Replace(sRootPath, @"[\[\]*%]", "[$0]") + "%'");
                     if (otmp.Length > 0)
                         throw new ApplicationException("Given Root Path already exists for another object.");
 
@@ -760,7 +760,7 @@ namespace WrenchDrive
                 #region SQL_s3 Check whether any file added
                 if (sVaultPath.Trim().Length > 0)
                 {
-                    eRetCode = oTools.GetFieldValue(@"SELECT COUNT(FILE_ID) FROM FILE_INDEX WHERE VAULT_PATH LIKE '" + sVaultPath.Replace("'", "''") + "%'", ref sTmp, ref sTmpErr);
+                    eRetCode = oTools.GetFieldValue(@"SELECT COUNT(FILE_ID) FROM FILE_INDEX WHERE VAULT_PATH LIKE '" + System.Text.RegularExpressions.Regex.Replace(sVaultPath, @"[\[%_]", "|$0").Replace("'", "''") + "%' ESCAPE '|'", ref sTmp, ref sTmpErr);
                     if (eRetCode == Enumerators.ReturnCodes.NO_DATA_FOUND)
                         iDocumentAdded = 0;
                     else if (eRetCode == Enumerators.ReturnCodes.GENERAL_ERROR)

@@ -134,11 +134,16 @@ namespace WrenchDrive
             int iRetVal = -1;
             string sRetVal = string.Empty;
             int iCount = -1;
+            string sDriveLetter = string.Empty;
+            string sSharedPath = string.Empty;
+            WrenchDrive oWrench = new WrenchDrive(ref oTools);
 
             try
             {
+                if (oWrench.ReplaceDriveLetterWithSharedPath(ref sPath, ref sDriveLetter, ref sSharedPath, ref sErr) < 0)
+                    throw new Exception(sErr);
                 Enumerators.ReturnCodes iReturnCode =
-                    oTools.GetFieldValue("SELECT COUNT(FILE_ID) AS COUNT_DOC FROM FILE_INDEX WHERE VAULT_PATH LIKE '" + sPath.Replace("'", "''") + "%'", ref sRetVal, ref sErr);
+                    oTools.GetFieldValue("SELECT COUNT(FILE_ID) AS COUNT_DOC FROM FILE_INDEX WHERE VAULT_PATH LIKE '" + System.Text.RegularExpressions.Regex.Replace(sPath, @"[\[%_]", "|$0").Replace("'", "''") + "%' ESCAPE '|'", ref sRetVal, ref sErr);
 
                 int.TryParse(sRetVal, out iCount);
                 if (iCount < 1)

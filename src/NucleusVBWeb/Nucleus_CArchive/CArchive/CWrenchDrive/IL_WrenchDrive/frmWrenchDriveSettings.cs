@@ -289,7 +289,7 @@ namespace WrenchDrive
 				{
 					if (sSelectedFolder.Trim().Length > 0)
 					{
-						DataRow[] DrFound = Ds.Tables[0].Select("SOURCE_LOCATION like '" + sSelectedFolder.Replace("'", "''") + "%'");
+						DataRow[] DrFound = Ds.Tables[0].Select("SOURCE_LOCATION like '" + System.Text.RegularExpressions.Regex.Replace(sSelectedFolder, @"[\[\]*%]", "[$0]").Replace("'", "''") + "%'");
 						if (DrFound.Length > 0)
 						{
 							MessageBox.Show ("Data is saved in the given root path. You can not change the path.",oTools.ApplicationName,System.Windows.Forms.MessageBoxButtons.OK,System.Windows.Forms.MessageBoxIcon.Asterisk);
