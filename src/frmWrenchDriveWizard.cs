@@ -1,778 +1,602 @@
 using System;
-using System.IO;
-using System.Data;
-using System.Windows.Forms;
 using System.Linq;
+using System.Text;
+using System.Data;
+using System.Data.Sql;
+
+using System.Windows.Forms;
+
 using Shared;
+
+using DevExpress.XtraWizard;
+using DevExpress.XtraGrid.Columns;
+using DevExpress.XtraGrid.Views.Grid;
+using DevExpress.XtraEditors;
+using DevExpress.Utils;
+using RepositoryItemCheckEdit = DevExpress.XtraEditors.Repository.RepositoryItemCheckEdit;
 
 namespace WrenchDrive
 {
-    public partial class frmWrenchDriveWizard : Form
+    public partial class frmWrenchDriveWizard : System.Windows.Forms.Form
     {
-        #region Custom Properties Tab Buttons Handling
-        private void btnSelectCustomProp_Click(object sender, EventArgs e)
+        #region "Private Variables"
+        private Tools	    oTools	            =	null;
+        private int         iFolderConfigMeth   =   -1;
+        private int         iFolderConfigMethOld=   -1;
+        private int         iGenoDispStyle      =   -1;
+        private int         iOrderId            =   -1;
+        DataSet             oDsGenealogy        =   null;
+        DataSet             oDsCP               =   null;
+        DataSet             oDsFCM              =   null;
+        DataSet             oDsCP_LOV           =   null;
+        DataSet oDsMatrix   =   new DataSet();
+        DataSet oDsLevels   =   new DataSet();
+        DataSet oDsWrenchDriveLevels = new DataSet();
+        string  sSelGenealogy   =   string.Empty;
+        string  sSelCP          =   string.Empty;
+        string  sPathTemplateString =   string.Empty;
+        string  sRootPath           =   string.Empty;
+        bool bValueChanged          =   false;
+        bool bConfigurationSaved    =   false;
+        bool bQSelectAll = false;
+        private System.ComponentModel.IContainer components = null;
+        #endregion
+        #region "Public Methods"
+        #region "Constructor"
+        public frmWrenchDriveWizard(ref Tools  roTools, Shared.NucleusEnumerators.Nucleus_Objects roConfigType)
         {
-            string sMsg = string.Empty;
-            int iRet = -1;
-            string sFieldName = string.Empty;
-
-            try
-            {
-                Cursor.Current = Cursors.WaitCursor;
-
-                if (iFolderConfigMeth == (int)Value.DefineByLogic)
-                {
-                    if (gvCP.GetSelectedRows().Length > 0)
-                        sFieldName = (gvCP.GetDataRow(gvCP.GetSelectedRows()[0]))["FIELD_NAME"].ToString();
-                    if (sFieldName.Trim().Length > 0)
-                    {
-                        iRet = CheckCCLovForSpecialChars(sFieldName, ref sMsg);
-
-                        if (iRet < 0) throw new Exception(sMsg);
-                        else if (iRet == 0) throw new ApplicationException(sMsg);
-                    }
-                    else
-                        throw new Exception("Field Name not available.");
-                }
-
-                iRet = MoveEntry(grdCP, grdSelCP, ref sMsg);
-                if (iRet < 0) throw new Exception(sMsg);
-                if (iRet == 0) throw new ApplicationException(sMsg);
-
-                bValueChanged = true;
-            }
-            catch (ApplicationException appEx)
-            {
-                MessageBox.Show(appEx.Message, oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
-            }
-            catch (Exception exc)
-            {
-                try { oTools.ErrorLog(exc.ToString(), exc.Message, "btnSelectCustomProp_Click", this.Name, "WrenchDrive"); }
-                catch { }
-            }
-            Cursor.Current = Cursors.Default;
-        }
-
-        private void btnDeselectCustomProp_Click(object sender, EventArgs e)
-        {
-            string sMsg = string.Empty;
-            int iRet = -1;
-
-            try
-            {
-                Cursor.Current = Cursors.WaitCursor;
-
-                iRet = MoveEntry(grdSelCP, grdCP, ref sMsg);
-                if (iRet < 0) throw new Exception(sMsg);
-                if (iRet == 0) throw new ApplicationException(sMsg);
-
-                bValueChanged = true;
-            }
-            catch (ApplicationException appEx)
-            {
-                MessageBox.Show(appEx.Message, oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
-            }
-            catch (Exception exc)
-            {
-                try { oTools.ErrorLog(exc.ToString(), exc.Message, "btnDeselectCustomProp_Click", this.Name, "WrenchDrive"); }
-                catch { }
-            }
-            Cursor.Current = Cursors.Default;
+            oTools = roTools;
+            InitializeComponent();
+            oConfigType = roConfigType;
         }
         #endregion
 
-        #region Select Document Generations Page Buttons Handling
-        private void btnRemoveGen_Click(object sender, EventArgs e)
+        #region "Private Methods"
+        private int GetCommaSeperatedGenoKeys( ref string sGenoKeys ,ref string sErr)
         {
-            string sMsg = string.Empty;
-            int iRet = -1;
-
+            int iRetVal = -1;
+            DataTable dtGenoKeys = new DataTable();
             try
             {
-                Cursor.Current = Cursors.WaitCursor;
-
-                iRet = MoveEntry(grdSelGenealogy, grdGenealogy, ref sMsg);
-                if (iRet < 0) throw new Exception(sMsg);
-                if (iRet == 0) throw new ApplicationException(sMsg);
-
-                iRet = ResetCustomPropertiesTab(ref sMsg);
-                if (iRet < 0) throw new Exception(sMsg);
-                if (iRet == 0) throw new ApplicationException(sMsg);
-
-                if (grdSelGenealogy.FocusedView.RowCount > 0)
-                    WPSelectDocGen.AllowNext = true;
-                else
-                    WPSelectDocGen.AllowNext = false;
-
-                bValueChanged = true;
-            }
-            catch (ApplicationException appEx)
-            {
-                MessageBox.Show(appEx.Message, oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
-            }
-            catch (Exception exc)
-            {
-                try { oTools.ErrorLog(exc.ToString(), exc.Message, "btnRemoveGen_Click", this.Name, "WrenchDrive"); }
-                catch { }
-            }
-            Cursor.Current = Cursors.Default;
-        }
-
-        private void btnSelectGen_Click(object sender, EventArgs e)
-        {
-            string sMsg = string.Empty;
-            string sGenoKey = string.Empty;
-            int iRet = -1;
-
-            try
-            {
-                Cursor.Current = Cursors.WaitCursor;
-
-                if (gvGenealogy.GetSelectedRows().Length > 0)
-                    sGenoKey = (gvGenealogy.GetDataRow(gvGenealogy.GetSelectedRows()[0]))["GENO_KEY"].ToString();
-                if (sGenoKey.Trim().Length > 0)
+                if (grdSelGenealogy != null && grdSelGenealogy.DataSource != null)
+                    dtGenoKeys = ((DataView)(grdSelGenealogy.DataSource)).ToTable();
+                if (dtGenoKeys != null && dtGenoKeys.Rows.Count > 0)
                 {
-                    iRet = CheckGenealogyDocsForSpecialCharacters(sGenoKey, ref sMsg);
-
-                    if (iRet < 0) throw new Exception(sMsg);
-                    else if (iRet == 0) throw new ApplicationException(sMsg);
+                    sGenoKeys = string.Join(",",(dtGenoKeys.AsEnumerable().Select(Row => Row.Field<int>("GENO_KEY"))).ToArray());
                 }
+                iRetVal = 1;
+            }
+            catch (ApplicationException exc)
+            {
+                iRetVal = 0;
+                sErr = exc.Message;
+            }
+            catch (Exception exc)
+            {
+                iRetVal = -1;
+                sErr = exc.Message;
+            }
+            return iRetVal;
+        }
+
+        private int CheckSamePathExists(string sPath, int iGenoKey, ref string sErr)
+        {
+            int iRetVal = -1;
+            try
+            {
+                DataTable oDT = oDsMatrix.Tables[0];
+                DataRow[] oDR = oDT.Select("PATH LIKE '" + System.Text.RegularExpressions.Regex.Replace(sPath.Trim(), @"[\[\]*%]", "[$0]").Replace("'", "''") + "%'  AND GENO_KEY <> '" + iGenoKey.ToString() + "'");
+                if (oDR.Length > 0)
+                    throw new ApplicationException("Path is already selected for another genealogy.");
                 else
-                    throw new Exception("Geno Key not available.");
-
-                iRet = MoveEntry(grdGenealogy, grdSelGenealogy, ref sMsg);
-                if (iRet < 0) throw new Exception(sMsg);
-                if (iRet == 0) throw new ApplicationException(sMsg);
-
-                iRet = ResetCustomPropertiesTab(ref sMsg);
-                if (iRet < 0) throw new Exception(sMsg);
-                if (iRet == 0) throw new ApplicationException(sMsg);
-
-                if (grdSelGenealogy.FocusedView.RowCount > 0)
-                    WPSelectDocGen.AllowNext = true;
-                else
-                    WPSelectDocGen.AllowNext = false;
-
-                bValueChanged = true;
-            }
-            catch (ApplicationException appEx)
-            {
-                MessageBox.Show(appEx.Message, oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
-            }
-            catch (Exception exc)
-            {
-                try { oTools.ErrorLog(exc.ToString(), exc.Message, "btnSelectGen_Click", this.Name, "WrenchDrive"); }
-                catch { }
-            }
-            Cursor.Current = Cursors.Default;
-        }
-
-        private void cbConfigMethod_SelectedIndexChanged(object sender, EventArgs e)
-        {
-            try
-            {
-                if ((int)cbConfigMethod.SelectedValue == (int)Value.DefineByLOV)
-                    WPFolderConfiguration.AllowNext = true;
-                else if ((int)cbConfigMethod.SelectedValue == (int)Value.DefineByLogic)
-                    WPFolderConfiguration.AllowNext = true;
-                else
-                    WPFolderConfiguration.AllowNext = false;
-            }
-            catch (ApplicationException appEx)
-            {
-                MessageBox.Show(appEx.Message, oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
-            }
-            catch (Exception exc)
-            {
-                try { oTools.ErrorLog(exc.ToString(), exc.Message, "cbConfigMethod_SelectedIndexChanged", this.Name, "WrenchDrive"); }
-                catch { }
-            }
-        }
-
-        private void WPFolderConfiguration_PageCommit(object sender, EventArgs e)
-        {
-            int iRet = -1;
-            string sMsg = string.Empty;
-
-            try
-            {
-                iFolderConfigMeth = (int)cbConfigMethod.SelectedValue;
-
-                if (iFolderConfigMeth == (int)Value.DefineByLogic)
                 {
-                    WPLOVValues.Visible = false;
-                    WPDefineStaticPath.Visible = false;
-                    WPDefineLogic.Visible = true;
-                }
-                else if (iFolderConfigMeth == (int)Value.DefineByLOV)
-                {
-                    WPLOVValues.Visible = true;
-                    WPDefineStaticPath.Visible = true;
-                    WPDefineLogic.Visible = false;
-                }
-
-                iRet = UpdatePathCreationType(Transaction.Start, ref sMsg);
-                if (iRet < 0) throw new Exception(sMsg);
-                if (iRet == 0) throw new ApplicationException(sMsg);
-            }
-            catch (ApplicationException appEx)
-            {
-                MessageBox.Show(appEx.Message, oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
-            }
-            catch (Exception exc)
-            {
-                try { oTools.ErrorLog(exc.ToString(), exc.Message, "WPFolderConfiguration_PageCommit", this.Name, "WrenchDrive"); }
-                catch { }
-            }
-        }
-
-        private void WPSelectDocGen_PageCommit(object sender, EventArgs e)
-        {
-            DataTable dtGenSource = new DataTable();
-            DataTable dtGenDestination = new DataTable();
-
-            sSelGenealogy = string.Empty;
-
-            try
-            {
-                dtGenSource = (gvGenealogy.DataSource as DataView).ToTable().Copy();
-                dtGenDestination = (gvSelGenealogy.DataSource as DataView).ToTable().Copy();
-
-                oDsGenealogy = new DataSet();
-                oDsGenealogy.Tables.Add(dtGenSource);
-                oDsGenealogy.Tables.Add(dtGenDestination);
-
-                sSelGenealogy = string.Join(",",
-                                dtGenDestination.AsEnumerable()
-                                .Select(Row => Row.Field<Int32>("GENO_KEY")).ToArray());
-            }
-            catch (ApplicationException appEx)
-            {
-                MessageBox.Show(appEx.Message, oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
-            }
-            catch (Exception exc)
-            {
-                try { oTools.ErrorLog(exc.ToString(), exc.Message, "WPSelectDocGen_PageCommit", this.Name, "WrenchDrive"); }
-                catch { }
-            }
-        }
-
-        private void WPSelectCP_PageCommit(object sender, EventArgs e)
-        {
-            DataTable dtCPSource = new DataTable();
-            DataTable dtCPDestination = new DataTable();
-            try
-            {
-                dtCPSource = (gvCP.DataSource as DataView).ToTable().Copy();
-                dtCPDestination = (gvSelCP.DataSource as DataView).ToTable().Copy();
-
-                oDsCP = new DataSet();
-                oDsCP.Tables.Add(dtCPSource);
-                oDsCP.Tables.Add(dtCPDestination);
-
-                sSelCP = string.Join("','",
-                            dtCPDestination.AsEnumerable()
-                            .Select(Row => Row.Field<string>("FIELD_NAME")).ToArray());
-                sSelCP = "'" + sSelCP + "'";
-
-                if (dtCPDestination.Rows.Count == 0)
-                    WPLOVValues.Visible = false;
-                else if (iFolderConfigMeth == (int)Value.DefineByLOV)
-                    WPLOVValues.Visible = true;
-            }
-            catch (ApplicationException appEx)
-            {
-                MessageBox.Show(appEx.Message, oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
-            }
-            catch (Exception exc)
-            {
-                try { oTools.ErrorLog(exc.ToString(), exc.Message, "WPSelectCP_PageCommit", this.Name, "WrenchDrive"); }
-                catch { }
-            }
-        }
-        #endregion
-
-        private void WPLOVValues_PageCommit(object sender, EventArgs e)
-        {
-            try
-            {
-
-            }
-            catch (ApplicationException appEx)
-            {
-                MessageBox.Show(appEx.Message, oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
-            }
-            catch (Exception exc)
-            {
-                try { oTools.ErrorLog(exc.ToString(), exc.Message, "WPLOVValues_PageCommit", this.Name, "WrenchDrive"); }
-                catch { }
-            }
-        }
-                
-        private void WPDefineStaticPath_PageCommit(object sender, EventArgs e)
-        {
-            try
-            {
-
-            }
-            catch (ApplicationException appEx)
-            {
-                MessageBox.Show(appEx.Message, oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
-            }
-            catch (Exception exc)
-            {
-                try { oTools.ErrorLog(exc.ToString(), exc.Message, "WPDefineStaticPath_PageCommit", this.Name, "WrenchDrive"); }
-                catch { }
-            }
-        }
-
-        private void WPDefineLogic_PageCommit(object sender, EventArgs e)
-        {
-            try
-            {
-
-            }
-            catch (ApplicationException appEx)
-            {
-                MessageBox.Show(appEx.Message, oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
-            }
-            catch (Exception exc)
-            {
-                try { oTools.ErrorLog(exc.ToString(), exc.Message, "WPDefineLogic_PageCommit", this.Name, "WrenchDrive"); }
-                catch { }
-            }
-        }
-
-        #region CP Tab Buttons Click
-        private void rpiBntLOV_Click(object sender, EventArgs e)
-        {
-            DataRow oSelRow = null;
-            int iSelRowIndex = -1;
-            int iChar_Id = -1;
-            int iRet = -1;
-            string sLOV = string.Empty;
-            DataTable dtPotentiallyInvalidGenos = new DataTable();
-            frmSelectLOV frmLOV = null;
-            string sMsg = string.Empty;
-            int iOut = -1;
-            string sSelectedGenoKeys = string.Empty;
-
-            try
-            {
-                if (gvCPLOV.GetSelectedRows().Length > 0)
-                {
-                    oSelRow = gvCPLOV.GetDataRow(gvCPLOV.GetSelectedRows()[0]);
-                    GetCommaSeperatedGenoKeys(ref sSelectedGenoKeys, ref sMsg);
-                    Int32.TryParse(oSelRow["CHAR_ID"].ToString().Trim(), out iChar_Id);
-                    sLOV = oSelRow["LOV"].ToString().Trim();
-
-                    frmLOV = new frmSelectLOV(ref oTools);
-                    frmLOV.StartPosition = FormStartPosition.CenterScreen;
-                    frmLOV.SelectedLOV = sLOV;
-                    frmLOV.Char_id = iChar_Id;
-                    frmLOV.SelectedGenoKeys = sSelectedGenoKeys;
-                    frmLOV.ShowDialog();
-
-                    DataSet oDsLOV = frmLOV.LOVs;
-                    if (oDsLOV != null && oDsLOV.Tables.Count > 0)
+                    do
                     {
-                        String sLOVValues = String.Empty;
-                        sLOVValues = String.Join(",",
-                            oDsLOV.Tables[0].AsEnumerable()
-                            .Select(r => r.Field<String>("LOV_VALUE"))
-                            .Where(r => r.Length > 0).ToArray());
-
-                        iRet = CheckGenealogyDocsForSpecialCharacters(ref sSelectedGenoKeys, sLOVValues, ref sMsg);
-
-                        if (iRet == 0)
+                        sPath = sPath.Substring(0, sPath.LastIndexOf("\\", sPath.Length - 2) + 1);
+                        if (sPath.Trim().Length > 0)
                         {
-                            string[] grid = sSelectedGenoKeys.Split(',');
-                            int geno_position = -1;
-                            wcWrenchDrive.SelectedPage = WPSelectDocGen;
-                            for (int i = 0; i < grid.Length; i++)
-                            {
-                                geno_position = gvSelGenealogy.LocateByValue(0, gcGenoKey, grid[i]);
-                                if (geno_position != Int32.MinValue)                                
-                                {
-                                    gvSelGenealogy.FocusedRowHandle = geno_position;                                                                                                    
-                                    MoveEntry(grdSelGenealogy, grdGenealogy, ref sMsg);
-                                }
-                            }                                                                                  
-                            throw new ApplicationException(sMsg);
+                            oDR = oDsMatrix.Tables[0].Select("PATH = '" + sPath.Replace("'", "''") + "'  AND GENO_KEY <> '" + iGenoKey.ToString() + "'");
+                            if (oDR.Length > 0)
+                                throw new ApplicationException("Path is already selected for another genealogy.");
                         }
-
-                            oSelRow["LOV"] = sLOVValues;
-                            gvCPLOV.ActiveEditor.Text = sLOVValues;
-
-                            iRet = RefreshLovList(iChar_Id, oDsLOV, ref sMsg);
-
-                            if (iRet == 0)
-                                throw new ApplicationException(sMsg);
-                            if (iRet < 0)
-                                throw new Exception(sMsg);
-
-                        bValueChanged = true;
                     }
+                    while (sPath.Length > 0);
                 }
-                gvCPLOV.RefreshData();
+                iRetVal = 1;
             }
-            catch (ApplicationException appEx)
+            catch (ApplicationException exc)
             {
-                MessageBox.Show(appEx.Message, oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                iRetVal = 0;
+                sErr = exc.Message;
             }
             catch (Exception exc)
             {
-                try { oTools.ErrorLog(exc.ToString(), exc.Message, "rpiBntLOV_Click", this.Name, "WrenchDrive"); }
-                catch { }
+                iRetVal = -1;
+                sErr = exc.Message;
             }
+            return iRetVal;
         }
-        #endregion
 
-        #region Define Static Path
-        private void rpiPath_Click(object sender, EventArgs e)
+        private int UpdatePathCreationType(Transaction oTrans, ref string sErr)
         {
-            DataRow oSelRow = null;
-            WrenchDrive oWrench = new WrenchDrive(ref oTools);
-            string sMsg = string.Empty;
-            int iRet = -1;
-            int iGenoKey = -1;
+            int iRetVal = -1;
+            string[] arrQuery = new string[1];
+            string[] arrResults = new string[1];
+            try
+            {
+                if (oTrans == Transaction.Start)
+                {
+                    arrQuery[0] = "UPDATE CONFIG_WRENCH_DRIVE SET PATH_CREATION_TYPE = " + 
+                                    iFolderConfigMeth.ToString() + " WHERE ORDER_ID = " + 
+                                        iOrderId.ToString() + " AND CONFIG_TYPE = '" + ((int)oConfigType).ToString().Trim() + "'";
+                }
+                else if (oTrans == Transaction.Rollback)
+                {
+                    if (iFolderConfigMeth != iFolderConfigMethOld)
+                        arrQuery[0] = "UPDATE CONFIG_WRENCH_DRIVE SET PATH_CREATION_TYPE = " + 
+                                        iFolderConfigMethOld.ToString() + " WHERE ORDER_ID = " + 
+                                            iOrderId.ToString() + " AND CONFIG_TYPE = '" + ((int)oConfigType).ToString().Trim() + "'";
+                }
+                if (arrQuery[0] != null && arrQuery[0].Trim().Length > 0)
+                {
+                    if ((oTools.ExecuteSQL(oTools.Native, arrQuery, ref arrResults, ref sErr)) < 1)
+                        throw new Exception(sErr);
+                }
+                iRetVal = 1;
+            }
+            catch (ApplicationException exc)
+            {
+                iRetVal = 0;
+                sErr = exc.Message;
+            }
+            catch (Exception exc)
+            {
+                iRetVal = -1;
+                sErr = exc.Message;
+            }
+            return iRetVal;
+        }
+
+        
+        private int ReloadSamplePath(ref string sErr)
+        {
+            int iRetVal = -1;
             string sPath = string.Empty;
-            string sFolder = string.Empty;
-
             try
             {
-                if (gvStaticPath.GetSelectedRows().Length > 0)
+                if (oDsLevels == null || oDsLevels.Tables.Count < 1 || oDsLevels.Tables[0].Rows.Count < 1)
+                    throw new ApplicationException("Failed to load path.");
+                sPath="Sample Path: "+sRootPath;
+                for (int i = 0; i < oDsLevels.Tables[0].DefaultView.ToTable().Rows.Count; i++)
                 {
-                    oSelRow = gvStaticPath.GetDataRow(gvStaticPath.GetSelectedRows()[0]);
-
-                    if (oSelRow["EDITABLE"].ToString().Trim().Equals("0"))
-                        throw new ApplicationException("This path cannot be edited as document has already been added to this path.");
-
-                    if (oSelRow["PATH"].ToString().Trim().Length > 0)
-                    {
-                        iRet = oWrench.ShowFolderBrowseDialouge(oSelRow["PATH"].ToString().Trim(), "Select Root Path", ref sFolder, ref sMsg);
-                        if (iRet == 0)
-                            throw new ApplicationException(sMsg);
-                        if(iRet < 0)
-                            throw new Exception(sMsg);
-                    }
-                    else
-                    {
-                            sRootPath = oWrench.GetRootPath(oConfigType, iOrderId);
-                            iRet = oWrench.ShowFolderBrowseDialouge(sRootPath, "Select Root Path", ref sFolder, ref sMsg);
-                            if (iRet == 0)
-                                throw new ApplicationException(sMsg);
-                            if (iRet < 0)
-                                throw new Exception(sMsg);
-                    }
-
-                    if (Directory.Exists(sFolder))
-                    {
-                        sPath = sFolder;
-                        string sActualPath = string.Empty;
-                        string sRes = string.Empty;
-                        
-                        oWrench.ReplaceSharedPathWithDriveLetter(ref sPath, ref sRes, ref sActualPath, ref sMsg);
-                        iRet = oWrench.ValidateRootPath(sPath, iOrderId, ref sMsg);
-                        if (iRet > 0)
-                        {
-                            Int32.TryParse(oSelRow["GENO_KEY"].ToString().Trim(), out iGenoKey);
-
-                            iRet = CheckSamePathExists(sPath, iGenoKey, ref sMsg);
-                            if (iRet > 0)
-                            {
-                                oSelRow["PATH"] = sPath;
-                                gvStaticPath.ActiveEditor.Text = sPath;
-                            }
-                            else
-                            {
-                                if (iRet == 0) throw new ApplicationException(sMsg);
-                                throw new Exception(sMsg);
-                             }
-                        }
-                        else
-                        {
-                            if (iRet == 0) throw new ApplicationException(sMsg);
-                            throw new Exception(sMsg);
-                        }
-                    }
-                    else
-                        throw new ApplicationException("Please select a folder in the given root path.");
+                    if (oDsLevels.Tables[0].DefaultView.ToTable().Rows[i]["SAMPLE_VALUE"].ToString().Trim().Length >0)
+		                sPath=sPath+"\\" + oDsLevels.Tables[0].DefaultView.ToTable().Rows[i]["SAMPLE_VALUE"].ToString().Trim();
                 }
+                lblSample.Text = sPath;
+                iRetVal = 1;
             }
-            catch (ApplicationException appEx)
+            catch (ApplicationException exc)
             {
-                MessageBox.Show(appEx.Message, oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                iRetVal = 0;
+                sErr = exc.Message;
             }
             catch (Exception exc)
             {
-                try { oTools.ErrorLog(exc.ToString(), exc.Message, "rpiPath_Click", this.Name, "WrenchDrive"); }
-                catch { }
+                iRetVal = -1;
+                sErr = exc.Message;
             }
+            return iRetVal;
         }
-        #endregion
 
-        #region Gridview operations
-        private void gvGenealogy_DoubleClick(object sender, EventArgs e)
+        private int CheckCCLovForSpecialChars(string sCharField,ref string sErr)
         {
-            string sMsg = string.Empty;
-            string sGenoKey = string.Empty;
-            int iRet = -1;
-
+            int iRetVal = -1;
+            StringBuilder sbSQL = new StringBuilder();
+            string[] arrQuery = new string[1];
+            DataSet oDSResult = new DataSet();
+            string sGenoKeys = string.Empty;
+            string sLovValue = string.Empty;
             try
             {
-                if (gvGenealogy.GetSelectedRows().Length > 0)
-                    sGenoKey = (gvGenealogy.GetDataRow(gvGenealogy.GetSelectedRows()[0]))["GENO_KEY"].ToString();
-                if (sGenoKey.Trim().Length > 0)
+                iRetVal = GetCommaSeperatedGenoKeys(ref sGenoKeys,ref sErr);
+                if (iRetVal < 0) throw new Exception(sErr);
+                if (iRetVal == 0) throw new ApplicationException(sErr);
+                if (sGenoKeys.Trim().Length < 1) throw new ApplicationException("None of the genealogies are selected.");
+                sbSQL.Append(" *,SELECT DISTINCT * ");
+                sbSQL.Append(" FROM  CUSTOM_LOV_MSTR CLM   "); 
+                sbSQL.Append(" INNER JOIN CUSTOM_OBJ_TYPE_CLASS_LINK COCL ON CLM.CLASS_ID = COCL.CLASS_ID   ");
+                sbSQL.Append(" INNER JOIN CUSTOM_CLASS_CHAR_MSTR CCCM ON COCL.CLASS_ID = CCCM.CLASS_ID AND CCCM.CHAR_ID = CLM.CHAR_ID   ");
+                sbSQL.Append(" INNER JOIN CUSTOM_CHAR_MSTR CCM ON CCCM.CHAR_ID = CCM.CHAR_ID   ");
+                sbSQL.Append(" WHERE  COCL.OBJ_TYPE = 0  ");
+                sbSQL.Append(" AND CCM.LOV_TYPE = 1  ");
+                sbSQL.Append(" AND CCCM.MULTIPLE_LOV = 0 ");
+                sbSQL.Append(" AND OBJ_TYPE_ID IN (" + sGenoKeys + ") ");
+                sbSQL.Append(" AND FIELD_NAME = '" + (sCharField == null ? sCharField : sCharField.Replace("'", "''")) + "'");
+                arrQuery[0] = sbSQL.ToString();
+                iRetVal = oTools.GetData(oTools.Native, arrQuery, ref oDSResult, ref sErr);
+                if (iRetVal < 0) throw new Exception(sErr);
+                if (oDSResult != null && oDSResult.Tables.Count > 0 && oDSResult.Tables[0].Rows.Count > 0)
                 {
-                    iRet = CheckGenealogyDocsForSpecialCharacters(sGenoKey, ref sMsg);
-
-                    if (iRet < 0) throw new Exception(sMsg);
-                    else if (iRet == 0) throw new ApplicationException(sMsg);
-                }
-                else
-                    throw new Exception("Geno Key not available.");
-
-                iRet = MoveEntry(grdGenealogy, grdSelGenealogy, ref sMsg);
-                if (iRet < 0) throw new Exception(sMsg);
-                if (iRet == 0) throw new ApplicationException(sMsg);
-
-                iRet = ResetCustomPropertiesTab(ref sMsg);
-                if (iRet < 0) throw new Exception(sMsg);
-                if (iRet == 0) throw new ApplicationException(sMsg);
-
-                if (grdSelGenealogy.FocusedView.RowCount > 0)
-                    WPSelectDocGen.AllowNext = true;
-                else
-                    WPSelectDocGen.AllowNext = false;
-            }
-            catch (ApplicationException appEx)
-            {
-                MessageBox.Show(appEx.Message, oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
-            }
-            catch (Exception exc)
-            {
-                try { oTools.ErrorLog(exc.ToString(), exc.Message, "gvGenealogy_DoubleClick", this.Name, "WrenchDrive"); }
-                catch { }
-            }
-            Cursor.Current = Cursors.Default;
-        }
-
-        private void gvSelGenealogy_DoubleClick(object sender, EventArgs e)
-        {
-            string sMsg = string.Empty;
-            int iRet = -1;
-            try
-            {
-                iRet = MoveEntry(grdSelGenealogy, grdGenealogy, ref sMsg);
-                if (iRet < 0) throw new Exception(sMsg);
-                if (iRet == 0) throw new ApplicationException(sMsg);
-
-                iRet = ResetCustomPropertiesTab(ref sMsg);
-                if (iRet < 0) throw new Exception(sMsg);
-                if (iRet == 0) throw new ApplicationException(sMsg);
-
-                if (grdSelGenealogy.FocusedView.RowCount > 0)
-                    WPSelectDocGen.AllowNext = true;
-                else
-                    WPSelectDocGen.AllowNext = false;
-            }
-            catch (ApplicationException appEx)
-            {
-                MessageBox.Show(appEx.Message, oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
-            }
-            catch (Exception exc)
-            {
-                try { oTools.ErrorLog(exc.ToString(), exc.Message, "gvSelGenealogy_DoubleClick", this.Name, "WrenchDrive"); }
-                catch { }
-            }
-        }
-
-        private void gvCP_DoubleClick(object sender, EventArgs e)
-        {
-            string sMsg = string.Empty;
-            int iRet = -1;
-            string sFieldName = string.Empty;
-
-            try
-            {
-                if (iFolderConfigMeth == (int)Value.DefineByLogic)
-                {
-                    if (gvCP.GetSelectedRows().Length > 0)
-                        sFieldName = (gvCP.GetDataRow(gvCP.GetSelectedRows()[0]))["FIELD_NAME"].ToString();
-                    if (sFieldName.Trim().Length > 0)
+                    for (int iIndex = 0; iIndex < oDSResult.Tables[0].Rows.Count; iIndex++)
                     {
-                        iRet = CheckCCLovForSpecialChars(sFieldName, ref sMsg);
-
-                        if (iRet < 0) throw new Exception(sMsg);
-                        else if (iRet == 0) throw new ApplicationException(sMsg);
+                        sLovValue =  oDSResult.Tables[0].Rows[iIndex]["LOV_VALUE"].ToString().Trim();
+                        iRetVal = oTools.FindIllegalCharacters(sLovValue, ref sErr);
+                        if (iRetVal < 1)
+                            throw new ApplicationException("Some custom properties assigned to this genealogy have some restricted special characters (/,\\,:,*,?,<,>,|,) in their LOVs. Please rename those LOVs and try again.");
                     }
-                    else
-                        throw new Exception("Field Name not available.");
                 }
-
-                iRet = MoveEntry(grdCP, grdSelCP, ref sMsg);
-                if (iRet < 0) throw new Exception(sMsg);
-                if (iRet == 0) throw new ApplicationException(sMsg);
-
-                bValueChanged = true;
+                iRetVal = 1;
             }
-            catch (ApplicationException appEx)
+            catch (ApplicationException exc)
             {
-                MessageBox.Show(appEx.Message, oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                iRetVal = 0;
+                sErr = exc.Message;
             }
             catch (Exception exc)
             {
-                try { oTools.ErrorLog(exc.ToString(), exc.Message, "gvCP_DoubleClick", this.Name, "WrenchDrive"); }
-                catch { }
+                iRetVal = -1;
+                sErr = exc.Message;
             }
+            return iRetVal;
         }
 
-        private void gvSelCP_DoubleClick(object sender, EventArgs e)
+        private int CheckGenealogyDocsForSpecialCharacters(string sGeno_key,ref string sErr)
         {
-            string sMsg = string.Empty;
-            int iRet = -1;
-
+            int iRetVal = -1;
+            string[] arrQuery = new string[1];
+            StringBuilder sbSQL = new StringBuilder();
+            DataSet oDSResult = new DataSet();
             try
             {
-                iRet = MoveEntry(grdSelCP, grdCP, ref sMsg);
-                if (iRet < 0) throw new Exception(sMsg);
-                if (iRet == 0) throw new ApplicationException(sMsg);
-
-                bValueChanged = true;
+                sbSQL.Append("*, SELECT DOC_NO,SHEET_NO FROM DOC_INFO DI INNER JOIN FILE_INDEX FI ON DI.FILE_ID = FI.FILE_ID AND (FI.DOC_TYPE = 2 OR FI.DOC_TYPE = 1 ) WHERE ");
+                        sbSQL.Append(" (DOC_NO LIKE '%/%'OR DOC_NO LIKE '%\\%' ");
+                        sbSQL.Append(" OR DOC_NO LIKE '%:%' OR DOC_NO LIKE '%*%' ");
+                        sbSQL.Append(" OR DOC_NO LIKE '%?%' OR DOC_NO LIKE '%<%' ");
+                        sbSQL.Append(" OR DOC_NO LIKE '%>%' OR DOC_NO LIKE '%|%' ");
+                        sbSQL.Append(" OR SHEET_NO LIKE '%/%'OR SHEET_NO LIKE '%\\%' ");
+                        sbSQL.Append(" OR SHEET_NO LIKE '%:%' OR SHEET_NO LIKE '%*%' ");
+                        sbSQL.Append(" OR SHEET_NO LIKE '%?%' OR SHEET_NO LIKE '%<%' ");
+                        sbSQL.Append(" OR SHEET_NO LIKE '%>%' OR SHEET_NO LIKE '%|%') AND GENO_KEY = '" + (sGeno_key == null ? sGeno_key : sGeno_key.Replace("'", "''")) + "' ");
+                    arrQuery[0] = sbSQL.ToString();
+                    iRetVal = oTools.GetData(oTools.Native, arrQuery, ref oDSResult, ref sErr);
+                    if (iRetVal < 0) throw new Exception(sErr);
+                    if (oDSResult != null && oDSResult.Tables.Count > 0 && oDSResult.Tables[0].Rows.Count > 0)
+                    {
+                        throw new ApplicationException("The selected genealogy contains documents which have restricted special characters: /,\\,:,*,?,<,>,| in their document number or sheet number.");
+                    }
+                    iRetVal = 1;
             }
-            catch (ApplicationException appEx)
+           catch (ApplicationException exc)
             {
-                MessageBox.Show(appEx.Message, oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                iRetVal = 0;
+                sErr = exc.Message;
             }
             catch (Exception exc)
             {
-                try { oTools.ErrorLog(exc.ToString(), exc.Message, "gvSelCP_DoubleClick", this.Name, "WrenchDrive"); }
-                catch { }
+                iRetVal = -1;
+                sErr = exc.Message;
             }
-        }
-        #endregion
-
-        #region Logic Data Grid operations
-        private void gvLogic_RowStyle(object sender, DevExpress.XtraGrid.Views.Grid.RowStyleEventArgs e)
-        {
-            try
-            {
-                if (e.RowHandle == int.MinValue)
-                    return;
-
-                if (gvLogic.GetDataRow(e.RowHandle)["SELECTED"].ToString().Trim().Equals("1"))
-                    e.Appearance.BackColor = System.Drawing.Color.BurlyWood;
-            }
-            catch (ApplicationException appEx)
-            {
-                MessageBox.Show(appEx.Message, oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
-            }
-            catch (Exception exc)
-            {
-                try { oTools.ErrorLog(exc.ToString(), exc.Message, "gvLogic_RowStyle", this.Name, "WrenchDrive"); }
-                catch { }
-            }
+            return iRetVal;
         }
 
-        private void gvLogic_DoubleClick(object sender, EventArgs e)
+        private int CheckGenealogyDocsForSpecialCharacters(ref string sGeno_key,string sLovValues,ref string sErr)
         {
-            DataRow oSelRow = null;
-
+            int iRetVal = -1;
+            string[] arrQuery = new string[1];
+            StringBuilder sbSQL = new StringBuilder();
+            DataSet oDSResult = new DataSet();
             try
             {
-                if (gvLogic.GetSelectedRows().Length > 0)
+
+                if (iFolderConfigMeth == 0)
                 {
-                    oSelRow = gvLogic.GetDataRow(gvLogic.GetSelectedRows()[0]);
-                    oSelRow["SELECTED"] = 1;
-                    gvLogic.UnselectRow(gvLogic.GetSelectedRows()[0]);
+                    sbSQL.Append("*, SELECT DOC_NO,SHEET_NO,CONVERT(VARCHAR,GENO_KEY) AS GENO_KEY FROM DOC_INFO DI INNER JOIN FILE_INDEX FI ON DI.FILE_ID = FI.FILE_ID AND (FI.DOC_TYPE = 2 OR FI.DOC_TYPE = 1 ) WHERE ");
+                        sbSQL.Append(" (DOC_NO LIKE '%/%'OR DOC_NO LIKE '%\\%' ");
+                        sbSQL.Append(" OR DOC_NO LIKE '%:%' OR DOC_NO LIKE '%*%' ");
+                        sbSQL.Append(" OR DOC_NO LIKE '%?%' OR DOC_NO LIKE '%<%' ");
+                        sbSQL.Append(" OR DOC_NO LIKE '%>%' OR DOC_NO LIKE '%|%' ");
+                        sbSQL.Append(" OR SHEET_NO LIKE '%/%'OR SHEET_NO LIKE '%\\%' ");
+                        sbSQL.Append(" OR SHEET_NO LIKE '%:%' OR SHEET_NO LIKE '%*%' ");
+                        sbSQL.Append(" OR SHEET_NO LIKE '%?%' OR SHEET_NO LIKE '%<%' ");
+                        sbSQL.Append(" OR SHEET_NO LIKE '%>%' OR SHEET_NO LIKE '%|%') AND GENO_KEY = '" + (sGeno_key == null ? sGeno_key : sGeno_key.Replace("'", "''")) + "' ");
                 }
+                else if (iFolderConfigMeth == 1)
+                {
+                    sbSQL.Append("*, SELECT DOC_NO,SHEET_NO,CONVERT(VARCHAR,GENO_KEY) AS GENO_KEY ");
+                    sbSQL.Append(" FROM CUSTOM_OBJECT_CHAR_LOV_VALUES COCLV ");
+                    sbSQL.Append(" INNER JOIN DOC_INFO DI ON COCLV.OBJECT_ID = DI.IDOC_ID ");
+                    sbSQL.Append(" INNER JOIN CUSTOM_LOV_MSTR CLM ON CLM.LOV_ID = COCLV.LOV_ID AND CLM.CHAR_ID = COCLV.CHAR_ID ");
+                    sbSQL.Append(" INNER JOIN FILE_INDEX FI ON DI.FILE_ID = FI.FILE_ID AND (FI.DOC_TYPE = 2 OR FI.DOC_TYPE = 1 )  ");
+                    sbSQL.Append(" WHERE DI.GENO_KEY IN (" + sGeno_key + ") AND OBJECT_TYPE = 0 ");
+                    sbSQL.Append(" AND OBJECT_REV_NO = (SELECT MAX(OBJECT_REV_NO) FROM CUSTOM_OBJECT_CHAR_LOV_VALUES  WHERE OBJECT_ID = DI.IDOC_ID) ");
+                    sbSQL.Append(" AND CLM.LOV_VALUE in ('" + sLovValues.Replace("'", "''").Replace(",","','") + "') ");
+                    sbSQL.Append(" AND (DOC_NO LIKE '%/%'OR DOC_NO LIKE '%\\%' ");
+                    sbSQL.Append(" OR DOC_NO LIKE '%:%' OR DOC_NO LIKE '%*%' ");
+                    sbSQL.Append(" OR DOC_NO LIKE '%?%' OR DOC_NO LIKE '%<%' ");
+                    sbSQL.Append(" OR DOC_NO LIKE '%>%' OR DOC_NO LIKE '%|%' ");
+                    sbSQL.Append(" OR SHEET_NO LIKE '%/%'OR SHEET_NO LIKE '%\\%' ");
+                    sbSQL.Append(" OR SHEET_NO LIKE '%:%' OR SHEET_NO LIKE '%*%' ");
+                    sbSQL.Append(" OR SHEET_NO LIKE '%?%' OR SHEET_NO LIKE '%<%' ");
+                    sbSQL.Append(" OR SHEET_NO LIKE '%>%' OR SHEET_NO LIKE '%|%') ");
+
+                }
+                arrQuery[0] = sbSQL.ToString();
+                iRetVal = oTools.GetData(oTools.Native, arrQuery, ref oDSResult, ref sErr);
+                if (iRetVal < 0) throw new Exception(sErr);
+                if (oDSResult != null && oDSResult.Tables.Count > 0 && oDSResult.Tables[0].Rows.Count > 0)
+                {
+                    sGeno_key = string.Join(",", (oDSResult.Tables[0].AsEnumerable().Select(r => r.Field<string>("GENO_KEY")).Where(r => r.Length > 0)));
+                    throw new ApplicationException("The selected genealogy contains documents which have restricted special characters: /,\\,:,*,?,<,>,| in their document number or sheet number.");
+                }
+                iRetVal = 1;
             }
-            catch (ApplicationException appEx)
+           catch (ApplicationException exc)
             {
-                MessageBox.Show(appEx.Message, oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                iRetVal = 0;
+                sErr = exc.Message;
             }
             catch (Exception exc)
             {
-                try { oTools.ErrorLog(exc.ToString(), exc.Message, "gvLogic_DoubleClick", this.Name, "WrenchDrive"); }
-                catch { }
+                iRetVal = -1;
+                sErr = exc.Message;
             }
+            return iRetVal;
         }
 
-        private void gvLogic_MouseWheel(object sender, MouseEventArgs e)
+        private int CreatePathCheckedCount(ref string sErr)
         {
-            string sMsg = string.Empty;
-            int iRow = -1;
-
+            int iRetVal = -1;
             try
             {
-                iRow = gvLogic.LocateByValue(0, gcSelected, 1);
-
-                if (iRow == int.MinValue)
-                    return;
-
-                if(e.Delta > 0)
-                    MoveRow(iRow, MovementDirection.Up, ref sMsg);
+                oDsMatrix.AcceptChanges();
+                if (oDsMatrix != null && oDsMatrix.Tables.Count > 0 && oDsMatrix.Tables[0].Rows.Count > 0)
+                    iRetVal = oDsMatrix.Tables[0].Select("CHK <>0").Length;
                 else
-                    MoveRow(iRow, MovementDirection.Down, ref sMsg);
+                    throw new ApplicationException("None of the combinations are checked.");
             }
-            catch (ApplicationException appEx)
+            catch (ApplicationException exc)
             {
-                MessageBox.Show(appEx.Message, oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                iRetVal = 0;
+                sErr = exc.Message;
             }
             catch (Exception exc)
             {
-                try { oTools.ErrorLog(exc.ToString(), exc.Message, "gvLogic_MouseWheel", this.Name, "WrenchDrive"); }
-                catch { }
+                iRetVal = -1;
+                sErr = exc.Message;
             }
+            return iRetVal;
         }
 
-        private void gvLogic_KeyDown(object sender, KeyEventArgs e)
+        private int ChkStateDocuments(bool bSelect,ref string sErr)
         {
-                //Detach the event as moveup and movedown will raise the focus changed before the row position is changed.
-                //Attach it back on key up from Up/Down keys.
+            int iRetVal = -1;
+            try
+            {
+                if (oDsMatrix != null && oDsMatrix.Tables.Count > 0 && oDsMatrix.Tables[0].Rows.Count > 0)
+                {
+                    int iVal=0;
+                    if (bSelect) 
+                        iVal = 1;
+                    for (int iIndex = 0; iIndex < oDsMatrix.Tables[0].Rows.Count; iIndex++)
+                    {
+                        if (!oDsMatrix.Tables[0].Rows[iIndex]["EDITABLE"].ToString().Trim().Equals("0"))
+                            oDsMatrix.Tables[0].Rows[iIndex]["CHK"] = iVal;
+                    }
+                    oDsMatrix.AcceptChanges();
+                    gvStaticPath.PostEditor();
+                    iRetVal = 1;
+                }
+                
+            }
+
+            catch (Exception exc)
+            {
+                iRetVal = -1;
                 try
                 {
-                    if (e.KeyCode == Keys.Up || e.KeyCode == Keys.Down)
-                        gvLogic.FocusedRowChanged -= gvLogic_FocusedRowChanged;
+                    oTools.ErrorLog(exc.ToString(), exc.Message, " ChkStateDocuments ", this.Name," Documents");
                 }
-                catch
-                {
-                }
-        }
-
-        private void gvLogic_KeyUp(object sender, KeyEventArgs e)
-        {
-            string sMsg = string.Empty;
-            int iRow = -1;
-
-            try
-            {
-                iRow = gvLogic.LocateByValue(0, gcSelected, 1);
-
-                if (iRow == int.MinValue)
-                    return;
-
-                if (e.KeyCode == Keys.Up)
-                    MoveRow(iRow, MovementDirection.Up, ref sMsg);
-                else if (e.KeyCode == Keys.Down)
-                    MoveRow(iRow, MovementDirection.Down, ref sMsg);
-            }
-            catch (ApplicationException appEx)
-            {
-                MessageBox.Show(appEx.Message, oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
-            }
-            catch (Exception exc)
-            {
-                try { oTools.ErrorLog(exc.ToString(), exc.Message, "gvLogic_KeyDown", this.Name, "WrenchDrive"); }
                 catch { }
             }
             finally
             {
-                if (e.KeyCode == Keys.Up || e.KeyCode == Keys.Down)
-                    gvLogic.FocusedRowChanged += gvLogic_FocusedRowChanged;
             }
+            return iRetVal;
         }
         #endregion
+
+        #region "Controls Events"
+
+        private void btnCreatePath_Click(object sender, EventArgs e)
+        {
+            int iRetVal = -1;
+            string sErr = string.Empty;
+            string sGenoKeys = string.Empty;
+            try
+            {
+                iRetVal = GetCommaSeperatedGenoKeys(ref sGenoKeys, ref sErr);
+                frmDefinePathLogic oDefinePathLogic = new frmDefinePathLogic(ref oTools, oConfigType);
+                oDefinePathLogic.OrderId = iOrderId;
+                oDefinePathLogic.CustomProperty = oDsCP;
+                oDefinePathLogic.Matrix = oDsMatrix;
+                oDefinePathLogic.SelectedGenoKeys = sGenoKeys;
+                oDefinePathLogic.ShowDialog();
+                sPathTemplateString = oDefinePathLogic.TemplateString;
+                oDsWrenchDriveLevels = oDefinePathLogic.WrenchDriveLevels;
+                iGenoDispStyle=oDefinePathLogic.GenoDispStyle;
+                if (!sPathTemplateString.Trim().Equals(string.Empty))
+                {
+                    Cursor.Current = Cursors.WaitCursor;
+                    iRetVal = LoadPath(ref sErr);
+                    if (iRetVal == 0) throw new ApplicationException(sErr);
+                    if (iRetVal < 0) throw new Exception(sErr);
+                    bValueChanged = true;
+                    gvStaticPath.BestFitColumns();
+                    gcChk.Width = 50;
+                }
+               
+            }
+            catch (ApplicationException exc)
+            {
+                MessageBox.Show(exc.Message, oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+            }
+            catch (Exception exc)
+            {
+                try
+                {
+                    oTools.ErrorLog(exc.ToString(), exc.Message, "btnCreatePath_Click", this.Name, "WrenchDrive");
+                }
+                catch { }
+            }
+            Cursor.Current = Cursors.Default;
+        }
+
+        private void wcWrenchDrive_SelectedPageChanged(object sender, WizardPageChangedEventArgs e)
+        {
+            int iRetVal = -1;
+            string sErr = string.Empty;
+            WrenchDrive oWrenchDrive = new WrenchDrive(ref oTools);
+            try
+            {
+                Cursor.Current = Cursors.WaitCursor;
+                if (e.Page == WPFolderConfiguration)
+                {
+                    iRetVal = LoadFolderConfigMethodCB(ref sErr);
+                    if (iRetVal < 0) throw new Exception(sErr);
+                    if (iRetVal == 0) throw new ApplicationException(sErr);
+
+                    cbConfigMethod.DataSource = oDsFCM.Tables[0].DefaultView;
+                    cbConfigMethod.ValueMember = "VALUE";
+                    cbConfigMethod.DisplayMember = "DISPLAY";
+                    
+                    string sConfigType = string.Empty;
+                    oTools.GetFieldValue("SELECT PATH_CREATION_TYPE FROM CONFIG_WRENCH_DRIVE WHERE CONFIG_TYPE = " + ((int)oConfigType).ToString() + " AND ORDER_ID = '" + iOrderId.ToString().Trim() + "'", ref sConfigType, ref sErr);
+                    int.TryParse(sConfigType, out iFolderConfigMeth);
+                    if (e.PrevPage == welcomeWPWrenchDrive && iFolderConfigMethOld == -1)
+                        iFolderConfigMethOld = iFolderConfigMeth;
+                    cbConfigMethod.SelectedValue = iFolderConfigMeth;
+                    if (iFolderConfigMeth == 0 || iFolderConfigMeth == 1)
+                    WPFolderConfiguration.AllowNext = true;  
+                    else
+                    WPFolderConfiguration.AllowNext = false;    
+                }
+                else if (e.Page == WPSelectDocGen)
+                {
+                    iRetVal = LoadGenealogies(ref sErr);
+                    if (iRetVal < 0) throw new Exception(sErr);
+                    if (iRetVal == 0) throw new ApplicationException(sErr);
+                       
+                    if (oDsGenealogy.Tables.Contains("ALL_GENEALOGY"))
+                    {
+                        grdGenealogy.DataSource = oDsGenealogy.Tables["ALL_GENEALOGY"].DefaultView;
+                        grdGenealogy.RefreshDataSource();
+                    }
+                    if (oDsGenealogy.Tables.Contains("SEL_GENEALOGY"))
+                    {
+                        grdSelGenealogy.DataSource = oDsGenealogy.Tables["SEL_GENEALOGY"].DefaultView;
+                        grdSelGenealogy.RefreshDataSource();
+                        if (oDsGenealogy.Tables["SEL_GENEALOGY"].Rows.Count > 0)
+                            WPSelectDocGen.AllowNext = true;
+                        else
+                            WPSelectDocGen.AllowNext = false;
+                    }
+                    iRetVal = ResetCustomPropertiesTab(ref sErr);
+                    if (iRetVal < 0) throw new Exception(sErr);
+                    if (iRetVal == 0) throw new ApplicationException(sErr);
+                }
+                else if (e.Page == WPSelectCP)
+                {
+                    iRetVal = LoadCPs(ref sErr);
+                    if (iRetVal < 0) throw new Exception(sErr);
+                    if (iRetVal == 0) throw new ApplicationException(sErr);
+                    if (oDsCP.Tables.Contains("ALL_CP"))
+                    {
+                        grdCP.DataSource = oDsCP.Tables["ALL_CP"].DefaultView;
+                        grdCP.RefreshDataSource();
+                    }
+                    if (oDsCP.Tables.Contains("SEL_CP"))
+                    {
+                        grdSelCP.DataSource = oDsCP.Tables["SEL_CP"].DefaultView;
+                        grdSelCP.RefreshDataSource();
+                    }
+                }
+                else if (e.Page == WPLOVValues)
+                {
+                    if (oDsCP.Tables.Contains("SEL_CP"))
+                    {
+                        if (!oDsCP.Tables["SEL_CP"].Columns.Contains("LOV"))
+                            oDsCP.Tables["SEL_CP"].Columns.Add("LOV", typeof(string));
+                        
+                        grdCPLOV.DataSource = oDsCP.Tables["SEL_CP"].DefaultView;
+                        grdCPLOV.RefreshDataSource();
+                        LoadLOV(ref sErr);
+                    }
+                }
+                else if (e.Page == WPDefineStaticPath)
+                {
+                    iRetVal = LoadLOVMatrix(ref sErr);
+                    if (iRetVal < 0) throw new Exception(sErr);
+                    if (iRetVal == 0) throw new ApplicationException(sErr);                    
+                }
+                else if (e.Page == WPDefineLogic)
+                {
+                    iRetVal=LoadLevels(ref sErr);
+                    if (iRetVal < 0) throw new Exception(sErr);
+                    if (iRetVal == 0) throw new ApplicationException(sErr);
+                    int iDocCount = -1;
+                    FunctionReturn oReturn = oWrenchDrive.DocumentAddedToWrenchDrive(iOrderId, oConfigType, out iDocCount);
+                    if (oReturn.FunctionResult == FunctionReturn.Result.Successful)
+                    {
+                        if (iDocCount > 0)
+                            cboCreateUsing.Enabled = false;
+                        else
+                            cboCreateUsing.Enabled = true;
+                    }
+                    else if (oReturn.FunctionResult == FunctionReturn.Result.Warning)
+                        throw new ApplicationException(oReturn.Message);
+                    else
+                        throw new Exception(oReturn.Message);
+                }
+            }
+            catch (ApplicationException exc)
+            {
+                MessageBox.Show(exc.Message, oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+            }
+            catch (Exception exc)
+            {
+                try
+                {
+                    oTools.ErrorLog(exc.ToString(), exc.Message, "wcWrenchDrive_SelectedPageChanged", this.Name, "WrenchDrive");
+                }
+                catch { }
+            }
+            Cursor.Current = Cursors.Default;
+        }
+        #endregion
+        #endregion
+        private void DrawCheckBox(DevExpress.XtraGrid.Views.Grid.ColumnHeaderCustomDrawEventArgs e, bool Checked, string sColumnName, DevExpress.Utils.HorzAlignment oHA)
+        {
+            try
+            {
+                edit = new DevExpress.XtraEditors.Repository.RepositoryItemCheckEdit();
+                edit.Caption = sColumnName;
+                edit.GlyphAlignment = oHA;
+                DevExpress.XtraEditors.ViewInfo.CheckEditViewInfo info = edit.CreateViewInfo() as DevExpress.XtraEditors.ViewInfo.CheckEditViewInfo;
+                DevExpress.XtraEditors.Drawing.CheckEditPainter painter = edit.CreatePainter() as DevExpress.XtraEditors.Drawing.CheckEditPainter;
+                info.EditValue = Checked;
+                info.Bounds = e.Bounds;
+                info.Appearance = e.Appearance;
+                info.CalcViewInfo(e.Graphics);
+                DevExpress.XtraEditors.Drawing.ControlGraphicsInfoArgs args =
+                    new DevExpress.XtraEditors.Drawing.ControlGraphicsInfoArgs(info, new DevExpress.Utils.Drawing.GraphicsCache(e.Graphics),
+                    e.Bounds);
+                painter.Draw(args);
+                args.Cache.Dispose();
+            }
+            catch
+            {
+
+            }
+        }
     }
 }
