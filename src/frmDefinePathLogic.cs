@@ -564,12 +564,12 @@ namespace WrenchDrive
                             Int32.TryParse(oDsLevels.Tables[0].Rows[i]["IS_CC"].ToString(), out iIsCC);
                             oDr = oDsSchema.Tables["FOLDER_CREATION_LOGIC"].NewRow();
                             oDr["PROCESS_ID"] = 1;
-                            if (iIsCC == 3)
+                            if (iIsCC == (int)NucleusEnumerators.Nucleus_Objects.GENEALOGY)
                             {
                                 oDr["PATH_NODE_TYPE"] = (int)NucleusEnumerators.Nucleus_Objects.GENEALOGY;
                                 oDr["PATH_NODE_FIELD_NAME"] = oDsLevels.Tables[0].Rows[i]["IS_CC"].ToString();
                             }
-                            else if (iIsCC == 18)
+                            else if (iIsCC == (int)NucleusEnumerators.Nucleus_Objects.CUSTOM_CHARACTERSTICS)
                             {
                                 oDr["PATH_NODE_TYPE"] = (int)NucleusEnumerators.Nucleus_Objects.CUSTOM_CHARACTERSTICS;
                                 oDr["CUSTOM_CHAR_FIELD"] = oDsLevels.Tables[0].Rows[i]["IS_CC"].ToString();

@@ -287,7 +287,7 @@ namespace WrenchDrive
                     sbSql.Append(" FROM WRENCH_DRIVE_PATH_LOG_DET WDPLD  ");
                     sbSql.Append(" INNER JOIN WRENCH_DRIVE_PATH_LOG WDPL ON WDPLD.LOG_ID = WDPL.LOG_ID  ");
                     sbSql.Append(" WHERE ORDER_ID= '" + iOrderId + "' AND CONFIG_TYPE = '" + ((int)oConfigType).ToString() + "' ");
-                    sbSql.Append(" AND PATH_NODE_TYPE = '" + 18 + "' ");
+                    sbSql.Append(" AND PATH_NODE_TYPE = '" + (int)Shared.NucleusEnumerators.WrenchDriveFolderCreationLogic.CC_CHARACTERISTICS + "' ");
                     sbSql.Append(" FOR XML PATH('')),1,1,'') AS CHAR_FIELDS ");
                     
                     iRetVal = (int)oTools.GetFieldValue(sbSql.ToString(), ref sCharField, ref sErr);
@@ -301,7 +301,7 @@ namespace WrenchDrive
                         sbSql.Append(" FROM (SELECT WDPLD.LOG_ID,   WDPLD.PATH_NODE_FIELD_NAME,   WDPLD.PATH_NODE_FIELD_VALUE,   WDPL.GENO_KEY,   WDPL.FOLDER_PATH AS PATH");
                         sbSql.Append(" FROM   WRENCH_DRIVE_PATH_LOG_DET WDPLD INNER JOIN WRENCH_DRIVE_PATH_LOG WDPL ON WDPLD.LOG_ID = WDPL.LOG_ID  ");
                         sbSql.Append(" WHERE ORDER_ID = " + iOrderId + " AND CONFIG_TYPE = " + ((int)oConfigType).ToString() +
-                                    " AND PATH_NODE_TYPE = " + 18 + ") UP    ");
+                                    " AND PATH_NODE_TYPE = " + (int)Shared.NucleusEnumerators.WrenchDriveFolderCreationLogic.CC_CHARACTERISTICS + ") UP    ");
                         sbSql.Append(" PIVOT (MAX(PATH_NODE_FIELD_VALUE)   FOR PATH_NODE_FIELD_NAME IN (" + sCharField.ToString() + ")) AS PVT  ) AS CC INNER JOIN GENEALOGY G ON CC.GENO_KEY = G.GENO_KEY  ");
                         
                         aszSql[0] = " *, SELECT FIELD_NAME,CHAR_NAME FROM CUSTOM_CHAR_MSTR WHERE FIELD_NAME IN ('" + sCharField.Replace("'", "''").Replace(",", "','") + "')";

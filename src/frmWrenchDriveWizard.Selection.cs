@@ -127,30 +127,30 @@ namespace WrenchDrive
                 sbSQL.Append(" INNER JOIN GENEALOGY G ON G.GENO_KEY = DLD.GENO_KEY ");
                 sbSQL.Append(" WHERE ENABLE_WRENCH_DRIVE = 1 ");
 
-                if (iFolderConfigMeth == 0)
+                if (iFolderConfigMeth == (int)Value.DefineByLogic)
                 {
                     sbSQL.Append(" AND G.GENO_KEY NOT IN (SELECT DISTINCT GENO_KEY FROM WRENCH_DRIVE_PATH_DYNAMIC WHERE CONFIG_TYPE = " + ((int)oConfigType).ToString().Trim() + " AND ORDER_ID = " + iOrderId.ToString() + ") ");
-                    sbSQL.Append(" AND  G.GENO_KEY IN (SELECT GC.GENO_KEY FROM GENEALOGY GC WHERE OBJECT=" + 0.ToString().Trim() + " AND ");
-                    sbSQL.Append(" NOT EXISTS (SELECT GC1.GENO_KEY FROM GENEALOGY GC1 WHERE GC1.PARENT_GENO_KEY =GC.GENO_KEY AND GC1.OBJECT=" + 0.ToString().Trim() + ")) ");
+                    sbSQL.Append(" AND  G.GENO_KEY IN (SELECT GC.GENO_KEY FROM GENEALOGY GC WHERE OBJECT=" + ((int)NucleusEnumerators.Nucleus_Objects.GENO_DATA).ToString() + " AND ");
+                    sbSQL.Append(" NOT EXISTS (SELECT GC1.GENO_KEY FROM GENEALOGY GC1 WHERE GC1.PARENT_GENO_KEY =GC.GENO_KEY AND GC1.OBJECT=" + ((int)NucleusEnumerators.Nucleus_Objects.GENO_DATA).ToString() + ")) ");
 
                     sbSelGenSQL.Append("*,SELECT DISTINCT WDPF.GENO_KEY,G.GENEALOGY_STRING ");
                     sbSelGenSQL.Append(" FROM WRENCH_DRIVE_PATH_DYNAMIC WDPF ");
                     sbSelGenSQL.Append(" INNER JOIN GENEALOGY G ON WDPF.GENO_KEY = G.GENO_KEY AND WDPF.ORDER_ID = " + iOrderId.ToString() + " AND WDPF.CONFIG_TYPE = " + ((int)oConfigType).ToString().Trim());
 
-                    sbSelGenSQL.Append(" AND  G.GENO_KEY IN (SELECT GC.GENO_KEY FROM GENEALOGY GC WHERE OBJECT=" + 0.ToString().Trim() + " AND ");
-                    sbSelGenSQL.Append(" NOT EXISTS (SELECT GC1.GENO_KEY FROM GENEALOGY GC1 WHERE GC1.PARENT_GENO_KEY =GC.GENO_KEY AND GC1.OBJECT=" + 0.ToString().Trim() + ")) ");
+                    sbSelGenSQL.Append(" AND  G.GENO_KEY IN (SELECT GC.GENO_KEY FROM GENEALOGY GC WHERE OBJECT=" + ((int)NucleusEnumerators.Nucleus_Objects.GENO_DATA).ToString() + " AND ");
+                    sbSelGenSQL.Append(" NOT EXISTS (SELECT GC1.GENO_KEY FROM GENEALOGY GC1 WHERE GC1.PARENT_GENO_KEY =GC.GENO_KEY AND GC1.OBJECT=" + ((int)NucleusEnumerators.Nucleus_Objects.GENO_DATA).ToString() + ")) ");
                 }
-                else if (iFolderConfigMeth == 1)
+                else if (iFolderConfigMeth == (int)Value.DefineByLOV)
                 {
                     sbSQL.Append(" AND G.GENO_KEY NOT IN (SELECT DISTINCT GENO_KEY FROM WRENCH_DRIVE_PATH_STATIC WHERE CONFIG_TYPE = " + ((int)oConfigType).ToString().Trim() + " AND ORDER_ID = " + iOrderId.ToString() + ") ");
-                    sbSQL.Append(" AND  G.GENO_KEY IN (SELECT GC.GENO_KEY FROM GENEALOGY GC WHERE OBJECT=" + 0.ToString().Trim() + " AND ");
-                    sbSQL.Append(" NOT EXISTS (SELECT GC1.GENO_KEY FROM GENEALOGY GC1 WHERE GC1.PARENT_GENO_KEY =GC.GENO_KEY AND GC1.OBJECT=" + 0.ToString().Trim() + ")) ");
+                    sbSQL.Append(" AND  G.GENO_KEY IN (SELECT GC.GENO_KEY FROM GENEALOGY GC WHERE OBJECT=" + ((int)NucleusEnumerators.Nucleus_Objects.GENO_DATA).ToString() + " AND ");
+                    sbSQL.Append(" NOT EXISTS (SELECT GC1.GENO_KEY FROM GENEALOGY GC1 WHERE GC1.PARENT_GENO_KEY =GC.GENO_KEY AND GC1.OBJECT=" + ((int)NucleusEnumerators.Nucleus_Objects.GENO_DATA).ToString() + ")) ");
 
                     sbSelGenSQL.Append("*,SELECT DISTINCT WDPF.GENO_KEY,G.GENEALOGY_STRING ");
                     sbSelGenSQL.Append(" FROM WRENCH_DRIVE_PATH_STATIC WDPF ");
                     sbSelGenSQL.Append(" INNER JOIN GENEALOGY G ON WDPF.GENO_KEY = G.GENO_KEY AND WDPF.ORDER_ID = " + iOrderId.ToString() + " AND WDPF.CONFIG_TYPE = " + ((int)oConfigType).ToString().Trim());
-                    sbSelGenSQL.Append(" AND  G.GENO_KEY IN (SELECT GC.GENO_KEY FROM GENEALOGY GC WHERE OBJECT=" + 0.ToString().Trim() + " AND ");
-                    sbSelGenSQL.Append(" NOT EXISTS (SELECT GC1.GENO_KEY FROM GENEALOGY GC1 WHERE GC1.PARENT_GENO_KEY =GC.GENO_KEY AND GC1.OBJECT=" + 0.ToString().Trim() + ")) ");
+                    sbSelGenSQL.Append(" AND  G.GENO_KEY IN (SELECT GC.GENO_KEY FROM GENEALOGY GC WHERE OBJECT=" + ((int)NucleusEnumerators.Nucleus_Objects.GENO_DATA).ToString() + " AND ");
+                    sbSelGenSQL.Append(" NOT EXISTS (SELECT GC1.GENO_KEY FROM GENEALOGY GC1 WHERE GC1.PARENT_GENO_KEY =GC.GENO_KEY AND GC1.OBJECT=" + ((int)NucleusEnumerators.Nucleus_Objects.GENO_DATA).ToString() + ")) ");
                 }
 
                 sSQLs[0] = sbSQL.ToString();
@@ -204,14 +204,14 @@ namespace WrenchDrive
                 sbSQL.Append(" INNER JOIN CUSTOM_CLASS_MSTR CCLM ON CCCM.CLASS_ID = CCLM.CLASS_ID ");
 
 
-                sbSQL.Append(" WHERE COCL.OBJ_TYPE = " + 0.ToString());
+                sbSQL.Append(" WHERE COCL.OBJ_TYPE = " + ((int)NucleusEnumerators.Nucleus_Objects.GENO_DATA).ToString());
                 sbSQL.Append("  AND CCM.LOV_TYPE = 1 AND CCCM.MULTIPLE_LOV = 0 AND OBJ_TYPE_ID IN (" + sSelGenealogy + ")");
 
-                if (iFolderConfigMeth == 0)
+                if (iFolderConfigMeth == (int)Value.DefineByLogic)
                 {
                     sbSQL.Append(" AND CCM.FIELD_NAME NOT IN (SELECT DISTINCT PATH_NODE_FIELD_NAME ");
                     sbSQL.Append(" FROM WRENCH_DRIVE_PATH_DYNAMIC WDPD INNER JOIN WRENCH_DRIVE_PATH_DYNAMIC_DET WDPDD ");
-                    sbSQL.Append(" ON WDPD.LOGIC_ID = WDPDD.LOGIC_ID WHERE PATH_NODE_TYPE = " + 18.ToString() + " AND ORDER_ID = '" + iOrderId.ToString() + "' AND CONFIG_TYPE = "+ ((int)oConfigType).ToString() +" ) ");
+                    sbSQL.Append(" ON WDPD.LOGIC_ID = WDPDD.LOGIC_ID WHERE PATH_NODE_TYPE = " + ((int)NucleusEnumerators.WrenchDriveFolderCreationLogic.CC_CHARACTERISTICS).ToString() + " AND ORDER_ID = '" + iOrderId.ToString() + "' AND CONFIG_TYPE = "+ ((int)oConfigType).ToString() +" ) ");
 
                     sbSelSQL.Append("*,SELECT DISTINCT CCM.CHAR_NAME,WD.PATH_NODE_FIELD_NAME AS FIELD_NAME,CCCM.CHAR_ID, ");
                     sbSelSQL.Append(" '' AS LOV FROM ");
@@ -221,7 +221,7 @@ namespace WrenchDrive
                     sbSelSQL.Append(" INNER JOIN CUSTOM_CLASS_CHAR_MSTR CCCM ON CCCM.CHAR_ID = CCM.CHAR_ID");
                     sbSelSQL.Append(" WHERE CONFIG_TYPE = " + ((int)oConfigType).ToString() + " AND ORDER_ID = " + iOrderId.ToString().Trim());
                 }
-                else if (iFolderConfigMeth == 1)
+                else if (iFolderConfigMeth == (int)Value.DefineByLOV)
                 {
                     sbSQL.Append(" AND CCM.FIELD_NAME NOT IN (SELECT DISTINCT CHAR_FIELD FROM WRENCH_DRIVE_PATH_STATIC WDPS ");
                     sbSQL.Append(" INNER JOIN WRENCH_DRIVE_PATH_STATIC_DET WDPSD ON WDPS.PATH_ID = WDPSD.PATH_ID ");
@@ -427,13 +427,13 @@ namespace WrenchDrive
 
 
                 oRow = oDsFCM.Tables["FOLDER_CONFIG_METHODS"].NewRow();
-                oRow["VALUE"] = 0;
+                oRow["VALUE"] = (int)Value.DefineByLogic;
                 oRow["DISPLAY"] = "Dynamic [By defining logic]";
                 oDsFCM.Tables["FOLDER_CONFIG_METHODS"].Rows.Add(oRow);
 
                 oRow = oDsFCM.Tables["FOLDER_CONFIG_METHODS"].NewRow();
              
-                oRow["VALUE"] = 1;
+                oRow["VALUE"] = (int)Value.DefineByLOV;
                 oRow["DISPLAY"] = "Static [By defining path]";
                 oDsFCM.Tables["FOLDER_CONFIG_METHODS"].Rows.Add(oRow);
 

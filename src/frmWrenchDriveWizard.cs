@@ -288,7 +288,7 @@ namespace WrenchDrive
             try
             {
 
-                if (iFolderConfigMeth == 0)
+                if (iFolderConfigMeth == (int)Value.DefineByLogic)
                 {
                     sbSQL.Append("*, SELECT DOC_NO,SHEET_NO,CONVERT(VARCHAR,GENO_KEY) AS GENO_KEY FROM DOC_INFO DI INNER JOIN FILE_INDEX FI ON DI.FILE_ID = FI.FILE_ID AND (FI.DOC_TYPE = 2 OR FI.DOC_TYPE = 1 ) WHERE ");
                         sbSQL.Append(" (DOC_NO LIKE '%/%'OR DOC_NO LIKE '%\\%' ");
@@ -300,7 +300,7 @@ namespace WrenchDrive
                         sbSQL.Append(" OR SHEET_NO LIKE '%?%' OR SHEET_NO LIKE '%<%' ");
                         sbSQL.Append(" OR SHEET_NO LIKE '%>%' OR SHEET_NO LIKE '%|%') AND GENO_KEY = '" + (sGeno_key == null ? sGeno_key : sGeno_key.Replace("'", "''")) + "' ");
                 }
-                else if (iFolderConfigMeth == 1)
+                else if (iFolderConfigMeth == (int)Value.DefineByLOV)
                 {
                     sbSQL.Append("*, SELECT DOC_NO,SHEET_NO,CONVERT(VARCHAR,GENO_KEY) AS GENO_KEY ");
                     sbSQL.Append(" FROM CUSTOM_OBJECT_CHAR_LOV_VALUES COCLV ");
@@ -475,7 +475,7 @@ namespace WrenchDrive
                     if (e.PrevPage == welcomeWPWrenchDrive && iFolderConfigMethOld == -1)
                         iFolderConfigMethOld = iFolderConfigMeth;
                     cbConfigMethod.SelectedValue = iFolderConfigMeth;
-                    if (iFolderConfigMeth == 0 || iFolderConfigMeth == 1)
+                    if (iFolderConfigMeth == (int)Value.DefineByLogic || iFolderConfigMeth == (int)Value.DefineByLOV)
                     WPFolderConfiguration.AllowNext = true;  
                     else
                     WPFolderConfiguration.AllowNext = false;    
