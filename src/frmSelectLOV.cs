@@ -283,7 +283,7 @@ namespace WrenchDrive
 
         int ChkStateDocuments(bool bSelect, ref string sErr)
         {
-            int functionReturnValue = -1;
+            int iRetVal = -1;
             try
             {
                 int iFlag = 0;
@@ -301,7 +301,7 @@ namespace WrenchDrive
                             }
                             oDsLovsAll.AcceptChanges();
                             gvLOVSelect.PostEditor();
-                            functionReturnValue = 1;
+                            iRetVal = 1;
                         }
                     }
                 }
@@ -309,7 +309,7 @@ namespace WrenchDrive
 
             catch (Exception ex)
             {
-                functionReturnValue = -1;
+                iRetVal = -1;
                 try
                 {
                     oTools.ErrorLog(ex.ToString(), ex.Message, " ChkStateDocuments ", this.Name, " Documents");
@@ -320,12 +320,12 @@ namespace WrenchDrive
             finally
             {
             }
-            return functionReturnValue;
+            return iRetVal;
         }
 
         int LoadLOVs(ref string sErr)
         {
-            int functionReturnValue = -1;
+            int iRetVal = -1;
 
             string[] sCmd = new String[1];
             StringBuilder strSQLCommand = new StringBuilder();
@@ -368,36 +368,36 @@ namespace WrenchDrive
 
                 sCmd[0] = strSQLCommand.ToString().Trim();
 
-                functionReturnValue = oTools.GetData(oTools.Native, sCmd, ref oDsLovsAll, ref sErr);
+                iRetVal = oTools.GetData(oTools.Native, sCmd, ref oDsLovsAll, ref sErr);
 
-                if (functionReturnValue < 0)
+                if (iRetVal < 0)
                     throw new Exception(sErr);
                 if (oDsLovsAll == null || oDsLovsAll.Tables.Count < 1 || oDsLovsAll.Tables[0].Rows.Count < 1)
                     throw new ApplicationException("There are no LOVs for the selected custom property.");
 
-                functionReturnValue = 1;
+                iRetVal = 1;
 
             }
             catch (ApplicationException exp)
             {
-                functionReturnValue = 0;
+                iRetVal = 0;
                 sErr = exp.Message;
-                return functionReturnValue;
+                return iRetVal;
             }
             catch (Exception ex)
             {
-                functionReturnValue = -1;
+                iRetVal = -1;
                 sErr = ex.Message;
-                return functionReturnValue;
+                return iRetVal;
             }
 
-            return functionReturnValue;
+            return iRetVal;
         }
 
         int SelectLOVs(ref string sErr)
         {
 
-            int functionReturnValue = -1;
+            int iRetVal = -1;
             oDsLovSelected = new DataSet();
             DataRow[] dr = null;
             try
@@ -421,22 +421,22 @@ namespace WrenchDrive
                         }
                     }
                 }
-                functionReturnValue = 1;
+                iRetVal = 1;
             }
             catch (ApplicationException exp)
             {
-                functionReturnValue = 0;
+                iRetVal = 0;
                 sErr = exp.Message;
             }
             catch (Exception ex)
             {
-                functionReturnValue = -1;
+                iRetVal = -1;
                 sErr = ex.Message;
             }
             finally
             {
             }
-            return functionReturnValue;
+            return iRetVal;
         }
 
         #endregion --- Private Functions ---

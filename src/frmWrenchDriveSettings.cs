@@ -272,7 +272,7 @@ namespace WrenchDrive
 			string[] sSql=new string[1];
 			DataSet Ds = new DataSet();
 			string sErr = string.Empty;
-            WrenchDrive oDBase = new WrenchDrive(ref oTools);
+            WrenchDrive oWrenchDrive = new WrenchDrive(ref oTools);
 			string sSharedpath= string.Empty;
 			string sDriveletter= string.Empty;
 			
@@ -298,13 +298,13 @@ namespace WrenchDrive
 					}
 				}
 
-				iRetVal= oDBase.GetDrivePath(ref sDriveletter, ref sErr);
+				iRetVal= oWrenchDrive.GetDrivePath(ref sDriveletter, ref sErr);
 				if(iRetVal == 0)
 					throw (new ApplicationException(sErr));
 				else if (iRetVal < 0)
 					throw (new Exception(sErr));
 
-				iRetVal=oDBase.ShowFolderBrowseDialouge(sDriveletter,"Select Root Path",ref sSharedpath, ref sErr);
+				iRetVal=oWrenchDrive.ShowFolderBrowseDialouge(sDriveletter,"Select Root Path",ref sSharedpath, ref sErr);
 				if(iRetVal == 0)
 					throw (new ApplicationException(sErr));
 				else if (iRetVal < 0)
@@ -437,7 +437,7 @@ namespace WrenchDrive
             string sRootPath = string.Empty;
             string sPath_Creation_Type = string.Empty;
             string sShared_Drive = string.Empty;
-            WSecurity.Tools oWSToole = new WSecurity.Tools(ref oTools);
+            WSecurity.Tools oWSTools = new WSecurity.Tools(ref oTools);
             try
             {
                 oSBLoad.Append("*,SELECT ROOT_PATH,PATH_CREATION_TYPE FROM CONFIG_WRENCH_DRIVE WHERE CONFIG_TYPE=" + (int)(NucleusEnumerators.Nucleus_Objects.WrenchDrive));
@@ -499,19 +499,19 @@ namespace WrenchDrive
                     btnBrowseRootPath.Enabled = false;
                 }
 
-                iRetVal = oWSToole.GetAdminAccess(oTools.LoginName, ref sErr);
+                iRetVal = oWSTools.GetAdminAccess(oTools.LoginName, ref sErr);
                 if (iRetVal == 0)
                 {
                     btnConfigurePath.Enabled = false;
                     btnBrowseRootPath.Enabled = false;
                 }
 
-                WrenchDrive oDBase = new WrenchDrive(ref oTools); 
+                WrenchDrive oWrenchDrive = new WrenchDrive(ref oTools); 
                 int iDocCount = -1;
                 try
                 {
 
-                    FunctionReturn oReturn = oDBase.DocumentAddedToWrenchDrive(-1, NucleusEnumerators.Nucleus_Objects.WrenchDrive, out iDocCount);
+                    FunctionReturn oReturn = oWrenchDrive.DocumentAddedToWrenchDrive(-1, NucleusEnumerators.Nucleus_Objects.WrenchDrive, out iDocCount);
                     if (oReturn.FunctionResult == FunctionReturn.Result.Pass)
                     {
                         if (iDocCount > 0)
@@ -567,15 +567,15 @@ namespace WrenchDrive
 		private int SaveRootPathAndProceed(ref string sErr)
 		{
 			int iRetVal=-1;
-			WrenchDrive oDBase = new WrenchDrive(ref oTools);
+			WrenchDrive oWrenchDrive = new WrenchDrive(ref oTools);
 			string sOldRootPath = string.Empty;
-			string sOldDrive = string.Empty;
 			string sOldDriveLetter = string.Empty;
+			string sOldSharedPath = string.Empty;
 			try
 			{
 				oTools.GetFieldValue("SELECT ROOT_PATH FROM CONFIG_WRENCH_DRIVE WHERE CONFIG_TYPE = "  + ((int)NucleusEnumerators.Nucleus_Objects.WrenchDrive).ToString().Trim(),ref sOldRootPath, ref sErr);
 
-				oDBase.ReplaceDriveLetterWithSharedPath(ref sOldRootPath, ref sOldDrive, ref sOldDriveLetter, ref sErr);
+				oWrenchDrive.ReplaceDriveLetterWithSharedPath(ref sOldRootPath, ref sOldDriveLetter, ref sOldSharedPath, ref sErr);
 				if (!System.IO.Directory.Exists(sOldRootPath.Trim()))
 				{
 					if (System.IO.Directory.Exists(this.txtRootPath.Text.Trim()))
@@ -599,8 +599,8 @@ namespace WrenchDrive
 				{
 					string sNewRootPath = this.txtRootPath.Text.Trim();
 					string sNewDriveLetter = string.Empty;
-					string sNewDrive = string.Empty;
-					oDBase.ReplaceDriveLetterWithSharedPath(ref sNewRootPath,ref sNewDriveLetter,ref sNewDrive,ref sErr);
+					string sNewSharedPath = string.Empty;
+					oWrenchDrive.ReplaceDriveLetterWithSharedPath(ref sNewRootPath,ref sNewDriveLetter,ref sNewSharedPath,ref sErr);
 					if (!sOldRootPath.Trim().Equals(sNewRootPath.Trim()))
 					{
 						if (System.IO.Directory.Exists(sNewRootPath.Trim()))
@@ -698,12 +698,12 @@ namespace WrenchDrive
             DataTable dtWindowsDetails = new DataTable();
 
             DataRow Row = null;
-            WrenchDrive oDBase = new WrenchDrive(ref oTools);
+            WrenchDrive oWrenchDrive = new WrenchDrive(ref oTools);
             int iRetVal = -1;
             string sReplacedFolder = string.Empty;
             string sDrivePath = string.Empty;
-            string sArchiveDriveLetter = string.Empty;
             string sArchiveSharedDrivePath = string.Empty;
+            string sArchiveDriveLetter = string.Empty;
 
             try
             {
@@ -731,9 +731,9 @@ namespace WrenchDrive
 
                         sDrivePath = txtRootPath.Text.Trim();
                         sReplacedFolder = sDrivePath;
-                        iRetVal = oDBase.ReplaceDriveLetterWithSharedPath(ref sDrivePath, ref sArchiveSharedDrivePath, ref sArchiveDriveLetter, ref sErr);
+                        iRetVal = oWrenchDrive.ReplaceDriveLetterWithSharedPath(ref sDrivePath, ref sArchiveDriveLetter, ref sArchiveSharedDrivePath, ref sErr);
                         if (iRetVal > 0)
-                            sReplacedFolder = sReplacedFolder.Replace(sArchiveSharedDrivePath + ":", sArchiveDriveLetter);
+                            sReplacedFolder = sReplacedFolder.Replace(sArchiveDriveLetter + ":", sArchiveSharedDrivePath);
                         else if (iRetVal == 0)
                             throw (new System.ApplicationException(sErr));
                         else

@@ -76,7 +76,7 @@ namespace WrenchDrive
             this.gvCPLOV = new DevExpress.XtraGrid.Views.Grid.GridView();
             this.gcCustomProperty = new DevExpress.XtraGrid.Columns.GridColumn();
             this.gcLOV = new DevExpress.XtraGrid.Columns.GridColumn();
-            this.rpiBntLOV = new DevExpress.XtraEditors.Repository.RepositoryItemButtonEdit();
+            this.rpiBtnLOV = new DevExpress.XtraEditors.Repository.RepositoryItemButtonEdit();
             ((System.ComponentModel.ISupportInitialize)(this.wcWrenchDrive)).BeginInit();
             this.wcWrenchDrive.SuspendLayout();
             this.WPFolderConfiguration.SuspendLayout();
@@ -103,7 +103,7 @@ namespace WrenchDrive
             this.WPLOVValues.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this.grdCPLOV)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.gvCPLOV)).BeginInit();
-            ((System.ComponentModel.ISupportInitialize)(this.rpiBntLOV)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.rpiBtnLOV)).BeginInit();
             this.SuspendLayout();
             // 
             // wcWrenchDrive
@@ -710,7 +710,7 @@ namespace WrenchDrive
             this.grdCPLOV.MainView = this.gvCPLOV;
             this.grdCPLOV.Name = "grdCPLOV";
             this.grdCPLOV.RepositoryItems.AddRange(new DevExpress.XtraEditors.Repository.RepositoryItem[] {
-            this.rpiBntLOV});
+            this.rpiBtnLOV});
             this.grdCPLOV.Size = new System.Drawing.Size(649, 362);
             this.grdCPLOV.TabIndex = 10;
             this.grdCPLOV.ViewCollection.AddRange(new DevExpress.XtraGrid.Views.Base.BaseView[] {
@@ -745,7 +745,7 @@ namespace WrenchDrive
             // gcLOV
             // 
             this.gcLOV.Caption = "Value";
-            this.gcLOV.ColumnEdit = this.rpiBntLOV;
+            this.gcLOV.ColumnEdit = this.rpiBtnLOV;
             this.gcLOV.FieldName = "LOV";
             this.gcLOV.Name = "gcLOV";
             this.gcLOV.OptionsColumn.AllowSize = false;
@@ -753,14 +753,14 @@ namespace WrenchDrive
             this.gcLOV.VisibleIndex = 1;
             this.gcLOV.Width = 440;
             // 
-            // rpiBntLOV
+            // rpiBtnLOV
             // 
-            this.rpiBntLOV.AutoHeight = false;
-            this.rpiBntLOV.Buttons.AddRange(new DevExpress.XtraEditors.Controls.EditorButton[] {
+            this.rpiBtnLOV.AutoHeight = false;
+            this.rpiBtnLOV.Buttons.AddRange(new DevExpress.XtraEditors.Controls.EditorButton[] {
             new DevExpress.XtraEditors.Controls.EditorButton()});
-            this.rpiBntLOV.Name = "rpiBntLOV";
-            this.rpiBntLOV.TextEditStyle = DevExpress.XtraEditors.Controls.TextEditStyles.HideTextEditor;
-            this.rpiBntLOV.Click += new System.EventHandler(this.rpiBntLOV_Click);
+            this.rpiBtnLOV.Name = "rpiBtnLOV";
+            this.rpiBtnLOV.TextEditStyle = DevExpress.XtraEditors.Controls.TextEditStyles.HideTextEditor;
+            this.rpiBtnLOV.Click += new System.EventHandler(this.rpiBtnLOV_Click);
             // 
             // frmWrenchDriveWizard
             // 
@@ -806,7 +806,7 @@ namespace WrenchDrive
             this.WPLOVValues.ResumeLayout(false);
             ((System.ComponentModel.ISupportInitialize)(this.grdCPLOV)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.gvCPLOV)).EndInit();
-            ((System.ComponentModel.ISupportInitialize)(this.rpiBntLOV)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.rpiBtnLOV)).EndInit();
             this.ResumeLayout(false);
         }
     }

@@ -35,8 +35,8 @@ namespace WrenchDrive
 		private void gvLogic_FocusedRowChanged(object sender, DevExpress.XtraGrid.Views.Base.FocusedRowChangedEventArgs e)
 		{
 			
-			DataRow PRows = null;
-			int ipRowPos = -1;
+			DataRow oDr = null;
+			int iSelectedRowHandle = -1;
 
 			try
 			{
@@ -44,9 +44,9 @@ namespace WrenchDrive
 				var _with1 = gvLogic;
 				if (!(_with1.GetDataRow(e.FocusedRowHandle)["SELECTED"].ToString().Trim() == "1"))
 				{
-					ipRowPos =_with1.LocateByValue(0, gcSelected, 1);
-					PRows = _with1.GetDataRow(ipRowPos);
-					PRows["SELECTED"] = 0;
+					iSelectedRowHandle =_with1.LocateByValue(0, gcSelected, 1);
+					oDr = _with1.GetDataRow(iSelectedRowHandle);
+					oDr["SELECTED"] = 0;
 				}
 
 
@@ -186,11 +186,11 @@ namespace WrenchDrive
 		{
 			
 			int iReturn = -1;
-			DataSet dsGenealogy = new DataSet();
+			DataSet oDsConfiguration = new DataSet();
 			string sReturn = string.Empty;
 			string sGenoKeys = string.Empty;
 			System.Text.StringBuilder sbSql = new System.Text.StringBuilder();
-			string[] sSycnSqlArray = new string[1];
+			string[] sSqlArray = new string[1];
 			string[] sFailedObjects = new string[1];
 			
 			try
@@ -198,7 +198,7 @@ namespace WrenchDrive
 
 				Cursor.Current = Cursors.WaitCursor;
 				
-				iReturn = FillBulkCopyDataset(ref dsGenealogy, ref sReturn);
+				iReturn = FillBulkCopyDataset(ref oDsConfiguration, ref sReturn);
 				
 				if (iReturn == 0)
 					throw new ApplicationException(sReturn);
@@ -207,7 +207,7 @@ namespace WrenchDrive
 				
 				sGenoKeys = String.Join(",", oDsGenealogy.Tables["SEL_GENEALOGY"].AsEnumerable().Select(Row => Row.Field<int>("GENO_KEY")).ToArray());
 
-				iReturn = SaveConfiguration(dsGenealogy, sGenoKeys, ref sReturn);
+				iReturn = SaveConfiguration(oDsConfiguration, sGenoKeys, ref sReturn);
 				
 				if (iReturn == 0)
 					throw new ApplicationException(sReturn);
@@ -221,9 +221,9 @@ namespace WrenchDrive
 				sbSql.Append(" WHERE CONFIG_TYPE = " + (int)oConfigType + " AND ORDER_ID = " + iOrderId);
 				sbSql.Append(" END  ");
 
-				sSycnSqlArray[0] = sbSql.ToString();
+				sSqlArray[0] = sbSql.ToString();
 				
-				if (oTools.ExecuteSQL(oTools.Native, sSycnSqlArray, ref sFailedObjects, ref sReturn) < 1)
+				if (oTools.ExecuteSQL(oTools.Native, sSqlArray, ref sFailedObjects, ref sReturn) < 1)
 					throw new Exception(sReturn);
 
 				bConfigurationSaved = true;
@@ -347,8 +347,8 @@ namespace WrenchDrive
 			WrenchDrive oWrenchDrive = new WrenchDrive(ref oTools);
 
 			int iReturn = -1;
-			int pPathCretionType = -1;
-			int pGeneologyDisplayStyle = -1;
+			int iStaticCount = -1;
+			int iDynamicCount = -1;
 			string sReturn = string.Empty;
 						
 			try
@@ -356,9 +356,9 @@ namespace WrenchDrive
 				
 				sRootPath = oWrenchDrive.GetRootPath(oConfigType, iOrderId);
 
-				iReturn = oWrenchDrive.CheckWrenchDriveConfigured(iOrderId, oConfigType, out pGeneologyDisplayStyle, out pPathCretionType, ref sReturn);
+				iReturn = oWrenchDrive.CheckWrenchDriveConfigured(iOrderId, oConfigType, out iDynamicCount, out iStaticCount, ref sReturn);
 
-				 if (pPathCretionType > 0 || pGeneologyDisplayStyle > 0)
+				 if (iStaticCount > 0 || iDynamicCount > 0)
 				 {
 					 
 					 welcomeWPWrenchDrive.Visible = false;					 

@@ -26,7 +26,7 @@ namespace WrenchDrive
         private int LoadLOVMatrix(ref string sErr)
         {
             int iRetVal = -1;
-            string[] vSelect = new string[2];
+            string[] sSQLs = new string[2];
             StringBuilder oSb = new StringBuilder();
             string sCharacteristics = string.Empty;
 
@@ -38,8 +38,8 @@ namespace WrenchDrive
                 else if (iRetVal < 0)
                     throw new Exception(sErr);
 
-                vSelect[0] = " *," + sCharacteristics;
-                iRetVal = oTools.GetData(oTools.Native, vSelect, ref oDsMatrix, ref sErr);
+                sSQLs[0] = " *," + sCharacteristics;
+                iRetVal = oTools.GetData(oTools.Native, sSQLs, ref oDsMatrix, ref sErr);
 
                 if (iRetVal < 0)
                     throw new Exception(sErr);
@@ -272,12 +272,12 @@ namespace WrenchDrive
             string sSelectInner = string.Empty;
             string sSelectCaption = string.Empty;
             string sSelectDetail = string.Empty;
-            string sOnClass = string.Empty;
-            string sOuterWhere = string.Empty;
-            string sWhere = string.Empty;
+            string sOnClause = string.Empty;
+            string sOrderBy = string.Empty;
+            string sFrom = string.Empty;
             int iChar_Id = -1;
-            string sCharValue = string.Empty;
-            string sType = string.Empty;
+            string sCharField = string.Empty;
+            string sGenoKey = string.Empty;
             string sValue = string.Empty;
             StringBuilder osSqlGenealogy = new StringBuilder();
             StringBuilder osSqlStatic = new StringBuilder();
@@ -289,21 +289,21 @@ namespace WrenchDrive
                 {
                     for (int i = 0; i < oDsGenealogy.Tables["SEL_GENEALOGY"].Rows.Count; i++)
                     {
-                        sType = oDsGenealogy.Tables["SEL_GENEALOGY"].Rows[i]["GENO_KEY"].ToString().Trim();
-                        sOuterWhere = string.Empty;
+                        sGenoKey = oDsGenealogy.Tables["SEL_GENEALOGY"].Rows[i]["GENO_KEY"].ToString().Trim();
+                        sOrderBy = string.Empty;
                         sSelect = string.Empty;
-                        sWhere = string.Empty;
+                        sFrom = string.Empty;
                         sSelectInner = string.Empty;
                         sSelectCaption = string.Empty;
                         sSelectDetail = string.Empty;
-                        sOnClass = string.Empty;
+                        sOnClause = string.Empty;
 
                         if (oDsCP != null && oDsCP.Tables.Contains("SEL_CP") && oDsCP.Tables["SEL_CP"].Rows.Count > 0)
                         {
                             for (int j = 0; j < oDsCP.Tables["SEL_CP"].Rows.Count; j++)
                             {
                                 int.TryParse(oDsCP.Tables["SEL_CP"].Rows[j]["CHAR_ID"].ToString().Trim(), out iChar_Id);
-                                sCharValue = oDsCP.Tables["SEL_CP"].Rows[j]["FIELD_NAME"].ToString().Trim();
+                                sCharField = oDsCP.Tables["SEL_CP"].Rows[j]["FIELD_NAME"].ToString().Trim();
 
                                 if(oDsCP_LOV != null && oDsCP_LOV.Tables.Count > 0)
                                 {
@@ -315,45 +315,45 @@ namespace WrenchDrive
 
                                 if (sSelect.Trim().Length < 1)
                                 {
-                                    sSelect = " ISNULL(CLM" + j.ToString().Trim() + ".LOV_VALUE,'') AS " + sCharValue.Trim() + ", " +
-                                              "CLM" + j.ToString().Trim() + ".LOV_DESCRIPTION AS " + sCharValue.Trim() + "_DESCRIPTION";
+                                    sSelect = " ISNULL(CLM" + j.ToString().Trim() + ".LOV_VALUE,'') AS " + sCharField.Trim() + ", " +
+                                              "CLM" + j.ToString().Trim() + ".LOV_DESCRIPTION AS " + sCharField.Trim() + "_DESCRIPTION";
 
-                                    sSelectInner = "A." + sCharValue + ", A."+sCharValue.Trim() + "_DESCRIPTION" ;
-                                    sSelectCaption = sCharValue;
-                                    sSelectDetail = "ISNULL(" + sCharValue + ",'') AS " + sCharValue;
-                                    sOuterWhere = " A." + sCharValue.Trim();
-                                    sOnClass = " A." + sCharValue + " = B." + sCharValue;
+                                    sSelectInner = "A." + sCharField + ", A."+sCharField.Trim() + "_DESCRIPTION" ;
+                                    sSelectCaption = sCharField;
+                                    sSelectDetail = "ISNULL(" + sCharField + ",'') AS " + sCharField;
+                                    sOrderBy = " A." + sCharField.Trim();
+                                    sOnClause = " A." + sCharField + " = B." + sCharField;
                                 }
                                 else if (sSelect.Trim().Length > 0) 
                                 {
-                                    sSelect = sSelect + ",ISNULL(CLM" + j.ToString().Trim() + ".LOV_VALUE,'') AS " + sCharValue.Trim() + ", " +
-                                              "CLM" + j.ToString().Trim() + ".LOV_DESCRIPTION AS " + sCharValue.Trim() + "_DESCRIPTION ";
+                                    sSelect = sSelect + ",ISNULL(CLM" + j.ToString().Trim() + ".LOV_VALUE,'') AS " + sCharField.Trim() + ", " +
+                                              "CLM" + j.ToString().Trim() + ".LOV_DESCRIPTION AS " + sCharField.Trim() + "_DESCRIPTION ";
 
-                                    sSelectInner = sSelectInner + ", A." + sCharValue + ", A." + sCharValue.Trim() + "_DESCRIPTION";
-                                    sSelectCaption = sSelectCaption + ", " + sCharValue;
-                                    sSelectDetail = sSelectDetail + ", " + " ISNULL(" + sCharValue + ",'') AS " + sCharValue;
-                                    sOuterWhere = sOuterWhere + " ,A." + sCharValue.Trim();
-                                    sOnClass = sOnClass + " AND A." + sCharValue + " = B." + sCharValue;
+                                    sSelectInner = sSelectInner + ", A." + sCharField + ", A." + sCharField.Trim() + "_DESCRIPTION";
+                                    sSelectCaption = sSelectCaption + ", " + sCharField;
+                                    sSelectDetail = sSelectDetail + ", " + " ISNULL(" + sCharField + ",'') AS " + sCharField;
+                                    sOrderBy = sOrderBy + " ,A." + sCharField.Trim();
+                                    sOnClause = sOnClause + " AND A." + sCharField + " = B." + sCharField;
                                 }
 
                                 
-                                if (sWhere.Trim().Length < 1)
+                                if (sFrom.Trim().Length < 1)
                                 {
-                                    sWhere = "( SELECT NULL AS LOV_VALUE, NULL AS LOV_DESCRIPTION UNION All " +
+                                    sFrom = "( SELECT NULL AS LOV_VALUE, NULL AS LOV_DESCRIPTION UNION All " +
                                              " SELECT DISTINCT LOV_VALUE, LOV_DESCRIPTION FROM CUSTOM_LOV_MSTR CLM "+
                                              " INNER JOIN CUSTOM_CLASS_CHAR_MSTR CCCM ON CCCM.CHAR_ID = CLM.CHAR_ID AND CCCM.CLASS_ID = CLM.CLASS_ID "+
                                              " INNER JOIN CUSTOM_OBJ_TYPE_CLASS_LINK COCL ON COCL.CLASS_ID = CCCM.CLASS_ID "+
-                                             " WHERE  CLM.CHAR_ID = " + iChar_Id.ToString() + " AND OBJ_TYPE_ID = " + sType + " AND LOV_VALUE IN ( '" + sValue.Trim() + "' )" + 
+                                             " WHERE  CLM.CHAR_ID = " + iChar_Id.ToString() + " AND OBJ_TYPE_ID = " + sGenoKey + " AND LOV_VALUE IN ( '" + sValue.Trim() + "' )" + 
                                              ") CLM" + j.ToString().Trim();
                                 }
-                                else if (sWhere.Trim().Length > 0)
+                                else if (sFrom.Trim().Length > 0)
                                 {
-                                    sWhere = sWhere + " CROSS JOIN ("+
+                                    sFrom = sFrom + " CROSS JOIN ("+
                                              " SELECT NULL AS LOV_VALUE,NULL AS LOV_DESCRIPTION UNION All "+
                                              " SELECT DISTINCT LOV_VALUE, LOV_DESCRIPTION FROM CUSTOM_LOV_MSTR CLM " +
                                              " INNER JOIN CUSTOM_CLASS_CHAR_MSTR CCCM ON CCCM.CHAR_ID = CLM.CHAR_ID AND CCCM.CLASS_ID = CLM.CLASS_ID " +
                                              " INNER JOIN CUSTOM_OBJ_TYPE_CLASS_LINK COCL ON COCL.CLASS_ID = CCCM.CLASS_ID " +
-                                             " WHERE  CLM.CHAR_ID = " + iChar_Id.ToString() + " AND OBJ_TYPE_ID = " + sType + " AND LOV_VALUE IN ( '" + sValue.Trim() + "' )" +
+                                             " WHERE  CLM.CHAR_ID = " + iChar_Id.ToString() + " AND OBJ_TYPE_ID = " + sGenoKey + " AND LOV_VALUE IN ( '" + sValue.Trim() + "' )" +
                                              ") CLM" + j.ToString().Trim();
                                 }
                             }
@@ -412,29 +412,29 @@ namespace WrenchDrive
                         }
 
 
-                        if (sWhere.Trim().Length > 0)
+                        if (sFrom.Trim().Length > 0)
                         {
-                            sWhere = sWhere + " CROSS JOIN (select * from GENEALOGY_LEVEL_DESCRIPTIONS(" + sType + ") ) G ";
+                            sFrom = sFrom + " CROSS JOIN (select * from GENEALOGY_LEVEL_DESCRIPTIONS(" + sGenoKey + ") ) G ";
                         }
                         else
                         {
-                            sWhere = sWhere + " GENEALOGY_LEVEL_DESCRIPTIONS(" + sType + ")" + " G ";
+                            sFrom = sFrom + " GENEALOGY_LEVEL_DESCRIPTIONS(" + sGenoKey + ")" + " G ";
                         }
 
-                        if (sOuterWhere.Trim().Length > 0)
-                            sOuterWhere = " A.GENO_KEY,LEVEL_0,LEVEL_1,LEVEL_2,LEVEL_3,LEVEL_4,LEVEL_5,LEVEL_6,LEVEL_7," + sOuterWhere;
+                        if (sOrderBy.Trim().Length > 0)
+                            sOrderBy = " A.GENO_KEY,LEVEL_0,LEVEL_1,LEVEL_2,LEVEL_3,LEVEL_4,LEVEL_5,LEVEL_6,LEVEL_7," + sOrderBy;
                         else
-                            sOuterWhere = " A.GENO_KEY,LEVEL_0,LEVEL_1,LEVEL_2,LEVEL_3,LEVEL_4,LEVEL_5,LEVEL_6,LEVEL_7 ";
+                            sOrderBy = " A.GENO_KEY,LEVEL_0,LEVEL_1,LEVEL_2,LEVEL_3,LEVEL_4,LEVEL_5,LEVEL_6,LEVEL_7 ";
 
 
 
                         if (osSqlGenealogy.ToString().Trim().Length == 0)
                         {
-                            osSqlGenealogy.Append(" SELECT " + sSelect + " FROM " + sWhere);
+                            osSqlGenealogy.Append(" SELECT " + sSelect + " FROM " + sFrom);
                         }
                         else if (osSqlGenealogy.ToString().Trim().Length > 0)
                         {
-                            osSqlGenealogy.Append(" UNION SELECT " + sSelect + " FROM " + sWhere);
+                            osSqlGenealogy.Append(" UNION SELECT " + sSelect + " FROM " + sFrom);
                         }
                         
                     }
@@ -446,18 +446,18 @@ namespace WrenchDrive
                         osSqlStatic.Append(" LEFT JOIN WRENCH_DRIVE_PATH_STATIC_DET WDPSD ON WDPSD.PATH_ID = WDPS.PATH_ID " );
                         osSqlStatic.Append(" WHERE ORDER_ID = " +iOrderId.ToString() +" AND CONFIG_TYPE = " 
                                           + ((int)oConfigType).ToString()+  ") UP PIVOT (MAX(CHAR_VALUE) FOR CHAR_FIELD IN (" + sSelectCaption+ ")) AS PVT) AS B " );
-                        osSqlStatic.Append(" ON "+ sOnClass);
+                        osSqlStatic.Append(" ON "+ sOnClause);
                         osSqlStatic.Append(" AND A.GENO_KEY = B.GENO_KEY " );
 
 
-                        sSql = " SELECT 0 AS CHK, "+ sSelectInner + ", STATIC_PATH AS PATH FROM (" + osSqlGenealogy.ToString().Trim() + ") AS A " + osSqlStatic.ToString() +" ORDER BY " + sOuterWhere;
+                        sSql = " SELECT 0 AS CHK, "+ sSelectInner + ", STATIC_PATH AS PATH FROM (" + osSqlGenealogy.ToString().Trim() + ") AS A " + osSqlStatic.ToString() +" ORDER BY " + sOrderBy;
 
                     }
                     else
                     {
                         osSqlStatic.Append(" LEFT JOIN WRENCH_DRIVE_PATH_STATIC B ON A.GENO_KEY = B.GENO_KEY  and B.order_id = " + iOrderId.ToString() + " and B.config_type = " + ((int)oConfigType).ToString()); 
 
-                        sSql = " SELECT 0 AS CHK, " + sSelectInner + ", B.STATIC_PATH  AS PATH FROM (" + osSqlGenealogy.ToString().Trim() + ") AS A " + osSqlStatic.ToString() + " ORDER BY " + sOuterWhere;
+                        sSql = " SELECT 0 AS CHK, " + sSelectInner + ", B.STATIC_PATH  AS PATH FROM (" + osSqlGenealogy.ToString().Trim() + ") AS A " + osSqlStatic.ToString() + " ORDER BY " + sOrderBy;
                     }
                 }
 

@@ -344,7 +344,7 @@ namespace WrenchDrive
         }
 
         #region CP Tab Buttons Click
-        private void rpiBntLOV_Click(object sender, EventArgs e)
+        private void rpiBtnLOV_Click(object sender, EventArgs e)
         {
             DataRow oSelRow = null;
             int iSelRowIndex = -1;
@@ -386,15 +386,15 @@ namespace WrenchDrive
 
                         if (iRet == 0)
                         {
-                            string[] grid = sSelectedGenoKeys.Split(',');
-                            int geno_position = -1;
+                            string[] saGenoKeys = sSelectedGenoKeys.Split(',');
+                            int iGenoRowHandle = -1;
                             wcWrenchDrive.SelectedPage = WPSelectDocGen;
-                            for (int i = 0; i < grid.Length; i++)
+                            for (int i = 0; i < saGenoKeys.Length; i++)
                             {
-                                geno_position = gvSelGenealogy.LocateByValue(0, gcGenoKey, grid[i]);
-                                if (geno_position != Int32.MinValue)                                
+                                iGenoRowHandle = gvSelGenealogy.LocateByValue(0, gcGenoKey, saGenoKeys[i]);
+                                if (iGenoRowHandle != Int32.MinValue)                                
                                 {
-                                    gvSelGenealogy.FocusedRowHandle = geno_position;                                                                                                    
+                                    gvSelGenealogy.FocusedRowHandle = iGenoRowHandle;                                                                                                    
                                     MoveEntry(grdSelGenealogy, grdGenealogy, ref sMsg);
                                 }
                             }                                                                                  
@@ -422,7 +422,7 @@ namespace WrenchDrive
             }
             catch (Exception exc)
             {
-                try { oTools.ErrorLog(exc.ToString(), exc.Message, "rpiBntLOV_Click", this.Name, "WrenchDrive"); }
+                try { oTools.ErrorLog(exc.ToString(), exc.Message, "rpiBtnLOV_Click", this.Name, "WrenchDrive"); }
                 catch { }
             }
         }
@@ -469,10 +469,10 @@ namespace WrenchDrive
                     if (Directory.Exists(sFolder))
                     {
                         sPath = sFolder;
-                        string sActualPath = string.Empty;
-                        string sRes = string.Empty;
+                        string sSharedPath = string.Empty;
+                        string sDriveLetter = string.Empty;
                         
-                        oWrench.ReplaceSharedPathWithDriveLetter(ref sPath, ref sRes, ref sActualPath, ref sMsg);
+                        oWrench.ReplaceSharedPathWithDriveLetter(ref sPath, ref sDriveLetter, ref sSharedPath, ref sMsg);
                         iRet = oWrench.ValidateRootPath(sPath, iOrderId, ref sMsg);
                         if (iRet > 0)
                         {

@@ -98,7 +98,7 @@ namespace WrenchDrive
                             if (cUtil.CreateWrenchDriveFolder(ref oDsXML, ref sErr) == NucleusEnumerators.ReturnCode_Nucleus.Success)
                             {
                                 string sPath = string.Empty;
-                                string sGenoKeys = string.Empty;
+                                string sFilter = string.Empty;
                                 string sPathField = string.Empty;
                                 string sField = string.Empty;
                                 string sFValue = string.Empty;
@@ -115,11 +115,11 @@ namespace WrenchDrive
                                         {
 
                                             sPath = oDsXML.Tables["INPUT_MAIN"].Rows[i]["PATH"].ToString().Trim();
-                                            sGenoKeys = string.Empty;
+                                            sFilter = string.Empty;
                                             sPathField = string.Empty;
                                             sField = string.Empty;
                                             sFValue = string.Empty;
-                                            sGenoKeys = " GENO_KEY = " + iGenoKey;
+                                            sFilter = " GENO_KEY = " + iGenoKey;
 
 
                                             for (int j = 0; j < oDsXML.Tables["FOLDER_CREATION_LOGIC"].Select("PROCESS_ID = " + iProcessKey.ToString().Trim()).Length; j++)
@@ -138,13 +138,13 @@ namespace WrenchDrive
 
 
 
-                                                    sGenoKeys = sGenoKeys + " AND " + sField + " = '" + sFValue + "'";
+                                                    sFilter = sFilter + " AND " + sField + " = '" + sFValue + "'";
                                                 }
 
                                             }
 
                                           
-                                            if (oDsMatrix.Tables[0].Select(sGenoKeys).Length > 0 && oDsMatrix.Tables[0].Select(sGenoKeys)[0]["CHK"].ToString().Trim().Equals("1") && !oDsMatrix.Tables[0].Select(sGenoKeys)[0]["EDITABLE"].ToString().Trim().Equals("0"))
+                                            if (oDsMatrix.Tables[0].Select(sFilter).Length > 0 && oDsMatrix.Tables[0].Select(sFilter)[0]["CHK"].ToString().Trim().Equals("1") && !oDsMatrix.Tables[0].Select(sFilter)[0]["EDITABLE"].ToString().Trim().Equals("0"))
                                             {
                                                 iRet = oWd.ValidateRootPath(sPath, iOrderId, ref sErr);
 
@@ -152,7 +152,7 @@ namespace WrenchDrive
                                                 {
                                                     iRet = CheckSamePathExists(sPath, iGenoKey, ref sErr);
                                                     if (iRet > 0)
-                                                        oDsMatrix.Tables[0].Select(sGenoKeys)[0]["PATH"] = sPath;
+                                                        oDsMatrix.Tables[0].Select(sFilter)[0]["PATH"] = sPath;
                                                     else
                                                     {
                                                         if (iRet == 0)
@@ -298,13 +298,13 @@ namespace WrenchDrive
                 }
 
                 #region Load Insert Query
-                string sTableName = string.Empty;
+                string sInsertQuery = string.Empty;
                 string sFields = string.Empty;
                 string sValues = string.Empty;
 
                 for (int i = 0; i < oDsConfiguration.Tables.Count; i++)
                 {
-                    sTableName = string.Empty;
+                    sInsertQuery = string.Empty;
 
                     for (int j = 0; j < oDsConfiguration.Tables[i].Rows.Count; j++)
                     {
@@ -324,10 +324,10 @@ namespace WrenchDrive
                                 sValues = sValues + "','" + oDsConfiguration.Tables[i].Rows[j][oDsConfiguration.Tables[i].Columns[k].ColumnName].ToString().Trim().Replace("'", "''");
                         }
 
-                        sTableName = " INSERT INTO " + oDsConfiguration.Tables[i].TableName.ToString().Trim() + " ( " + sFields + " ) VALUES " +
+                        sInsertQuery = " INSERT INTO " + oDsConfiguration.Tables[i].TableName.ToString().Trim() + " ( " + sFields + " ) VALUES " +
                                         "('" + sValues + "')";
 
-                        oSqlArr.Add(sTableName);
+                        oSqlArr.Add(sInsertQuery);
                     }
                 }
                 #endregion
@@ -365,10 +365,10 @@ namespace WrenchDrive
         {
             int iRet = -1;
             DataRow drDestination = null;
-            DataRow drDestination1 = null;
+            DataRow drDetail = null;
             DataTable dtSource = null;
-            DataTable dtDestination = null;
-            string sQuery = string.Empty;
+            DataTable dtDynamic = null;
+            string sMaxId = string.Empty;
             int iCounter = -1;
 
             oDsConfiguration = new DataSet();
@@ -377,44 +377,44 @@ namespace WrenchDrive
             {
                 if (((int)cbConfigMethod.SelectedValue) == (int)NucleusEnumerators.WrenchDriveConfigurationStyle.ByDynamicLevel) // Dynamic
                 {
-                    oTools.GetFieldValue("SELECT MAX(LOGIC_ID) FROM WRENCH_DRIVE_PATH_DYNAMIC ", ref sQuery, ref sErr);
-                    int.TryParse(sQuery, out iCounter);
+                    oTools.GetFieldValue("SELECT MAX(LOGIC_ID) FROM WRENCH_DRIVE_PATH_DYNAMIC ", ref sMaxId, ref sErr);
+                    int.TryParse(sMaxId, out iCounter);
                     iCounter++;
 
-                    dtDestination = new DataTable();
+                    dtDynamic = new DataTable();
                     {
-                        dtDestination.TableName = "WRENCH_DRIVE_PATH_DYNAMIC";
-                        dtDestination.Columns.Add("LOGIC_ID", typeof(int));
-                        dtDestination.Columns.Add("CONFIG_TYPE", typeof(int));
-                        dtDestination.Columns.Add("ORDER_ID", typeof(int));
-                        dtDestination.Columns.Add("GENO_KEY", typeof(int));
-                        dtDestination.AcceptChanges();
+                        dtDynamic.TableName = "WRENCH_DRIVE_PATH_DYNAMIC";
+                        dtDynamic.Columns.Add("LOGIC_ID", typeof(int));
+                        dtDynamic.Columns.Add("CONFIG_TYPE", typeof(int));
+                        dtDynamic.Columns.Add("ORDER_ID", typeof(int));
+                        dtDynamic.Columns.Add("GENO_KEY", typeof(int));
+                        dtDynamic.AcceptChanges();
                     }
 
                     for (int i = 0; i < oDsGenealogy.Tables["SEL_GENEALOGY"].Rows.Count; i++)
                     {
-                        drDestination = dtDestination.NewRow();
+                        drDestination = dtDynamic.NewRow();
                         drDestination["LOGIC_ID"] = iCounter;
                         drDestination["CONFIG_TYPE"] = (int)oConfigType;
                         drDestination["ORDER_ID"] = iOrderId;
                         drDestination["GENO_KEY"] = oDsGenealogy.Tables["SEL_GENEALOGY"].Rows[i]["GENO_KEY"];
 
-                        dtDestination.Rows.Add(drDestination);
+                        dtDynamic.Rows.Add(drDestination);
                     }
 
-                    DataTable dtDestination1 = new DataTable();
+                    DataTable dtDynamicDet = new DataTable();
                     {
-                        dtDestination1.TableName = "WRENCH_DRIVE_PATH_DYNAMIC_DET";
-                        dtDestination1.Columns.Add("LOGIC_ID", typeof(int));
-                        dtDestination1.Columns.Add("PATH_NODE_TYPE", typeof(int));
-                        dtDestination1.Columns.Add("PATH_NODE_FIELD_NAME", typeof(string));
-                        dtDestination1.Columns.Add("SL_NO", typeof(int));
-                        dtDestination1.AcceptChanges();
+                        dtDynamicDet.TableName = "WRENCH_DRIVE_PATH_DYNAMIC_DET";
+                        dtDynamicDet.Columns.Add("LOGIC_ID", typeof(int));
+                        dtDynamicDet.Columns.Add("PATH_NODE_TYPE", typeof(int));
+                        dtDynamicDet.Columns.Add("PATH_NODE_FIELD_NAME", typeof(string));
+                        dtDynamicDet.Columns.Add("SL_NO", typeof(int));
+                        dtDynamicDet.AcceptChanges();
                     }
 
                     for (int i = 0; i < oDsLevels.Tables[0].DefaultView.ToTable().Rows.Count; i++)
                     {
-                        drDestination = dtDestination1.NewRow();
+                        drDestination = dtDynamicDet.NewRow();
                         drDestination["LOGIC_ID"] = iCounter;
 
                         if (oDsLevels.Tables[0].DefaultView.ToTable().Rows[i]["IS_CC"].ToString().Trim().Equals("1"))
@@ -425,77 +425,77 @@ namespace WrenchDrive
 
                         drDestination["PATH_NODE_FIELD_NAME"] = oDsLevels.Tables[0].DefaultView.ToTable().Rows[i]["FIELD_NAME"].ToString().Trim();
                         drDestination["SL_NO"] = i;
-                        dtDestination1.Rows.Add(drDestination);
+                        dtDynamicDet.Rows.Add(drDestination);
                     }
 
-                    oDsConfiguration.Tables.Add(dtDestination);
-                    oDsConfiguration.Tables.Add(dtDestination1);
+                    oDsConfiguration.Tables.Add(dtDynamic);
+                    oDsConfiguration.Tables.Add(dtDynamicDet);
 
                 }
                 else if (((int)cbConfigMethod.SelectedValue) == (int)NucleusEnumerators.WrenchDriveConfigurationStyle.ByValueChange) // Static
                 {
-                    oTools.GetFieldValue("SELECT MAX(PATH_ID) FROM WRENCH_DRIVE_PATH_STATIC ", ref sQuery, ref sErr);
-                    int.TryParse(sQuery, out iCounter);
+                    oTools.GetFieldValue("SELECT MAX(PATH_ID) FROM WRENCH_DRIVE_PATH_STATIC ", ref sMaxId, ref sErr);
+                    int.TryParse(sMaxId, out iCounter);
                     iCounter++;
 
                     // Path Table
-                    DataTable dtDestination2 = new DataTable();
+                    DataTable dtStatic = new DataTable();
                     {
-                        dtDestination2.TableName = "WRENCH_DRIVE_PATH_STATIC";
-                        dtDestination2.Columns.Add("PATH_ID", typeof(int));
-                        dtDestination2.Columns.Add("ORDER_ID", typeof(int));
-                        dtDestination2.Columns.Add("GENO_KEY", typeof(int));
-                        dtDestination2.Columns.Add("CONFIG_TYPE", typeof(int));
-                        dtDestination2.Columns.Add("STATIC_PATH", typeof(string));
-                        dtDestination2.AcceptChanges();
+                        dtStatic.TableName = "WRENCH_DRIVE_PATH_STATIC";
+                        dtStatic.Columns.Add("PATH_ID", typeof(int));
+                        dtStatic.Columns.Add("ORDER_ID", typeof(int));
+                        dtStatic.Columns.Add("GENO_KEY", typeof(int));
+                        dtStatic.Columns.Add("CONFIG_TYPE", typeof(int));
+                        dtStatic.Columns.Add("STATIC_PATH", typeof(string));
+                        dtStatic.AcceptChanges();
                     }
 
                     // Details Table
-                    DataTable dtDestination3 = new DataTable();
+                    DataTable dtStaticDet = new DataTable();
                     {
-                        dtDestination3.TableName = "WRENCH_DRIVE_PATH_STATIC_DET";
-                        dtDestination3.Columns.Add("PATH_ID", typeof(int));
-                        dtDestination3.Columns.Add("CHAR_FIELD", typeof(string));
-                        dtDestination3.Columns.Add("CHAR_VALUE", typeof(string));
-                        dtDestination3.AcceptChanges();
+                        dtStaticDet.TableName = "WRENCH_DRIVE_PATH_STATIC_DET";
+                        dtStaticDet.Columns.Add("PATH_ID", typeof(int));
+                        dtStaticDet.Columns.Add("CHAR_FIELD", typeof(string));
+                        dtStaticDet.Columns.Add("CHAR_VALUE", typeof(string));
+                        dtStaticDet.AcceptChanges();
                     }
 
                     // Fill Tables
                     for (int i = 0; i < oDsMatrix.Tables[0].Rows.Count; i++)
                     {
-                        drDestination = dtDestination2.NewRow();
+                        drDestination = dtStatic.NewRow();
                         drDestination["PATH_ID"] = iCounter + i;
                         drDestination["ORDER_ID"] = iOrderId;
                         drDestination["GENO_KEY"] = oDsMatrix.Tables[0].Rows[i]["GENO_KEY"];
                         drDestination["CONFIG_TYPE"] = (int)oConfigType;
                         drDestination["STATIC_PATH"] = oDsMatrix.Tables[0].Rows[i]["PATH"].ToString().Trim();
-                        dtDestination2.Rows.Add(drDestination);
+                        dtStatic.Rows.Add(drDestination);
 
                         for (int j = 0; j < oDsMatrix.Tables[0].Columns.Count; j++)
                         {
                             if (oDsMatrix.Tables[0].Columns[j].ColumnName.Contains("CHAR_") && !oDsMatrix.Tables[0].Columns[j].ColumnName.Contains("DESCRIPTION"))
                             {
-                                drDestination1 = dtDestination3.NewRow();
-                                drDestination1["PATH_ID"] = iCounter + i;
+                                drDetail = dtStaticDet.NewRow();
+                                drDetail["PATH_ID"] = iCounter + i;
 
                                 if (oDsMatrix.Tables[0].Columns[j].ColumnName.ToString().Trim().Length > 0)
-                                    drDestination1["CHAR_FIELD"] = oDsMatrix.Tables[0].Columns[j].ColumnName.ToString().Trim();
+                                    drDetail["CHAR_FIELD"] = oDsMatrix.Tables[0].Columns[j].ColumnName.ToString().Trim();
                                 else
                                     continue;
 
                                 if (oDsMatrix.Tables[0].Rows[i][oDsMatrix.Tables[0].Columns[j].ColumnName.ToString().Trim()].ToString().Trim().Length > 0)
-                                    drDestination1["CHAR_VALUE"] = oDsMatrix.Tables[0].Rows[i][oDsMatrix.Tables[0].Columns[j].ColumnName.ToString().Trim()].ToString().Trim();
+                                    drDetail["CHAR_VALUE"] = oDsMatrix.Tables[0].Rows[i][oDsMatrix.Tables[0].Columns[j].ColumnName.ToString().Trim()].ToString().Trim();
                                 else
-                                    drDestination1["CHAR_VALUE"] = DBNull.Value;
+                                    drDetail["CHAR_VALUE"] = DBNull.Value;
 
-                                dtDestination3.Rows.Add(drDestination1);
+                                dtStaticDet.Rows.Add(drDetail);
                             }
                         }
 
                     }
 
-                    oDsConfiguration.Tables.Add(dtDestination2);
-                    oDsConfiguration.Tables.Add(dtDestination3);
+                    oDsConfiguration.Tables.Add(dtStatic);
+                    oDsConfiguration.Tables.Add(dtStaticDet);
                 }
 
                 iRet = 1;

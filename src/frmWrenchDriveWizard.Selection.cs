@@ -64,7 +64,7 @@ namespace WrenchDrive
         private DevExpress.XtraGrid.Views.Grid.GridView gvCPLOV;
         private DevExpress.XtraGrid.Columns.GridColumn gcCustomProperty;
         private DevExpress.XtraGrid.Columns.GridColumn gcLOV;
-        private RepositoryItemButtonEdit rpiBntLOV;
+        private RepositoryItemButtonEdit rpiBtnLOV;
         private RepositoryItemButtonEdit rpiPath;
         private GroupBox gbDefinePath;
         private Button btnMoveUp;

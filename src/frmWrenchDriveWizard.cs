@@ -469,9 +469,9 @@ namespace WrenchDrive
                     cbConfigMethod.ValueMember = "VALUE";
                     cbConfigMethod.DisplayMember = "DISPLAY";
                     
-                    string sConfigType = string.Empty;
-                    oTools.GetFieldValue("SELECT PATH_CREATION_TYPE FROM CONFIG_WRENCH_DRIVE WHERE CONFIG_TYPE = " + ((int)oConfigType).ToString() + " AND ORDER_ID = '" + iOrderId.ToString().Trim() + "'", ref sConfigType, ref sErr);
-                    int.TryParse(sConfigType, out iFolderConfigMeth);
+                    string sPathCreationType = string.Empty;
+                    oTools.GetFieldValue("SELECT PATH_CREATION_TYPE FROM CONFIG_WRENCH_DRIVE WHERE CONFIG_TYPE = " + ((int)oConfigType).ToString() + " AND ORDER_ID = '" + iOrderId.ToString().Trim() + "'", ref sPathCreationType, ref sErr);
+                    int.TryParse(sPathCreationType, out iFolderConfigMeth);
                     if (e.PrevPage == welcomeWPWrenchDrive && iFolderConfigMethOld == -1)
                         iFolderConfigMethOld = iFolderConfigMeth;
                     cbConfigMethod.SelectedValue = iFolderConfigMeth;
