@@ -220,7 +220,6 @@ namespace WrenchDrive
         public int CheckFileExists(ref string sPath, ref string sErr)
         {
             int iRetVal = 0;
-            string[] saSQLCmds = new string[1];
             string sDriveLetter = string.Empty; //example : \\10.0.0.4\d$\ so its D
             string sSharedPath = string.Empty;
 
@@ -711,11 +710,11 @@ namespace WrenchDrive
             }
             catch (ApplicationException AExp)
             {
-                oRtnValue = new Shared.FunctionReturn(Shared.FunctionReturn.Result.ApplicationError, AExp.Message.ToString());
+                oRtnValue = new Shared.FunctionReturn(Shared.FunctionReturn.Result.ApplicationError, AExp.Message);
             }
             catch (Exception exp)
             {
-                oRtnValue = new Shared.FunctionReturn(Shared.FunctionReturn.Result.Failure, exp.Message.ToString());
+                oRtnValue = new Shared.FunctionReturn(Shared.FunctionReturn.Result.Failure, exp.Message);
             }
 
             return oRtnValue;
@@ -729,7 +728,6 @@ namespace WrenchDrive
             string sTmp = string.Empty;
             Shared.Enumerators.ReturnCodes eRetCode = 0;
             int iRetCode = -1;
-            string sErr = string.Empty;
             string sDriveLetter = string.Empty;
             string sSharedPath = string.Empty;
             string sVaultPath = string.Empty;
@@ -747,7 +745,7 @@ namespace WrenchDrive
                 #region SQL_s2 Replace drive letter with shared path
                 iRetCode = ReplaceDriveLetterWithSharedPath(ref sVaultPath, ref sDriveLetter, ref sSharedPath, ref sTmpErr);
                 if (iRetCode > 0)
-                    sVaultPath = sVaultPath.Replace(@sDriveLetter + ":", sSharedPath);
+                    sVaultPath = sVaultPath.Replace(sDriveLetter + ":", sSharedPath);
                 else
                 {
                     if (iRetCode == 0)
@@ -779,12 +777,12 @@ namespace WrenchDrive
             catch (ApplicationException AExp)
             {
                 iDocumentAdded = 0;
-                oRtnValue = new Shared.FunctionReturn(Shared.FunctionReturn.Result.ApplicationError, AExp.Message.ToString());
+                oRtnValue = new Shared.FunctionReturn(Shared.FunctionReturn.Result.ApplicationError, AExp.Message);
             }
             catch (Exception exp)
             {
                 iDocumentAdded = -1;
-                oRtnValue = new Shared.FunctionReturn(Shared.FunctionReturn.Result.Failure, exp.Message.ToString());
+                oRtnValue = new Shared.FunctionReturn(Shared.FunctionReturn.Result.Failure, exp.Message);
             }
             return oRtnValue;
         }
@@ -796,7 +794,6 @@ namespace WrenchDrive
             sRootPath = string.Empty;
             Shared.Enumerators.ReturnCodes eRetCode = 0;
             int iRetCode = -1;
-            string sErr = string.Empty;
             string sDriveLetter = string.Empty;
             string sSharedPath = string.Empty;
             string sTmpErr = string.Empty;
@@ -824,12 +821,12 @@ namespace WrenchDrive
             catch (ApplicationException AExp)
             {
                 sRootPath = string.Empty;
-                oRtnValue = new Shared.FunctionReturn(Shared.FunctionReturn.Result.ApplicationError, AExp.Message.ToString());
+                oRtnValue = new Shared.FunctionReturn(Shared.FunctionReturn.Result.ApplicationError, AExp.Message);
             }
             catch (Exception exp)
             {
                 sRootPath = string.Empty;
-                oRtnValue = new Shared.FunctionReturn(Shared.FunctionReturn.Result.Failure, exp.Message.ToString());
+                oRtnValue = new Shared.FunctionReturn(Shared.FunctionReturn.Result.Failure, exp.Message);
             }
             return oRtnValue;
         }

@@ -768,8 +768,6 @@ namespace WrenchDrive
             int iRet = 0;
             String[] sSql = new string[1];
             StringBuilder oSb = new StringBuilder();
-            String sDupKey = string.Empty;
-            String sFakeGenoKeys = string.Empty;
             DataSet oDsFakeGenoKeys = new DataSet();
             try
             {

@@ -115,9 +115,7 @@ namespace WrenchDrive
         {
             int iRetVal = -1;
 
-            string sSql = string.Empty;
             string[] aszSql = new string[2];
-            StringBuilder sbSql = new StringBuilder();
             string sMatrixSql = string.Empty;
 
             try
@@ -188,14 +186,14 @@ namespace WrenchDrive
                         {
                             if (oDsCP != null && oDsCP.Tables.Count > 0)
                             {
-                                if (oDsCP.Tables[0].Select("FIELD_NAME = '" + oDsMatrix.Tables[0].Columns[i].Caption.ToString() + "'").Length > 0)
+                                if (oDsCP.Tables[0].Select("FIELD_NAME = '" + oDsMatrix.Tables[0].Columns[i].Caption + "'").Length > 0)
                                 {
-                                    sCOLName = oDsCP.Tables[0].Select("FIELD_NAME = '" + oDsMatrix.Tables[0].Columns[i].Caption.ToString() + "'")[0]["CHAR_NAME"].ToString();
+                                    sCOLName = oDsCP.Tables[0].Select("FIELD_NAME = '" + oDsMatrix.Tables[0].Columns[i].Caption + "'")[0]["CHAR_NAME"].ToString();
 
-                                    if (!gvStaticPath.Columns.Contains(gvStaticPath.Columns[oDsMatrix.Tables[0].Columns[i].Caption.ToString()]))
+                                    if (!gvStaticPath.Columns.Contains(gvStaticPath.Columns[oDsMatrix.Tables[0].Columns[i].Caption]))
                                     {
-                                        gvStaticPath.Columns.AddVisible(oDsMatrix.Tables[0].Columns[i].Caption.ToString(), sCOLName);
-                                        gvStaticPath.Columns[oDsMatrix.Tables[0].Columns[i].Caption.ToString()].OptionsColumn.AllowEdit = false;
+                                        gvStaticPath.Columns.AddVisible(oDsMatrix.Tables[0].Columns[i].Caption, sCOLName);
+                                        gvStaticPath.Columns[oDsMatrix.Tables[0].Columns[i].Caption].OptionsColumn.AllowEdit = false;
                                     }
                                 }
                             }
@@ -297,12 +295,12 @@ namespace WrenchDrive
                     if (sCharField.Trim().Length > 0)
                     {
                         sbSql.Append(" SELECT DISTINCT CC.*,G.GENEALOGY_STRING FROM (  ");
-                        sbSql.Append(" SELECT LOG_ID, " + sCharField.ToString() + " , GENO_KEY,   PATH  ");
+                        sbSql.Append(" SELECT LOG_ID, " + sCharField + " , GENO_KEY,   PATH  ");
                         sbSql.Append(" FROM (SELECT WDPLD.LOG_ID,   WDPLD.PATH_NODE_FIELD_NAME,   WDPLD.PATH_NODE_FIELD_VALUE,   WDPL.GENO_KEY,   WDPL.FOLDER_PATH AS PATH");
                         sbSql.Append(" FROM   WRENCH_DRIVE_PATH_LOG_DET WDPLD INNER JOIN WRENCH_DRIVE_PATH_LOG WDPL ON WDPLD.LOG_ID = WDPL.LOG_ID  ");
                         sbSql.Append(" WHERE ORDER_ID = " + iOrderId + " AND CONFIG_TYPE = " + ((int)oConfigType).ToString() +
                                     " AND PATH_NODE_TYPE = " + (int)Shared.NucleusEnumerators.WrenchDriveFolderCreationLogic.CC_CHARACTERISTICS + ") UP    ");
-                        sbSql.Append(" PIVOT (MAX(PATH_NODE_FIELD_VALUE)   FOR PATH_NODE_FIELD_NAME IN (" + sCharField.ToString() + ")) AS PVT  ) AS CC INNER JOIN GENEALOGY G ON CC.GENO_KEY = G.GENO_KEY  ");
+                        sbSql.Append(" PIVOT (MAX(PATH_NODE_FIELD_VALUE)   FOR PATH_NODE_FIELD_NAME IN (" + sCharField + ")) AS PVT  ) AS CC INNER JOIN GENEALOGY G ON CC.GENO_KEY = G.GENO_KEY  ");
                         
                         aszSql[0] = " *, SELECT FIELD_NAME,CHAR_NAME FROM CUSTOM_CHAR_MSTR WHERE FIELD_NAME IN ('" + sCharField.Replace("'", "''").Replace(",", "','") + "')";
                         iRetVal = oTools.GetData(oTools.Native, aszSql, ref oDsCP, ref sErr);

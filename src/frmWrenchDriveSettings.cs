@@ -278,8 +278,8 @@ namespace WrenchDrive
 			
 			try
 			{
-				sSelectedFolder = txtRootPath.Text.ToString().Trim();
-				sUnivDriveLetter=txtUnivDriveLetter.Text.ToString().Trim();
+				sSelectedFolder = txtRootPath.Text.Trim();
+				sUnivDriveLetter=txtUnivDriveLetter.Text.Trim();
 				if (sUnivDriveLetter.Length > 0)
 					sUnivDriveLetter = sUnivDriveLetter + ":";
 
@@ -383,21 +383,21 @@ namespace WrenchDrive
 
 			try 
 			{
-				sSQL =" UPDATE SERVER_MST  Set  WRENCH_DRIVE_LETTER='" + txtUnivDriveLetter.Text.ToString().Trim().Replace("'", "''") + "'";
+				sSQL =" UPDATE SERVER_MST  Set  WRENCH_DRIVE_LETTER='" + txtUnivDriveLetter.Text.Trim().Replace("'", "''") + "'";
 				roArLstSQL.Add(sSQL);
 
-				if ((txtRootPath.Text.ToString().Trim().Length > 0))
+				if ((txtRootPath.Text.Trim().Length > 0))
 				{
 					sSQL=string.Empty;
 					if(txtRootPath.Text.Trim().Length > 0)
 					{
                         sSQL = " IF NOT EXISTS (SELECT ROOT_PATH FROM CONFIG_WRENCH_DRIVE WHERE CONFIG_TYPE = " +((int)(NucleusEnumerators.Nucleus_Objects.WrenchDrive)).ToString() + ") " 
 										+ " BEGIN " 
-										+ " INSERT INTO CONFIG_WRENCH_DRIVE (ORDER_ID,ROOT_PATH,CONFIG_TYPE,PATH_CREATION_TYPE) VALUES (-1,'" + txtRootPath.Text.ToString().Trim().Replace("'", "''") + "'," + (int)(NucleusEnumerators.Nucleus_Objects.WrenchDrive) + ",0) "
+										+ " INSERT INTO CONFIG_WRENCH_DRIVE (ORDER_ID,ROOT_PATH,CONFIG_TYPE,PATH_CREATION_TYPE) VALUES (-1,'" + txtRootPath.Text.Trim().Replace("'", "''") + "'," + (int)(NucleusEnumerators.Nucleus_Objects.WrenchDrive) + ",0) "
 										+ " END "
 										+ " ELSE "
 										+ " BEGIN "
-										+ " UPDATE CONFIG_WRENCH_DRIVE SET ROOT_PATH='" + txtRootPath.Text.ToString().Trim().Replace("'", "''") + "' "
+										+ " UPDATE CONFIG_WRENCH_DRIVE SET ROOT_PATH='" + txtRootPath.Text.Trim().Replace("'", "''") + "' "
                                         + " WHERE CONFIG_TYPE=" + (int)(NucleusEnumerators.Nucleus_Objects.WrenchDrive) + " END " ;
 
 						roArLstSQL.Add(sSQL);
@@ -770,7 +770,6 @@ namespace WrenchDrive
         {
             int iRetVal = -1;
             Shared.Enumerators.ReturnCodes oRt;
-            string sArchivePath = string.Empty;
             string sAuthentication = string.Empty;
             string[] sSQL = new string[1];
             DataSet dsWindwosUsers = new DataSet();

@@ -41,11 +41,10 @@ namespace WrenchDrive
 			try
 			{
 				
-				var _with1 = gvLogic;
-				if (!(_with1.GetDataRow(e.FocusedRowHandle)["SELECTED"].ToString().Trim() == "1"))
+				if (!(gvLogic.GetDataRow(e.FocusedRowHandle)["SELECTED"].ToString().Trim() == "1"))
 				{
-					iSelectedRowHandle =_with1.LocateByValue(0, gcSelected, 1);
-					oDr = _with1.GetDataRow(iSelectedRowHandle);
+					iSelectedRowHandle = gvLogic.LocateByValue(0, gcSelected, 1);
+					oDr = gvLogic.GetDataRow(iSelectedRowHandle);
 					oDr["SELECTED"] = 0;
 				}
 
@@ -285,7 +284,7 @@ namespace WrenchDrive
 			try
 			{					
 					
-				DevExpress.XtraGrid.Views.Grid.ViewInfo.GridHitInfo hitInfo = default(DevExpress.XtraGrid.Views.Grid.ViewInfo.GridHitInfo);
+				DevExpress.XtraGrid.Views.Grid.ViewInfo.GridHitInfo hitInfo;
 				Point pt = gvStaticPath.GridControl.PointToClient(Control.MousePosition);
 				hitInfo = gvStaticPath.CalcHitInfo(pt);	
 														
@@ -315,8 +314,6 @@ namespace WrenchDrive
 		private void wcWrenchDrive_CancelClick(object sender, System.ComponentModel.CancelEventArgs e)
 		{
 			
-			int iReturn = -1;
-			string sReturn = string.Empty;
 			
 			try
 			{

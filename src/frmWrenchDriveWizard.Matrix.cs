@@ -27,7 +27,6 @@ namespace WrenchDrive
         {
             int iRetVal = -1;
             string[] sSQLs = new string[2];
-            StringBuilder oSb = new StringBuilder();
             string sCharacteristics = string.Empty;
 
             try
@@ -228,15 +227,15 @@ namespace WrenchDrive
                             if (oDsCP != null && oDsCP.Tables.Contains("SEL_CP"))
                             {
                                 DataTable dt = oDsCP.Tables["SEL_CP"];
-                                if (dt.Select("FIELD_NAME = '" + oDsMatrix.Tables[0].Columns[i].Caption.ToString() + "'").Length > 0)
+                                if (dt.Select("FIELD_NAME = '" + oDsMatrix.Tables[0].Columns[i].Caption + "'").Length > 0)
                                 {
                                     DataTable dtCP = oDsCP.Tables["SEL_CP"];
-                                    sColHeader = dtCP.Select("FIELD_NAME = '" + oDsMatrix.Tables[0].Columns[i].Caption.ToString() + "'")[0]["CHAR_NAME"].ToString();
+                                    sColHeader = dtCP.Select("FIELD_NAME = '" + oDsMatrix.Tables[0].Columns[i].Caption + "'")[0]["CHAR_NAME"].ToString();
 
-                                    if (!gvStaticPath.Columns.Contains(gvStaticPath.Columns[oDsMatrix.Tables[0].Columns[i].Caption.ToString()] ))
+                                    if (!gvStaticPath.Columns.Contains(gvStaticPath.Columns[oDsMatrix.Tables[0].Columns[i].Caption] ))
                                     {
-                                        gvStaticPath.Columns.AddVisible(oDsMatrix.Tables[0].Columns[i].Caption.ToString(), sColHeader);
-                                        gvStaticPath.Columns[oDsMatrix.Tables[0].Columns[i].Caption.ToString()].OptionsColumn.AllowEdit = false;
+                                        gvStaticPath.Columns.AddVisible(oDsMatrix.Tables[0].Columns[i].Caption, sColHeader);
+                                        gvStaticPath.Columns[oDsMatrix.Tables[0].Columns[i].Caption].OptionsColumn.AllowEdit = false;
 
                                     }
                                 }

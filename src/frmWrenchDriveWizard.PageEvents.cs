@@ -347,14 +347,11 @@ namespace WrenchDrive
         private void rpiBtnLOV_Click(object sender, EventArgs e)
         {
             DataRow oSelRow = null;
-            int iSelRowIndex = -1;
             int iChar_Id = -1;
             int iRet = -1;
             string sLOV = string.Empty;
-            DataTable dtPotentiallyInvalidGenos = new DataTable();
             frmSelectLOV frmLOV = null;
             string sMsg = string.Empty;
-            int iOut = -1;
             string sSelectedGenoKeys = string.Empty;
 
             try

@@ -22,9 +22,6 @@ namespace WrenchDrive
         #region METHODS
         private int LoadPath(ref string sErr)
         {
-            string sFileName = string.Empty;
-            string sFPath = string.Empty;
-            string sXMLSchemaPath = string.Empty;
             cUtilities cUtil = null;
             DataSet oDsXML = null;
             DataRow oXMLRow = null;
@@ -79,12 +76,12 @@ namespace WrenchDrive
                                     {
                                         oXMLRow["PATH_NODE_TYPE"] = (int)NucleusEnumerators.WrenchDriveFolderCreationLogic.CC_CHARACTERISTICS;
                                         oXMLRow["CUSTOM_CHAR_VALUE"] = oDsMatrix.Tables[0].Rows[i][oDtActive.Rows[j]["FIELD_NAME"].ToString()];
-                                        oXMLRow["PATH_NODE_FIELD_NAME"] = oDtActive.Rows[j]["LEVEL_NAME"].ToString(); ;
+                                        oXMLRow["PATH_NODE_FIELD_NAME"] = oDtActive.Rows[j]["LEVEL_NAME"].ToString();
                                     }
                                     else if (iIsCC == 0)
                                     {
                                         oXMLRow["PATH_NODE_TYPE"] = (int)NucleusEnumerators.WrenchDriveFolderCreationLogic.FIELDS_IN_GENEALOGY;
-                                        oXMLRow["PATH_NODE_FIELD_NAME"] = oDtActive.Rows[j]["FIELD_NAME"].ToString(); ;
+                                        oXMLRow["PATH_NODE_FIELD_NAME"] = oDtActive.Rows[j]["FIELD_NAME"].ToString();
                                     }
 
                                     oDsXML.Tables["FOLDER_CREATION_LOGIC"].Rows.Add(oXMLRow);
@@ -324,7 +321,7 @@ namespace WrenchDrive
                                 sValues = sValues + "','" + oDsConfiguration.Tables[i].Rows[j][oDsConfiguration.Tables[i].Columns[k].ColumnName].ToString().Trim().Replace("'", "''");
                         }
 
-                        sInsertQuery = " INSERT INTO " + oDsConfiguration.Tables[i].TableName.ToString().Trim() + " ( " + sFields + " ) VALUES " +
+                        sInsertQuery = " INSERT INTO " + oDsConfiguration.Tables[i].TableName.Trim() + " ( " + sFields + " ) VALUES " +
                                         "('" + sValues + "')";
 
                         oSqlArr.Add(sInsertQuery);
@@ -366,7 +363,6 @@ namespace WrenchDrive
             int iRet = -1;
             DataRow drDestination = null;
             DataRow drDetail = null;
-            DataTable dtSource = null;
             DataTable dtDynamic = null;
             string sMaxId = string.Empty;
             int iCounter = -1;
@@ -478,13 +474,13 @@ namespace WrenchDrive
                                 drDetail = dtStaticDet.NewRow();
                                 drDetail["PATH_ID"] = iCounter + i;
 
-                                if (oDsMatrix.Tables[0].Columns[j].ColumnName.ToString().Trim().Length > 0)
-                                    drDetail["CHAR_FIELD"] = oDsMatrix.Tables[0].Columns[j].ColumnName.ToString().Trim();
+                                if (oDsMatrix.Tables[0].Columns[j].ColumnName.Trim().Length > 0)
+                                    drDetail["CHAR_FIELD"] = oDsMatrix.Tables[0].Columns[j].ColumnName.Trim();
                                 else
                                     continue;
 
-                                if (oDsMatrix.Tables[0].Rows[i][oDsMatrix.Tables[0].Columns[j].ColumnName.ToString().Trim()].ToString().Trim().Length > 0)
-                                    drDetail["CHAR_VALUE"] = oDsMatrix.Tables[0].Rows[i][oDsMatrix.Tables[0].Columns[j].ColumnName.ToString().Trim()].ToString().Trim();
+                                if (oDsMatrix.Tables[0].Rows[i][oDsMatrix.Tables[0].Columns[j].ColumnName.Trim()].ToString().Trim().Length > 0)
+                                    drDetail["CHAR_VALUE"] = oDsMatrix.Tables[0].Rows[i][oDsMatrix.Tables[0].Columns[j].ColumnName.Trim()].ToString().Trim();
                                 else
                                     drDetail["CHAR_VALUE"] = DBNull.Value;
 
