@@ -1,4 +1,4 @@
-// Issue 3: the framework's Shared.Tools and Nucleus_GateWay.cUtilities as the module calls them, on the stand-in's database
+// The framework's Shared.Tools and Nucleus_GateWay.cUtilities as the module calls them, on the stand-in's database
 using System.Data;
 using System.IO;
 using System.Linq;
