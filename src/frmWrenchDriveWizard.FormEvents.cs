@@ -24,12 +24,6 @@ namespace WrenchDrive
 	public partial class frmWrenchDriveWizard : System.Windows.Forms.Form
 	{
 		
-	#region Class Level Variables
-
-		
-	#endregion
-
-
 	#region GridControl Events
 
 		private void gvLogic_FocusedRowChanged(object sender, DevExpress.XtraGrid.Views.Base.FocusedRowChangedEventArgs e)
