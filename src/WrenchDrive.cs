@@ -51,8 +51,8 @@ namespace WrenchDrive
 
                 if (oDs != null && oDs.Tables.Count > 0 && oDs.Tables[0].Rows.Count > 0)
                 {
-                    DataRow[] otmp = oDs.Tables[0].Select("ROOT_PATH like '" + System.Text.RegularExpressions.Regex.Replace(sRootPath, @"[\[\]*%]", "[$0]") + "%'");
-                    if (otmp.Length > 0)
+                    DataRow[] oDrFound = oDs.Tables[0].Select("ROOT_PATH like '" + System.Text.RegularExpressions.Regex.Replace(sRootPath, @"[\[\]*%]", "[$0]") + "%'");
+                    if (oDrFound.Length > 0)
                         throw new ApplicationException("Given Root Path already exists for another object.");
 
 
@@ -62,8 +62,8 @@ namespace WrenchDrive
                         sRootPath = sRootPath.Substring(0, sRootPath.LastIndexOf(@"\", sRootPath.Length - 2) + 1);
                         if (sRootPath.Trim().Length > 0)
                         {
-                            DataRow[] otmp2 = oDs.Tables[0].Select("ROOT_PATH = '" + sRootPath + "'");
-                            if (otmp2.Length > 0) 
+                            DataRow[] oDrParent = oDs.Tables[0].Select("ROOT_PATH = '" + sRootPath + "'");
+                            if (oDrParent.Length > 0) 
                                 throw new ApplicationException("Given Root Path already exists for another object.");
 
                         }

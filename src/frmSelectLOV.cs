@@ -92,15 +92,15 @@ namespace WrenchDrive
 
         private void frmSelectLOV_Load(object sender, EventArgs e)
         {
-            int i = -1;
+            int iRetVal = -1;
             string sErr = string.Empty;
             try
             {
-                i = LoadLOVs(ref sErr);
+                iRetVal = LoadLOVs(ref sErr);
 
-                if (i == 0)
+                if (iRetVal == 0)
                     throw new ApplicationException(sErr);
-                if (i < 0)
+                if (iRetVal < 0)
                     throw new Exception(sErr);
 
                 grdLOVSelect.DataSource = oDsLovsAll.Tables[0].DefaultView;
@@ -126,15 +126,15 @@ namespace WrenchDrive
 
         private void tslSelect_Click(object sender, EventArgs e)
         {
-            int i = -1;
+            int iRetVal = -1;
             string sErr = string.Empty;
             try
             {
-                i = SelectLOVs(ref sErr);
+                iRetVal = SelectLOVs(ref sErr);
 
-                if (i == 0)
+                if (iRetVal == 0)
                     throw new ApplicationException(sErr);
-                if (i < 0)
+                if (iRetVal < 0)
                     throw new Exception(sErr);
 
                 this.Close();

@@ -223,11 +223,11 @@ namespace WrenchDrive
             string[] aszSql = new string[1];
 
             int iStaticCount = -1;
-            int iLogCount = -1;
+            int iDynamicCount = -1;
             try
             {
                 WrenchDrive oWrenchDrive = new WrenchDrive(ref oTools);
-                iRetVal = oWrenchDrive.CheckWrenchDriveConfigured(iOrderId, oConfigType, out iLogCount, out iStaticCount, ref sErr);
+                iRetVal = oWrenchDrive.CheckWrenchDriveConfigured(iOrderId, oConfigType, out iDynamicCount, out iStaticCount, ref sErr);
 
                 if (iRetVal < 0)
                     throw new System.Exception(sErr);
@@ -279,7 +279,7 @@ namespace WrenchDrive
                         sbSql.Append(" WHERE ORDER_ID = " + iOrderId + " AND CONFIG_TYPE =  " + ((int)oConfigType).ToString());
                     }
                 }
-                else if (iLogCount > 0)
+                else if (iDynamicCount > 0)
                 {
                     sbSql.Append(" SELECT STUFF((SELECT DISTINCT ',' + PATH_NODE_FIELD_NAME ");
                     sbSql.Append(" FROM WRENCH_DRIVE_PATH_LOG_DET WDPLD  ");

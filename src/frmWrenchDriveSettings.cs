@@ -273,8 +273,8 @@ namespace WrenchDrive
 			DataSet Ds = new DataSet();
 			string sErr = string.Empty;
             WrenchDrive oWrenchDrive = new WrenchDrive(ref oTools);
-			string sSharedpath= string.Empty;
-			string sDriveletter= string.Empty;
+			string sBrowsedPath= string.Empty;
+			string sDrivePath= string.Empty;
 			
 			try
 			{
@@ -298,39 +298,39 @@ namespace WrenchDrive
 					}
 				}
 
-				iRetVal= oWrenchDrive.GetDrivePath(ref sDriveletter, ref sErr);
+				iRetVal= oWrenchDrive.GetDrivePath(ref sDrivePath, ref sErr);
 				if(iRetVal == 0)
 					throw (new ApplicationException(sErr));
 				else if (iRetVal < 0)
 					throw (new Exception(sErr));
 
-				iRetVal=oWrenchDrive.ShowFolderBrowseDialouge(sDriveletter,"Select Root Path",ref sSharedpath, ref sErr);
+				iRetVal=oWrenchDrive.ShowFolderBrowseDialouge(sDrivePath,"Select Root Path",ref sBrowsedPath, ref sErr);
 				if(iRetVal == 0)
 					throw (new ApplicationException(sErr));
 				else if (iRetVal < 0)
 					throw (new Exception(sErr));
 
-				if(sSharedpath.Trim().Length > 0)
+				if(sBrowsedPath.Trim().Length > 0)
 				{	
-					sDriveletter =sSharedpath;
+					sDrivePath =sBrowsedPath;
 					
-					if(!sDriveletter.StartsWith(sUnivDriveLetter))
+					if(!sDrivePath.StartsWith(sUnivDriveLetter))
 					{
 						sMessage="Root Path should be in " + sUnivDriveLetter;
 						throw(new ApplicationException(sMessage));
 					}
 
-					if(sDriveletter[sDriveletter.Length - 1].ToString()=="\\")
-						sDriveletter =sDriveletter.Substring(0,sDriveletter.Length - 1);
+					if(sDrivePath[sDrivePath.Length - 1].ToString()=="\\")
+						sDrivePath =sDrivePath.Substring(0,sDrivePath.Length - 1);
 
 					WrenchDrive ObjWrenchDrive= new WrenchDrive(ref oTools);
-					int iArchiveExists= ObjWrenchDrive.ValidateRootPath(sDriveletter.Trim(),-1, ref sMessage);
-					if(iArchiveExists > 0)
+					int iValidated= ObjWrenchDrive.ValidateRootPath(sDrivePath.Trim(),-1, ref sMessage);
+					if(iValidated > 0)
 					{
-						txtRootPath.Text=sDriveletter.Trim();
+						txtRootPath.Text=sDrivePath.Trim();
 						btnConfigurePath.Enabled=true;
 					}
-					else if (iArchiveExists == 0)
+					else if (iValidated == 0)
 						throw (new ApplicationException(sMessage));
 					else
 						throw (new Exception(sMessage));
