@@ -51,7 +51,7 @@ namespace WrenchDrive
 
                 if (oDs != null && oDs.Tables.Count > 0 && oDs.Tables[0].Rows.Count > 0)
                 {
-                    DataRow[] oDrFound = oDs.Tables[0].Select("ROOT_PATH like '" + System.Text.RegularExpressions.Regex.Replace(sRootPath, @"[\[\]*%]", "[$0]") + "%'");
+                    DataRow[] oDrFound = oDs.Tables[0].Select("ROOT_PATH like '" + System.Text.RegularExpressions.Regex.Replace(sRootPath, @"[\[\]*%]", "[$0]").Replace("'", "''") + "%'");
                     if (oDrFound.Length > 0)
                         throw new ApplicationException("Given Root Path already exists for another object.");
 
@@ -62,7 +62,7 @@ namespace WrenchDrive
                         sRootPath = sRootPath.Substring(0, sRootPath.LastIndexOf(@"\", sRootPath.Length - 2) + 1);
                         if (sRootPath.Trim().Length > 0)
                         {
-                            DataRow[] oDrParent = oDs.Tables[0].Select("ROOT_PATH = '" + sRootPath + "'");
+                            DataRow[] oDrParent = oDs.Tables[0].Select("ROOT_PATH = '" + sRootPath.Replace("'", "''") + "'");
                             if (oDrParent.Length > 0) 
                                 throw new ApplicationException("Given Root Path already exists for another object.");
 
@@ -138,15 +138,17 @@ namespace WrenchDrive
             try
             {
                 #region SQL_s1 Select drive letter and shared path
-                if (sDriveLetter.Trim().Length < 1)
-                    oTools.GetFieldValue(@"SELECT WRENCH_DRIVE_LETTER FROM SERVER_MST WHERE SERVER_ID = '" + oTools.ServerID + "'", ref sDriveLetter, ref sErr);
+                if (sDriveLetter.Trim().Length < 1 && oTools.GetFieldValue(@"SELECT WRENCH_DRIVE_LETTER FROM SERVER_MST WHERE SERVER_ID = '" + oTools.ServerID + "'", ref sDriveLetter, ref sErr) == Enumerators.ReturnCodes.GENERAL_ERROR)
+                    throw new Exception(sErr);
                 #endregion SQL_s1. Select drive letter
 
                 #region SQL_s2 Select shared path
-                if (sSharedPath.Trim().Length < 1)
-                    oTools.GetFieldValue(@"SELECT WRENCH_DRIVE_SHARED_PATH FROM SERVER_MST WHERE SERVER_ID = '" + oTools.ServerID + "'", ref sSharedPath, ref sErr);
+                if (sSharedPath.Trim().Length < 1 && oTools.GetFieldValue(@"SELECT WRENCH_DRIVE_SHARED_PATH FROM SERVER_MST WHERE SERVER_ID = '" + oTools.ServerID + "'", ref sSharedPath, ref sErr) == Enumerators.ReturnCodes.GENERAL_ERROR)
+                    throw new Exception(sErr);
                 #endregion SQL_s2 Select shared path
 
+                if (sDriveLetter.Trim().Length < 1 || sSharedPath.Trim().Length < 1)
+                    throw new ApplicationException("Drive not configured.");
 
                 sPath = sPath.Replace(sDriveLetter + ":", sSharedPath);
                 iRetVal = 1;
@@ -183,15 +185,17 @@ namespace WrenchDrive
             try
             {
                 #region SQL_s1 Select drive letter
-                if (sDriveLetter.Trim().Length < 1)
-                    oTools.GetFieldValue(@"SELECT WRENCH_DRIVE_LETTER FROM SERVER_MST WHERE SERVER_ID = '" + oTools.ServerID + "'", ref sDriveLetter, ref sErr);
+                if (sDriveLetter.Trim().Length < 1 && oTools.GetFieldValue(@"SELECT WRENCH_DRIVE_LETTER FROM SERVER_MST WHERE SERVER_ID = '" + oTools.ServerID + "'", ref sDriveLetter, ref sErr) == Enumerators.ReturnCodes.GENERAL_ERROR)
+                    throw new Exception(sErr);
                 #endregion SQL_s1. Select drive letter
 
                 #region SQL_s2 Select shared path
-                if (sSharedPath.Trim().Length < 1)
-                    oTools.GetFieldValue(@"SELECT WRENCH_DRIVE_SHARED_PATH FROM SERVER_MST WHERE SERVER_ID = '" + oTools.ServerID + "'", ref sSharedPath, ref sErr);
+                if (sSharedPath.Trim().Length < 1 && oTools.GetFieldValue(@"SELECT WRENCH_DRIVE_SHARED_PATH FROM SERVER_MST WHERE SERVER_ID = '" + oTools.ServerID + "'", ref sSharedPath, ref sErr) == Enumerators.ReturnCodes.GENERAL_ERROR)
+                    throw new Exception(sErr);
                 #endregion SQL_s2 Select shared path
 
+                if (sDriveLetter.Trim().Length < 1 || sSharedPath.Trim().Length < 1)
+                    throw new ApplicationException("Drive not configured.");
 
                 sPath = sPath.Replace(sSharedPath, sDriveLetter + ":");
                 iRetVal = 1;
@@ -225,8 +229,8 @@ namespace WrenchDrive
 
             try
             {
-                ReplaceDriveLetterWithSharedPath(ref sPath, ref sDriveLetter, ref sSharedPath, ref sErr);
-
+                if (ReplaceDriveLetterWithSharedPath(ref sPath, ref sDriveLetter, ref sSharedPath, ref sErr) != 1)
+                    throw new Exception(sErr);
             }
             catch (ApplicationException AExp)
             {
@@ -584,7 +588,10 @@ namespace WrenchDrive
             try
             {
                 #region SQL_s1 Get Drive Letter
-                oTools.GetFieldValue(@"SELECT WRENCH_DRIVE_LETTER FROM SERVER_MST WHERE SERVER_ID = '" + oTools.ServerID + "'", ref rsDriveLetter, ref sErr);
+                if (oTools.GetFieldValue(@"SELECT WRENCH_DRIVE_LETTER FROM SERVER_MST WHERE SERVER_ID = '" + oTools.ServerID + "'", ref rsDriveLetter, ref sErr) == Enumerators.ReturnCodes.GENERAL_ERROR)
+                    throw new Exception(sErr);
+                if (rsDriveLetter.Trim().Length < 1)
+                    throw new ApplicationException("Drive not configured.");
                 #endregion Get drive letter
 
                 sPath = rsDriveLetter + @":\";
@@ -652,7 +659,8 @@ namespace WrenchDrive
                
                  
                 #region SQL_s2 : Create Security Flag
-                oTools.GetDate(ref sDbDate, ref sErr);
+                if (oTools.GetDate(ref sDbDate, ref sErr) != 1)
+                    throw new Exception(sErr);
 
                 saSQLCmds = new string[1];
                 saSQLCmds[0] = @"*,SELECT SERVER_ID FROM SERVER_MST ";

@@ -34,6 +34,17 @@ namespace WrenchDrive.Tests
             Assert.Equal(@"W:\Documents\PL1", sPath);
             Assert.Equal(0, oWd.CheckFileExists(ref sPath, ref sErr));
             Assert.Equal(sShare + @"\Documents\PL1", sPath);
+
+            // no drive letter configured yet: the paths stay as they are and the calls say so
+            TestDatabase.Execute(oTools, "UPDATE SERVER_MST SET WRENCH_DRIVE_LETTER = ''");
+            sLetter = string.Empty;
+            Assert.Equal(0, oWd.ReplaceSharedPathWithDriveLetter(ref sPath, ref sLetter, ref sShared, ref sErr));
+            Assert.Equal(sShare + @"\Documents\PL1", sPath);
+            sPath = @"W:\Documents\PL1";
+            Assert.Equal(0, oWd.ReplaceDriveLetterWithSharedPath(ref sPath, ref sLetter, ref sShared, ref sErr));
+            Assert.Equal(@"W:\Documents\PL1", sPath);
+            Assert.Equal(-1, oWd.CheckFileExists(ref sPath, ref sErr));
+            Assert.Equal(0, oWd.GetDrivePath(ref sPath, ref sErr));
         }
 
         [Theory]
