@@ -105,9 +105,14 @@ namespace WrenchDrive
                     gvStaticPath.ExportToXls(saveFileDlg.FileName);
                 }
             }
-            catch (System.Exception )
+            catch (System.Exception errGen)
             {
-                
+                System.Windows.Forms.MessageBox.Show("Some unexpected error occured. Please redo the operation.", oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                try
+                {
+                    oTools.ErrorLog(errGen.ToString(), errGen.Message, "tsbExportToExcel_Click", this.Name, "WrenchDrive");
+                }
+                catch { }
             }
         }
         
@@ -245,6 +250,8 @@ namespace WrenchDrive
 
 
                     iRetVal = (int)oTools.GetFieldValue(sbSql.ToString(), ref sCharField, ref sErr);
+                    if (iRetVal < 0)
+                        throw new System.Exception(sErr);
 
                     sbSql = new StringBuilder();
 
@@ -289,6 +296,8 @@ namespace WrenchDrive
                     sbSql.Append(" FOR XML PATH('')),1,1,'') AS CHAR_FIELDS ");
                     
                     iRetVal = (int)oTools.GetFieldValue(sbSql.ToString(), ref sCharField, ref sErr);
+                    if (iRetVal < 0)
+                        throw new System.Exception(sErr);
 
                     sbSql = new StringBuilder();
 

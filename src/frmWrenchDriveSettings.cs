@@ -212,6 +212,10 @@ namespace WrenchDrive
 			{
                 string sErr=string.Empty;
                 int iRetVal=LoadDetails(ref sErr);
+                if (iRetVal == 0)
+                    throw new ApplicationException(sErr);
+                else if (iRetVal < 0)
+                    throw new Exception(sErr);
 			}
 			catch (System.ApplicationException exp)
 			{
@@ -239,7 +243,8 @@ namespace WrenchDrive
                 iRetVal = SaveRootPathAndProceed( ref sErr);
                 if (iRetVal > 0)
                 {
-                        new frmWrenchDriveWizard(ref oTools, NucleusEnumerators.Nucleus_Objects.WrenchDrive).ShowDialog();
+                    using (frmWrenchDriveWizard oWizard = new frmWrenchDriveWizard(ref oTools, NucleusEnumerators.Nucleus_Objects.WrenchDrive))
+                        oWizard.ShowDialog();
                 }
                 else if (iRetVal == 0)
                     throw (new ApplicationException(sErr));
@@ -356,7 +361,8 @@ namespace WrenchDrive
         {
             try
             {
-                new frmViewPaths(ref oTools) {ConfigType= NucleusEnumerators.Nucleus_Objects.WrenchDrive}.ShowDialog();
+                using (frmViewPaths oViewPaths = new frmViewPaths(ref oTools) {ConfigType= NucleusEnumerators.Nucleus_Objects.WrenchDrive})
+                    oViewPaths.ShowDialog();
                 
             }
             catch (System.ApplicationException exp)

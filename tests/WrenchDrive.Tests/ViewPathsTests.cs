@@ -79,6 +79,9 @@ namespace WrenchDrive.Tests
                 @"PL1-ASM-PMP|SS|WIP|W:\Documents\PL1\ASM\PMP\SS\WIP\",
                 @"PL1-ASM-VLV|CS|REL|W:\Documents\PL1\ASM\VLV\CS\REL\" }, saGrid);
             Assert.Equal(saGrid, XlsLines(sXls));
+
+            // a file that cannot be written is not taken for exported
+            Assert.Equal(new[] { "Some unexpected error occured. Please redo the operation." }, View(oTools, out saGrid, Path.Combine(sXls + ".missing", "Paths.xls")));
         }
 
         [Fact]
