@@ -163,6 +163,10 @@ namespace WrenchDrive
                 if (sRootPath.Trim().Length < 1)
                     sRootPath = oWrenchDrive.GetRootPath(oConfigType, iOrderId);
                 iRet = LoadLevels(ref sErr);
+                if (iRet == 0)
+                    throw new ApplicationException(sErr);
+                if (iRet < 0)
+                    throw new Exception(sErr);
             }
             catch (ApplicationException AppEx)
             {
@@ -214,9 +218,14 @@ namespace WrenchDrive
         private void btnCreate_Click(object sender, EventArgs e)
         {
             string sErr = string.Empty;
+            Int32 iRet = -1;
             try
             {
-                ReloadPath(ref sErr);
+                iRet = ReloadPath(ref sErr);
+                if (iRet == 0)
+                    throw new ApplicationException(sErr);
+                if (iRet < 0)
+                    throw new Exception(sErr);
                 oDsWrenchDriveLevels = new DataSet();
                 oDsWrenchDriveLevels = oDsLevels.Copy();
 
@@ -312,6 +321,7 @@ namespace WrenchDrive
         {
             string sErr = string.Empty;
             int iSelectedRowHandle = -1;
+            int iRet = -1;
             try
             {
                 iSelectedRowHandle = gvLogic.LocateByValue(0, gcSelected, 1);
@@ -319,9 +329,13 @@ namespace WrenchDrive
                     return;
 
                 if (e.Delta > 0)
-                    MoveRow(iSelectedRowHandle, MovementDirection.Up, ref sErr);
+                    iRet = MoveRow(iSelectedRowHandle, MovementDirection.Up, ref sErr);
                 else
-                    MoveRow(iSelectedRowHandle, MovementDirection.Down, ref sErr);
+                    iRet = MoveRow(iSelectedRowHandle, MovementDirection.Down, ref sErr);
+                if (iRet == 0)
+                    throw new ApplicationException(sErr);
+                if (iRet < 0)
+                    throw new Exception(sErr);
             }
             catch (ApplicationException AppEx)
             {
@@ -361,6 +375,7 @@ namespace WrenchDrive
         {
             string sErr = string.Empty;
             int iSelectedRowHandle = -1;
+            int iRet = 1;
             try
             {
                 iSelectedRowHandle = gvLogic.LocateByValue(0, gcSelected, 1);
@@ -368,9 +383,13 @@ namespace WrenchDrive
                     return;
 
                 if (e.KeyCode == Keys.Up)
-                    MoveRow(iSelectedRowHandle, MovementDirection.Up, ref sErr);
+                    iRet = MoveRow(iSelectedRowHandle, MovementDirection.Up, ref sErr);
                 else if (e.KeyCode == Keys.Down)
-                    MoveRow(iSelectedRowHandle, MovementDirection.Down, ref sErr);
+                    iRet = MoveRow(iSelectedRowHandle, MovementDirection.Down, ref sErr);
+                if (iRet == 0)
+                    throw new ApplicationException(sErr);
+                if (iRet < 0)
+                    throw new Exception(sErr);
             }
             catch (ApplicationException AppEx)
             {
@@ -465,6 +484,7 @@ namespace WrenchDrive
         {
             string sErr = string.Empty;
             int iSelectedRowHandle = -1;
+            int iRet = -1;
             try
             {
                 iSelectedRowHandle = gvLogic.FocusedRowHandle;
@@ -472,7 +492,11 @@ namespace WrenchDrive
                 if (iSelectedRowHandle == System.Int32.MinValue)
                     return;
 
-                MoveRow(iSelectedRowHandle, MovementDirection.Up, ref sErr);
+                iRet = MoveRow(iSelectedRowHandle, MovementDirection.Up, ref sErr);
+                if (iRet == 0)
+                    throw new ApplicationException(sErr);
+                if (iRet < 0)
+                    throw new Exception(sErr);
             }
             catch (ApplicationException AppEx)
             {
@@ -497,6 +521,7 @@ namespace WrenchDrive
         {
             string sErr = string.Empty;
             int iSelectedRowHandle = -1;
+            int iRet = -1;
             try
             {
                 iSelectedRowHandle = gvLogic.FocusedRowHandle;
@@ -504,7 +529,11 @@ namespace WrenchDrive
                 if (iSelectedRowHandle == System.Int32.MinValue)
                     return;
 
-                MoveRow(iSelectedRowHandle, MovementDirection.Down, ref sErr);
+                iRet = MoveRow(iSelectedRowHandle, MovementDirection.Down, ref sErr);
+                if (iRet == 0)
+                    throw new ApplicationException(sErr);
+                if (iRet < 0)
+                    throw new Exception(sErr);
             }
             catch (ApplicationException AppEx)
             {
@@ -559,24 +588,26 @@ namespace WrenchDrive
                         }
                         oDsSchema.Tables["INPUT_MAIN"].Rows.Add(oDr);
 
-                        for (int i = 0; i < oDsLevels.Tables[0].Rows.Count; i++)
+                        for (int i = 0; i < oDsLevels.Tables[0].DefaultView.Count; i++)
                         {
-                            Int32.TryParse(oDsLevels.Tables[0].Rows[i]["IS_CC"].ToString(), out iIsCC);
+                            Int32.TryParse(oDsLevels.Tables[0].DefaultView[i]["IS_CC"].ToString(), out iIsCC);
                             oDr = oDsSchema.Tables["FOLDER_CREATION_LOGIC"].NewRow();
                             oDr["PROCESS_ID"] = 1;
-                            if (iIsCC == (int)NucleusEnumerators.Nucleus_Objects.GENEALOGY)
+                            if (iIsCC == 0)
                             {
                                 oDr["PATH_NODE_TYPE"] = (int)NucleusEnumerators.Nucleus_Objects.GENEALOGY;
-                                oDr["PATH_NODE_FIELD_NAME"] = oDsLevels.Tables[0].Rows[i]["IS_CC"].ToString();
+                                oDr["PATH_NODE_FIELD_NAME"] = oDsLevels.Tables[0].DefaultView[i]["FIELD_NAME"].ToString();
                             }
-                            else if (iIsCC == (int)NucleusEnumerators.Nucleus_Objects.CUSTOM_CHARACTERSTICS)
+                            else if (iIsCC == 1)
                             {
                                 oDr["PATH_NODE_TYPE"] = (int)NucleusEnumerators.Nucleus_Objects.CUSTOM_CHARACTERSTICS;
-                                oDr["CUSTOM_CHAR_FIELD"] = oDsLevels.Tables[0].Rows[i]["IS_CC"].ToString();
+                                oDr["CUSTOM_CHAR_FIELD"] = oDsLevels.Tables[0].DefaultView[i]["FIELD_NAME"].ToString();
                             }
                             oDsSchema.Tables["FOLDER_CREATION_LOGIC"].Rows.Add(oDr);
                         }
                     }
+                    else
+                        throw new Exception(sErr);
                     if (oUtility.CreateWrenchDriveFolder(ref oDsSchema, ref sErr) == NucleusEnumerators.ReturnCode_Nucleus.OK)
                     {
                         return 1;
@@ -715,13 +746,23 @@ namespace WrenchDrive
                     }
                 }
                 grdCtrlLogic.RefreshDataSource();
-                ReloadSamplePath(ref sErr);
+                iRet = ReloadSamplePath(ref sErr);
+                if (iRet == 0)
+                    throw new ApplicationException(sErr);
+                if (iRet < 0)
+                    throw new Exception(sErr);
 
                 iRet = 1;
             }
-            catch
+            catch (ApplicationException AppEx)
+            {
+                iRet = 0;
+                sErr = AppEx.Message;
+            }
+            catch (Exception Ex)
             {
                 iRet = -1;
+                sErr = Ex.Message;
             }
             return iRet;
         }

@@ -108,6 +108,7 @@ namespace WrenchDrive
 
 			string sReturn = string.Empty;
 			int ipFocusedRowHandle;
+			int iRetVal = -1;
 
 			try
 			{
@@ -117,7 +118,11 @@ namespace WrenchDrive
 				if (ipFocusedRowHandle == int.MinValue)
 					return;
 
-				MoveRow(ipFocusedRowHandle, MovementDirection.Up, ref sReturn);
+				iRetVal = MoveRow(ipFocusedRowHandle, MovementDirection.Up, ref sReturn);
+				if (iRetVal == 0)
+					throw new ApplicationException(sReturn);
+				if (iRetVal < 0)
+					throw new Exception(sReturn);
 
 				bValueChanged = true;
 
@@ -142,6 +147,7 @@ namespace WrenchDrive
 			
 			string sReturn = string.Empty;
 			int ipFocusedRowHandle;
+			int iRetVal = -1;
 		
 			try
 			{
@@ -151,7 +157,11 @@ namespace WrenchDrive
 				if (ipFocusedRowHandle == int.MinValue)
 					return;
 
-				MoveRow(ipFocusedRowHandle, MovementDirection.Down, ref sReturn);
+				iRetVal = MoveRow(ipFocusedRowHandle, MovementDirection.Down, ref sReturn);
+				if (iRetVal == 0)
+					throw new ApplicationException(sReturn);
+				if (iRetVal < 0)
+					throw new Exception(sReturn);
 
 				bValueChanged = true;
 
@@ -274,6 +284,7 @@ namespace WrenchDrive
 		{
 
 			string sMsg = string.Empty;	
+			int iRetVal = -1;
 				 
 			try
 			{					
@@ -288,7 +299,10 @@ namespace WrenchDrive
 					bQSelectAll = !bQSelectAll;
 					ChkStateDocuments(bQSelectAll, ref sMsg);
 					
-					if (CreatePathCheckedCount(ref sMsg) > 0)
+					iRetVal = CreatePathCheckedCount(ref sMsg);
+					if (iRetVal < 0)
+						throw new Exception(sMsg);
+					if (iRetVal > 0)
 						btnCreatePath.Enabled = true;
 					else
 						btnCreatePath.Enabled = false;
@@ -297,8 +311,14 @@ namespace WrenchDrive
 
 
 			}
-			catch (Exception)
-			{ }
+			catch (Exception ex)
+			{
+				try
+				{
+					oTools.ErrorLog(ex.ToString(), ex.Message, "gvStaticPath_MouseUp", this.Name, "WrenchDrive");
+				}
+				catch{}
+			}
 
 		}
 	#endregion

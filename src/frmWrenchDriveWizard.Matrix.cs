@@ -100,7 +100,11 @@ namespace WrenchDrive
                         iCount = -1;
                         sPath = oDsMatrix.Tables[0].Rows[i]["PATH"].ToString().Trim();
                         if (sPath.Length > 0)
+                        {
                             iCount = CheckIfDocumentExists(sPath, ref sErr);
+                            if (iCount < 0)
+                                throw new Exception(sErr);
+                        }
                         if (iCount < 1)
                             oDsMatrix.Tables[0].Rows[i]["EDITABLE"] = 1;
                         else
@@ -143,6 +147,8 @@ namespace WrenchDrive
                     throw new Exception(sErr);
                 Enumerators.ReturnCodes iReturnCode =
                     oTools.GetFieldValue("SELECT COUNT(FILE_ID) AS COUNT_DOC FROM FILE_INDEX WHERE VAULT_PATH LIKE '" + System.Text.RegularExpressions.Regex.Replace(sPath, @"[\[%_]", "|$0").Replace("'", "''") + "%' ESCAPE '|'", ref sRetVal, ref sErr);
+                if (iReturnCode == Enumerators.ReturnCodes.GENERAL_ERROR)
+                    throw new Exception(sErr);
 
                 int.TryParse(sRetVal, out iCount);
                 if (iCount < 1)

@@ -371,6 +371,7 @@ namespace WrenchDrive
                     frmLOV.ShowDialog();
 
                     DataSet oDsLOV = frmLOV.LOVs;
+                    frmLOV.Dispose();
                     if (oDsLOV != null && oDsLOV.Tables.Count > 0)
                     {
                         String sLOVValues = String.Empty;
@@ -380,6 +381,8 @@ namespace WrenchDrive
                             .Where(r => r.Length > 0).ToArray());
 
                         iRet = CheckGenealogyDocsForSpecialCharacters(ref sSelectedGenoKeys, sLOVValues, ref sMsg);
+                        if (iRet < 0)
+                            throw new Exception(sMsg);
 
                         if (iRet == 0)
                         {
@@ -700,6 +703,7 @@ namespace WrenchDrive
         {
             string sMsg = string.Empty;
             int iRow = -1;
+            int iRet = -1;
 
             try
             {
@@ -709,9 +713,13 @@ namespace WrenchDrive
                     return;
 
                 if(e.Delta > 0)
-                    MoveRow(iRow, MovementDirection.Up, ref sMsg);
+                    iRet = MoveRow(iRow, MovementDirection.Up, ref sMsg);
                 else
-                    MoveRow(iRow, MovementDirection.Down, ref sMsg);
+                    iRet = MoveRow(iRow, MovementDirection.Down, ref sMsg);
+                if (iRet == 0)
+                    throw new ApplicationException(sMsg);
+                if (iRet < 0)
+                    throw new Exception(sMsg);
             }
             catch (ApplicationException appEx)
             {
@@ -742,6 +750,7 @@ namespace WrenchDrive
         {
             string sMsg = string.Empty;
             int iRow = -1;
+            int iRet = 1;
 
             try
             {
@@ -751,9 +760,13 @@ namespace WrenchDrive
                     return;
 
                 if (e.KeyCode == Keys.Up)
-                    MoveRow(iRow, MovementDirection.Up, ref sMsg);
+                    iRet = MoveRow(iRow, MovementDirection.Up, ref sMsg);
                 else if (e.KeyCode == Keys.Down)
-                    MoveRow(iRow, MovementDirection.Down, ref sMsg);
+                    iRet = MoveRow(iRow, MovementDirection.Down, ref sMsg);
+                if (iRet == 0)
+                    throw new ApplicationException(sMsg);
+                if (iRet < 0)
+                    throw new Exception(sMsg);
             }
             catch (ApplicationException appEx)
             {

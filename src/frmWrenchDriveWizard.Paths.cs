@@ -135,7 +135,7 @@ namespace WrenchDrive
 
 
 
-                                                    sFilter = sFilter + " AND " + sField + " = '" + sFValue + "'";
+                                                    sFilter = sFilter + " AND " + sField + " = '" + sFValue.Replace("'", "''") + "'";
                                                 }
 
                                             }
@@ -246,13 +246,23 @@ namespace WrenchDrive
 
                 grdCtrlLogic.RefreshDataSource();
 
-                ReloadSamplePath(ref sErr);
+                iRet = ReloadSamplePath(ref sErr);
+                if (iRet == 0)
+                    throw new ApplicationException(sErr);
+                if (iRet < 0)
+                    throw new Exception(sErr);
 
                 iRet = 1;
             }
-            catch
+            catch (ApplicationException ex)
+            {
+                iRet = 0;
+                sErr = ex.Message;
+            }
+            catch (Exception ex)
             {
                 iRet = -1;
+                sErr = ex.Message;
             }
 
             return iRet;

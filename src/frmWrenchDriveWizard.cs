@@ -424,6 +424,7 @@ namespace WrenchDrive
                 sPathTemplateString = oDefinePathLogic.TemplateString;
                 oDsWrenchDriveLevels = oDefinePathLogic.WrenchDriveLevels;
                 iGenoDispStyle=oDefinePathLogic.GenoDispStyle;
+                oDefinePathLogic.Dispose();
                 if (!sPathTemplateString.Trim().Equals(string.Empty))
                 {
                     Cursor.Current = Cursors.WaitCursor;

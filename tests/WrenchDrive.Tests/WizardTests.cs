@@ -170,10 +170,14 @@ namespace WrenchDrive.Tests
             oForm.Dispose();
         }
 
-        [Fact]
-        public void Job6_Static_CreatePathMakesTheCheckedRowsFolders_AndFinishWritesThem()
+        /// <summary>Values chosen in Select LOV, Create Path for the checked rows, Finish; also with a value holding an apostrophe.</summary>
+        [Theory]
+        [InlineData("SS")]
+        [InlineData("S'S")]
+        public void Job6_Static_CreatePathMakesTheCheckedRowsFolders_AndFinishWritesThem(string sValue)
         {
             Tools oTools = SettingsTests.NewTools(out string sShare);
+            TestDatabase.Execute(oTools, "UPDATE CUSTOM_LOV_MSTR SET LOV_VALUE = '" + sValue.Replace("'", "''") + "' WHERE LOV_ID = 1");
             frmWrenchDriveWizard oForm = Start(oTools, 1, "PL1-ASM-PMP", "PL1-PCK-CNV");
             Assert.Empty(Wizard(oForm, Next));
             Assert.Empty(Wizard(oForm, Next));   // no property yet: no values to choose
@@ -187,16 +191,16 @@ namespace WrenchDrive.Tests
             Assert.Empty(Ui.Run(() => ClickCell(oForm, "grdCPLOV", "LOV", 0), f =>
             {
                 saOffered = Rows(f, "grdLOVSelect", "LOV_VALUE");
-                ClickCell(f, "grdLOVSelect", "SELECTED", Array.IndexOf(saOffered, "SS"));
+                ClickCell(f, "grdLOVSelect", "SELECTED", Array.IndexOf(saOffered, sValue));
                 ClickCell(f, "grdLOVSelect", "SELECTED", Array.IndexOf(saOffered, "CS"));
                 Find<ToolStrip>(f, "toolStrip1").Items["tslSelect"].PerformClick();
             }));
-            Assert.Equal(new[] { "CS", "PVC", "SS" }, saOffered);
-            Assert.Equal(new[] { "CS,SS" }, Rows(oForm, "grdCPLOV", "LOV"));
+            Assert.Equal(new[] { "CS", "PVC", sValue }, saOffered);
+            Assert.Equal(new[] { "CS," + sValue }, Rows(oForm, "grdCPLOV", "LOV"));
             Assert.Empty(Wizard(oForm, Next));
 
             Assert.Equal("WPDefineStaticPath", Page(oForm));
-            Assert.Equal(new[] { "PL1-ASM-PMP ", "PL1-ASM-PMP CS", "PL1-ASM-PMP SS", "PL1-PCK-CNV ", "PL1-PCK-CNV CS", "PL1-PCK-CNV SS" },
+            Assert.Equal(new[] { "PL1-ASM-PMP ", "PL1-ASM-PMP CS", "PL1-ASM-PMP " + sValue, "PL1-PCK-CNV ", "PL1-PCK-CNV CS", "PL1-PCK-CNV " + sValue },
                 Rows(oForm, "grdStaticPath", "GENEALOGY_STRING").Zip(Rows(oForm, "grdStaticPath", "CHAR_MATERIAL"), (g, v) => g + " " + v));
             Button btnCreatePath = Find<Button>(oForm, "btnCreatePath");
             Assert.False(btnCreatePath.Enabled);
@@ -208,7 +212,7 @@ namespace WrenchDrive.Tests
             string sDialog = null;
             Assert.Empty(Ui.Run(() => btnCreatePath.PerformClick(), f => { sDialog = f.Text; Find<Button>(f, "btnCreate").PerformClick(); }));
             Assert.Equal("Create Path", sDialog);
-            string[] saPaths = { @"W:\Documents\PL1\ASM\PMP\", "", @"W:\Documents\PL1\ASM\PMP\SS\", @"W:\Documents\PL1\PCK\CNV\", @"W:\Documents\PL1\PCK\CNV\CS\", @"W:\Documents\PL1\PCK\CNV\SS\" };
+            string[] saPaths = { @"W:\Documents\PL1\ASM\PMP\", "", @"W:\Documents\PL1\ASM\PMP\" + sValue + @"\", @"W:\Documents\PL1\PCK\CNV\", @"W:\Documents\PL1\PCK\CNV\CS\", @"W:\Documents\PL1\PCK\CNV\" + sValue + @"\" };
             Assert.Equal(saPaths, Rows(oForm, "grdStaticPath", "PATH"));
             Assert.All(saPaths.Where(s => s.Length > 0), s => Assert.True(Directory.Exists(s.Replace("W:", sShare).Replace('\\', '/')), s));
             Assert.False(Directory.Exists(Path.Combine(sShare, "Documents/PL1/ASM/PMP/CS")));
@@ -216,7 +220,7 @@ namespace WrenchDrive.Tests
             Assert.Empty(Wizard(oForm, Next));
             Assert.Empty(Wizard(oForm, "&Finish"));
             Assert.True(oForm.IsDisposed);
-            Assert.Equal(new[] { "3 CHAR_MATERIAL  " + saPaths[0], "3 CHAR_MATERIAL CS ", "3 CHAR_MATERIAL SS " + saPaths[2], "6 CHAR_MATERIAL  " + saPaths[3], "6 CHAR_MATERIAL CS " + saPaths[4], "6 CHAR_MATERIAL SS " + saPaths[5] },
+            Assert.Equal(new[] { "3 CHAR_MATERIAL  " + saPaths[0], "3 CHAR_MATERIAL CS ", "3 CHAR_MATERIAL " + sValue + " " + saPaths[2], "6 CHAR_MATERIAL  " + saPaths[3], "6 CHAR_MATERIAL CS " + saPaths[4], "6 CHAR_MATERIAL " + sValue + " " + saPaths[5] },
                 Db(oTools, "SELECT S.GENO_KEY, D.CHAR_FIELD, D.CHAR_VALUE, S.STATIC_PATH FROM WRENCH_DRIVE_PATH_STATIC S INNER JOIN WRENCH_DRIVE_PATH_STATIC_DET D ON D.PATH_ID = S.PATH_ID WHERE S.CONFIG_TYPE = 21 AND S.ORDER_ID = -1 ORDER BY S.PATH_ID"));
             Assert.Equal(new[] { "1" }, Db(oTools, "SELECT PATH_CREATION_TYPE FROM CONFIG_WRENCH_DRIVE WHERE CONFIG_TYPE = 21"));
         }
